@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.Contracts;
+using Ralbetro.Xna.Framework.XnaForms;
+using Ralbetro.Xna.Framework.XnaForms.Controls;
+using Ralbetro.Xna.Framework.XnaForms.MeterModel;
+using Ralbetro.Xna.Graphics;
+using Microsoft.Xna.Framework;
+using Ralbetro.Xna.Graphics.Model3Ds;
+using Ralbetro.Xna.Graphics.Model2Ds;
+using Callabex.Game.Map.Soldier;
+using DrawSpriteBase = Ralbetro.Xna.Graphics.Model2Ds.Sprite.DrawSpriteBase;
+using DrawSprite = Ralbetro.Xna.Graphics.Model2Ds.Sprite.DrawSprite;
+using Callabex.Lib.Asset.Soldier;
+using AIManager = Callabex.Game.Map.Soldier.AI.AIDevice;
+using Callabex.Game.Map.Forms.Controls;
+using Callabex.Game.Time;
+using Callabex.Game.Soldier.AI.NarmalArmy;
+
+namespace Arc.Game.Forms.Mission {
+    /// <summary>
+    /// 性格を設定するウィンドウ
+    /// </summary>
+    public class MissionChangeForm : Form {
+
+        /// <summary>
+        /// Window that sets a new AI type on all selected soldiers when OK is pressed, then closes.
+        /// </summary>
+        const string FONT_NAME = "Font/Middle";
+
+        static Vector2 STRONG_POS = new Vector2(0f, 0f);
+        static Vector2 WEAK_POS = new Vector2(240f, 0f);
+        static Vector2 IGNORE_POS = new Vector2(0f, 80f);
+        static Vector2 OK_POS = new Vector2(160f, 160f);
+
+        Callabex.Lib.Asset.Soldier.AIType m_ThisCharacter;
+        IEnumerable<Callabex.Game.Map.Soldier.SoldierObject> m_SelectArmys;
+
+        RadioButtons m_RadioButtons;
+        Ralbetro.Xna.Graphics.GraphicsManager m_GameManager;
+
+        Button m_OKButton;
+
+        static readonly Vector2 WINDOW_SIZE = new Vector2(480f, 240f);
+
+        /// <summary>
+        /// Maps each selectable AI type to its radio button index. The order must match the
+        /// AddString calls in the constructor.
+        /// </summary>
+        static Dictionary<Callabex.Lib.Asset.Soldier.AIType, int> m_Index = new Dictionary<Callabex.Lib.Asset.Soldier.AIType, int>();
+        static MissionChangeForm() {
+            m_Index[Callabex.Lib.Asset.Soldier.AIType.STRONG] = 0;
+            m_Index[Callabex.Lib.Asset.Soldier.AIType.WEAK] = 1;
+            m_Index[Callabex.Lib.Asset.Soldier.AIType.IGNORE] = 2;
+        }
+
+        public MissionChangeForm(Ralbetro.Xna.Graphics.GraphicsManager inGraphics, IEnumerable<Callabex.Game.Map.Soldier.SoldierObject> inArmys, Callabex.Lib.Asset.Soldier.AIType inCharacter)
+            : base(inGraphics) {
+
+            this.m_GameManager = inGraphics;
+
+            this.m_ThisCharacter = inCharacter;
+            this.m_SelectArmys = inArmys;
+
+            this.m_RadioButtons = new RadioButtons(inGraphics);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.STRONG), STRONG_POS);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.WEAK), WEAK_POS);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.IGNORE), IGNORE_POS);
+            // Throws KeyNotFoundException if the current type is not STRONG, WEAK or IGNORE.
+            int index = GetIndex(inCharacter);
+            this.m_RadioButtons.SetSelectIndex(index);
+            AddControl(m_RadioButtons);
+
+
+            this.m_OKButton = new Button(inGraphics);
+            this.m_OKButton.SetText("OK");
+            this.m_OKButton.SetPos(OK_POS);
+            this.m_OKButton.GetLeftClickEvents().Add(OnChangeClick);
+            AddControl(m_OKButton);
+
+            this.SetSize(WINDOW_SIZE);
+        }
+
+
+        public static int GetIndex(Callabex.Lib.Asset.Soldier.AIType inCharacter) {
+            return m_Index[inCharacter];
+        }
+
+        /// <summary>
+        /// Reverse lookup by linear scan; throws if no type has that index.
+        /// </summary>
+        public static Callabex.Lib.Asset.Soldier.AIType GetCharacter(int index) {
+            foreach (Callabex.Lib.Asset.Soldier.AIType type in m_Index.Keys) {
+                int i = m_Index[type];
+                if (i == index) {
+                    return type;
+                }
+            }
+            throw new System.Exception("見つかりませんでしたよ！");
+        }
+
+        /// <summary>
+        /// Every selected soldier gets the same type, then the form disposes itself.
+        /// </summary>
+        void OnChangeClick(Ralbetro.Xna.Framework.XnaForms.Controls.Control inControl, Ralbetro.Xna.Framework.XnaForms.Event.ControlEvent inEvent) {
+            int selectIndex = this.m_RadioButtons.GetSelectIndex();
+            Callabex.Lib.Asset.Soldier.AIType select = GetCharacter(selectIndex);
+            foreach (Callabex.Game.Map.Soldier.SoldierObject soldier in m_SelectArmys) {
+                soldier.SetAI(select);
+            }
+            Dispose();
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Callabex.Game.Map.Ground;
+using Callabex.Game.Map.Soldier;
+using Microsoft.Xna.Framework;
+
+namespace Callabex.Game.Map.Task
+{
+    public class SoldierEatSoldierTask : GameTaskObject
+    {
+        /// <summary>
+        /// Runs at most once per second of game time.
+        /// </summary>
+        static TimeSpan INTERVAL = new TimeSpan( 0, 0, 1 );
+        SoldierManager m_SoldierManager;
+        GroundManager m_GroundManager;
+        GroundHitter m_Hitter;
+
+        public SoldierEatSoldierTask( GameDevice inInit, GroundHitter inHiter, GroundManager inGroundMr, SoldierManager inSoldier )
+            : base( inInit, (int)GamePriority.SOLDIER_LIFE_DOWN )
+        {
+            m_SoldierManager = inSoldier;
+            m_GroundManager = inGroundMr;
+            m_Hitter = inHiter;
+            this.SetTimeInterval( INTERVAL );
+        }
+
+        /// <summary>
+        /// Returns the first soldier in the list whose transformed sphere touches the given
+        /// soldier, or null when none does or the list is empty.
+        /// </summary>
+        private SoldierObject FindPlantObject( List<SoldierObject> inAnimals, SoldierObject inMartian )
+        {
+            foreach( SoldierObject data in inAnimals )
+            {
+                BoundingSphere sphere0 = data.GetTransformedSphere();
+                BoundingSphere sphere1 = inMartian.GetTransformedSphere();
+                if( sphere0.Intersects( sphere1 ) == true )
+                {
+                    return data;
+                }
+            }
+            return null;
+        }
+
+        private void ActionOne(
+                    SoldierObject inMartian,
+                    Dictionary<Ground.GroundBase, List<SoldierObject>> inAnimals ) 
+        {
+        }
+
+        public override void Action( TimeSpan inTime, GameDevice inLap )
+        {
+            // Ground candidates are rebuilt on every run, so each pass sees soldier positions as
+            // of this tick.
+            FinderOnGround<SoldierObject> finder = new FinderOnGround<SoldierObject>( m_Hitter, m_SoldierManager, m_GroundManager );
+            Dictionary<GroundBase, List<SoldierObject>> groundCandiates = finder.Find( inTime );
+            SoldierObject data;
+            // Iterates over a snapshot array so soldiers added or removed during the pass do not
+            // break enumeration.
+            foreach( SoldierObject martian in m_SoldierManager.ToArray() )
+            {
+                data = martian;
+                ActionOne(
+                    data,
+                    groundCandiates );
+                
+            }
+        }
+    }
+}

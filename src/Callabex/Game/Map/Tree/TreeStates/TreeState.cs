@@ -1,0 +1,15 @@
+using Callabex.Lib.Asset.Object.Tree;
+
+namespace Callabex.Game.Map.Tree.TreeStates
+{
+    /// <summary>
+    /// Member names are used as they stand.
+    /// </summary>
+    public enum TreeState
+    {
+        NORMAL,
+        DIING,
+        FIRED,
+        TORNADE,
+    }
+}

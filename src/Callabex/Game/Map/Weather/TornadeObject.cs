@@ -1,0 +1,263 @@
+using System;
+
+using Ralbetro.Xna.Graphics.Model3Ds;
+using Callabex.Game.Map.Soldier;
+using Callabex.Game.Map.Item;
+using Callabex.Game.Map.Build;
+using Callabex.Game.Map.WeatherEvents;
+using Microsoft.Xna.Framework;
+using Callabex.Lib.Maths;
+using Microsoft.Xna.Framework.Graphics;
+using Ralbetro.Xna.Graphics;
+using Callabex.Game.Map.Planet;
+using Callabex.Lib.Shadow.Objects;
+using Ralbetro.Xna.Graphics.Model3Ds.Billboard;
+using Ralbetro.IO.Time;
+using Ralbetro.Xna.Maths;
+
+namespace Callabex.Game.Map.Weather {
+	/// <summary>
+	/// 竜巻
+	/// </summary>
+	public class TornadeObject : WetherBase {
+		private const string TORNADE_GROUND = "StaticModel/Weather/TornadeGround";
+		private const string TORNADE_OCEAN = "StaticModel/Weather/TornadeOcean";
+		private const float ROT_ADD = 0.005f;
+
+
+    private const int RAIN_OBJECT = 1;
+    private const int STONE_OBJECT = 10;
+
+		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_TornadeGround;
+		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_TornadeOcean;
+		private GroundHitter m_Hitter;
+		private IKRadianMatrix m_SphereMatrix;
+		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_ThisModel;
+		private bool m_IsOcean;
+		private PlanetManager m_Planet;
+		private WeatherEventManager m_Weather;
+		private Ralbetro.IO.Time.TimeIntervalChecker m_Checker;
+		private DrawVertexBuffer3D m_RainVertex;
+
+		/// <summary>
+		/// コンストラクタ
+		/// </summary>
+		/// <param name="inPlanet">惑星</param>
+		/// <param name="inHitter">Hitter</param>
+		/// <param name="inWeather">ウェザー</param>
+		public TornadeObject(PlanetManager inPlanet, GroundHitter inHitter, WeatherEventManager inWeather, DrawVertexBuffer3D inRainVertex)
+			: base(inPlanet.Device(), inHitter) {
+			m_Hitter = inHitter;
+			m_Weather = inWeather;
+			m_TornadeGround = new DrawStaticModel(inPlanet.Device().Graphics(), TORNADE_GROUND);
+			m_TornadeOcean = new DrawStaticModel(inPlanet.Device().Graphics(), TORNADE_OCEAN);
+			m_SphereMatrix = new IKRadianMatrix();
+			m_ThisModel = m_TornadeGround;
+      m_RainVertex = inRainVertex;
+			m_IsOcean = false;
+			m_Planet = inPlanet;
+      // Pickup checks run at most once per second, so a tornado resting on a target does not
+      // collect every frame.
+      m_Checker = new TimeIntervalChecker(new TimeSpan(0, 0, 1));
+		}
+
+    /// <summary>
+    /// 位置を設定します
+    /// </summary>
+    /// <param name="inTrans">移動</param>
+    public override void SetTrans(Vector3 inTrans) {
+      base.SetTrans(inTrans);
+    }
+	
+		/// <summary>
+		/// Returns the first live soldier whose sphere overlaps the tornado, skipping the soldier
+		/// that carries it; null when none overlaps.
+		/// </summary>
+		private SoldierObject FindHitSoldier(SoldierObject inSoldierHaveTornade, SoldierManager inManager) {
+			BoundingSphere b = GetTransformedSphere();
+			foreach (SoldierObject s in inManager.Gets(true)) {
+				if (inSoldierHaveTornade == s) {
+					continue;
+				}
+				if (s.GetTransformedSphere().Intersects(b)) {
+					return s;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Returns the first building overlapping the tornado; the carrying soldier is not used
+		/// here.
+		/// </summary>
+		private BuildObjectBase FindHitBuild(SoldierObject inSoldierHaveTornade, BuildManager inManager) {
+			BoundingSphere b = GetTransformedSphere();
+			foreach (BuildObjectBase s in inManager.Gets()) {
+				if (s.GetTransformedSphere().Intersects(b)) {
+					return s;
+				}
+			}
+			return null;
+		}
+
+		private ItemObjectBase SoldierAction(TimeSpan inTime, SoldierObject inSoldier, SoldierManager inSoldierManager) {
+
+			SoldierObject s = FindHitSoldier(inSoldier, inSoldierManager);
+			if (s != null) {
+				IModel3D d = s.GetModel();
+				inSoldier.AddAbsorbing(d, s.GetTrans(), 0);
+				// The soldier is disposed before its ID is read for the item, so GetSoldierID must
+				// still work on a disposed object.
+				s.Dispose();
+				return inSoldier.Item().AddHumanItem (s.GetSoldierID());
+			}
+			return null;
+		}
+
+		private ItemObjectBase BuildAction(TimeSpan inTime, SoldierObject inSoldier, BuildManager inBuildManager) {
+			BuildObjectBase b = FindHitBuild(inSoldier, inBuildManager);
+			if (b != null) {
+				IModel3D d = b.GetModel();
+				inSoldier.AddAbsorbing(d, b.GetTrans(), b.GetYRotation());
+				b.Dispose();
+				// As with soldiers, the build ID is read after Dispose.
+				return inSoldier.Item().AddBuildtem(b.GetBuildID());
+			}
+			return null;
+
+		}
+
+		/// <summary>
+		/// プレイヤー用の竜巻のアクション処理です。
+		/// </summary>
+		/// <param name="inTime">現在時刻</param>
+		/// <param name="inSoldier">プレイヤー兵士</param>
+		/// <param name="inSoldierManager">兵士マネージャー</param>
+		/// <param name="inBuildManager">ビルドマネージャー</param>
+		/// <returns>発射物</returns>
+		public override ItemObjectBase PlayerTask(TimeSpan inTime, SoldierObject inSoldier, SoldierManager inSoldierManager, BuildManager inBuildManager) {
+			// Outside the one-second interval nothing is collected and null is returned.
+			if (!m_Checker.Action(inTime)) {
+				return null;
+			}
+			// Priority is soldier, then building, then ground material; at most one item is
+			// collected per tick.
+			ItemObjectBase i = SoldierAction(inTime, inSoldier, inSoldierManager);
+			if (i != null) {
+				return i;
+			}
+			i = BuildAction(inTime, inSoldier, inBuildManager);
+			if (i != null) {
+				return i;
+			}
+
+			// m_IsOcean comes from the previous Action call, so the pickup follows the surface
+			// seen on the last frame.
+			MyPickingResult m = m_Hitter.GroundHit(true, true, GetTrans());
+			if (m_IsOcean) {
+				IDraw3D d = new DrawConsraineBillboard(m_RainVertex);
+				inSoldier.AddAbsorbing(d, m.GetHitTrans(), 0);
+				// Over sea the tornado collects rain (object ID 1); over land it collects a stone
+				// (object ID 10).
+				return inSoldier.Item().AddObject (RAIN_OBJECT);
+			} else {
+				//雨以外だったら
+				IModel3D d = new DrawShadowStatic(Graphics(), "StaticModel/Object/Stone2");
+				inSoldier.AddAbsorbing(d, m.GetHitTrans(), 0);
+				return inSoldier.Item().AddObject (STONE_OBJECT);
+			}
+		}
+
+    /// <summary>
+    /// リセットします
+    /// </summary>
+    public override void Reset() {
+
+    }
+
+		/// <summary>
+		/// Stretches the model vertically so its height matches the gap to the ground. Example:
+		/// height 20 and radius 5 give a Y scale of 20 / 10 = 2, while X and Z stay at 0.5.
+		/// </summary>
+		private Vector3 CalcSize() {
+			BoundingSphere b = m_TornadeGround.GetOriginBoundingSphere();
+			float height = CalcHeight();
+			float alpha = height / (2.0f * b.Radius);
+			return new Vector3(0.5f, alpha, 0.5f);
+		}
+
+		/// <summary>
+		/// オーシャンですか
+		/// </summary>
+		/// <returns></returns>
+		public bool IsOcean() {
+			return m_IsOcean;
+		}
+
+		private float CalcHeight() {
+			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
+			return Vector3.Distance(p.GetHitTrans(), GetTrans());
+		}
+
+		private float CalcTimeSpan(TimeSpan inTime) {
+			// The spin angle grows by 0.005 radians per millisecond of inTime on top of the
+			// current Y rotation.
+			return m_SphereMatrix.yRotation + (float)inTime.TotalMilliseconds * ROT_ADD;
+		}
+
+		/// <summary>
+		/// EnumWeather
+		/// </summary>
+		/// <returns></returns>
+		public override WetherEnum GetWetherEnum() {
+			return WetherEnum.TORNADE;
+		}
+
+		/// <summary>
+		/// 自分のActionです
+		/// </summary>
+		/// <param name="inTime">現在時刻</param>
+		/// <param name="inLap">画面</param>
+		public override void Action(TimeSpan inTime, GameDevice inLap) {
+			base.Action(inTime, inLap);
+
+			
+			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
+			// With no ground hit, nothing is drawn and no weather event is raised this frame.
+			if (p == null) {
+				return;
+			}
+
+			m_SphereMatrix.SetTrans(p.GetHitTrans());
+			m_SphereMatrix.SetScale(CalcSize());
+			m_SphereMatrix.SetYRotation(CalcTimeSpan(inTime));
+
+			Matrix m = m_SphereMatrix.Create(GetNormal());
+
+			// The surface under the tornado picks both the drawn model and the ocean flag that
+			// PlayerTask reads.
+			if (!p.GetObject().OverGround()) {
+				//海エリアだったら
+				m_IsOcean = true;
+				m_ThisModel = m_TornadeOcean;
+				m_TornadeOcean.SetWorldMatrix(m);
+				inLap.Batch().Add(m_TornadeOcean);
+			} else {
+				//陸地だったら
+				m_IsOcean = false;
+				m_ThisModel = m_TornadeGround;
+				m_TornadeGround.SetWorldMatrix(m);
+				inLap.Batch().Add(m_TornadeGround);
+			}
+
+			// Each frame queues an event carrying this object; WeatherActionTask skips the owner
+			// when it applies the effect.
+			m_Weather.AddEvent(new WeatherEventObject(
+			  GetTransformedSphere(),
+			  this,
+			  WetherEnum.TORNADE
+			  ));
+
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace Ixralin.Game
+{		
+	// イベントリスナー
+	public delegate void ActionListener(IxralinMainEvent inObject);											
+}

@@ -1,0 +1,57 @@
+using System;
+using Ixralin.Game.Map.Planet;
+using Ixralin.Game.Map.Soldier;
+using Ixralin.Lib.Maths;
+using Microsoft.Xna.Framework;
+using Ralbetro.IO.Time;
+
+namespace Ixralin.Game.Map.Task
+{
+    /// <summary>
+    /// 完全が生成するシステム
+    /// </summary>
+    public class ContengencyMartianTask : GameTaskObject
+    {
+        const int MARTIAN_ID = 3;
+
+        SoldierManager m_SoldierManager;
+        PlanetManager m_Planet;
+        GroundHitter m_Hitter;
+        TimeIntervalChecker m_Checker;
+
+        public ContengencyMartianTask(GameDevice inInit,
+                                      GroundHitter inHitter,
+                                      SoldierManager inSoldier,
+                                      PlanetManager inPlanet)
+            :base(inInit, 17)
+        {
+            m_SoldierManager = inSoldier;
+            m_Planet = inPlanet;
+            m_Hitter = inHitter;
+            m_Checker = new TimeIntervalChecker(new TimeSpan(0, 0, 1));
+        }
+
+        Vector3 CalcPos()
+        {
+            var yrp = YawRollPitch.Random();
+            // Radius plus 30 puts the spawn above the surface; the direction is random on every
+            // call.
+            float radius = m_Planet.GetEarth().GetRadius() + 30f;
+            Matrix mat = yrp.CreateMatrix();
+            // The rotated offset is relative to the origin, so the planet centre is added to place
+            // it in world space.
+            var setPos = Vector3.Transform(new Vector3(0, radius, 0), mat)
+                            + m_Hitter.GetEarthCenter();
+
+            return setPos;
+        }
+
+        public override void Action(TimeSpan inTime, GameDevice inObject)
+        {
+            if (m_Checker.Action(inTime))
+            {
+                m_SoldierManager.AddSoldier(SoldierCharacter.MARTIAN, CalcPos(), MARTIAN_ID);
+            }
+        }
+    }
+}

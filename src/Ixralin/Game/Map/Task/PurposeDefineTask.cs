@@ -1,0 +1,46 @@
+using System;
+using Ralbetro.Xna.Maths.Picking;
+using Ixralin.Game.Map;
+using Ralbetro.Xna.Graphics;
+using Ixralin.Game;
+using Ixralin.Game.Map.Soldier;
+using Ralbetro.Xna.Graphics.Model3Ds;
+
+namespace Ixralin.Game.Map.Task {
+	/// <summary>
+	/// While the left mouse button is down, picks the ground under the cursor every frame and makes
+	/// it the player's destination.
+	/// </summary>
+	public class PurposeDefineTask : GameTaskObject {
+		private const float DRIVER_ACC = 0.001f;
+		private PickingRayCreator m_PickingRay;
+		private GroundHitter m_Hitter;
+		private SoldierManager m_SoldirManager;
+
+
+		public PurposeDefineTask(GroundHitter inHitter, SoldierManager inSoldier)
+			: base(inSoldier.Init(), 7) {
+				m_Hitter = inHitter;
+				m_PickingRay = new PickingRayCreator();
+				m_SoldirManager = inSoldier;
+		}
+
+		void Action(SoldierBase inSoldier) {
+		}
+		override public void Action(TimeSpan inTime, GameDevice inLap) {
+			if(inLap.Mouse().IsLeftDown()){
+				var army = m_SoldirManager.GetPlayer();
+				var pick = m_Hitter.LineRayHit(m_PickingRay.Create(inLap.Graphics(), inLap.Mouse()), army.IsFly(), true);
+				
+				if (pick != null) {
+					var t = pick.GetHitTrans();
+
+					// The hit point is passed through CalcAddEpsilon before use, rather than using
+					// the exact surface point.
+					army.SetPurposeTrans(m_Hitter.CalcAddEpsilon(t));
+				}
+			}
+		}
+
+	}
+}

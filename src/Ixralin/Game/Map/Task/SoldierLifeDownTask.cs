@@ -1,0 +1,49 @@
+using System;
+using Ixralin.Game.Map.Soldier;
+using Ixralin.Lib.Maths;
+using Microsoft.Xna.Framework;
+
+namespace Ixralin.Game.Map.Task
+{
+    /// <summary>
+    /// Once per second lowers HP by 1 for every soldier except the player.
+    /// </summary>
+    public class SoldierLifeDownTask:GameTaskObject
+    {
+		private static TimeSpan INTERVAL = new TimeSpan(0, 0, 1);
+		private Ixralin.Game.Map.Soldier.SoldierManager m_Soldier;
+
+        public SoldierLifeDownTask(Ixralin.Game.Map.Soldier.SoldierManager inSoldier)
+            : base(inSoldier.Init(), 23)
+        {
+            m_Soldier = inSoldier;
+			SetTimeInterval(INTERVAL);
+        }
+		public void ActionOne(SoldierBase inSoldier)
+		{
+			// At HP 0 the value drops to -1, so the manager is disposed instead of storing a
+			// negative HP.
+			Int32 soldierHP = inSoldier.GetThisHP() - 1;
+			if (soldierHP < 0)
+			{
+				m_Soldier.Dispose();
+			}
+			else
+			{
+				inSoldier.SetThisHP(soldierHP);
+			}
+		}
+        public override void Action( System.TimeSpan inTime, GameDevice inLap)
+        {
+			SoldierBase player = m_Soldier.GetPlayer();
+			foreach(SoldierBase soldier in m_Soldier.Gets())
+			{
+				if (player == soldier)
+				{
+					continue;
+				}
+				ActionOne(soldier);
+			}
+        }
+    }
+}

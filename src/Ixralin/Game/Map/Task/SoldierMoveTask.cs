@@ -1,0 +1,133 @@
+using System;
+using Microsoft.Xna.Framework;
+using Ralbetro.Maths;
+using Ixralin.Game.Map.Tree;
+using Ixralin.Game.Map.ST;
+using Ixralin.Game.Map.Soldier;
+
+namespace Ixralin.Game.Map.Task
+{
+    // 軌道を決めてもらったり、移動してもらったり
+    public class SoldierMoveTask : GameTaskObject
+    {
+
+        /// <summary>
+        /// Moves each soldier toward its target point while keeping its distance from the earth
+        /// centre, so it walks along the sphere.
+        /// </summary>
+        private const float ELASP = 0.5f;
+        private const float FRICTION = 0f;
+
+        // 移動、速度定数
+        private const float MOVE_SCALE = 0.05f;
+
+        // 地面に接している判定用高さ(浮いた時用の定数）
+        private const float ON_GROUND_HEIGHT = 5f;
+
+        private GroundHitter m_Hitter;
+
+        private PurposeMove m_PurposeMove;
+
+        private SoldierManager m_Soldier;
+
+        public SoldierMoveTask(SoldierManager inSoldier, GroundHitter inGameMr)
+            : base(inSoldier.Init(), 10)
+        {
+            m_Hitter = inGameMr;
+
+            m_Soldier = inSoldier;
+
+            m_PurposeMove = new PurposeMove();
+        }
+
+        /// <summary>
+        /// Projects a point onto the sphere of the given radius around the earth centre.
+        /// </summary>
+        private Vector3 NewHeightTrans(Vector3 inPurpose, float height)
+        {
+            Vector3 n = Vector3.Normalize(inPurpose - m_Hitter.GetEarthCenter());
+            return m_Hitter.GetEarthCenter() + (n * height);
+        }
+
+        // 地面との誤差が5未満なら接地
+        bool IsAction(SoldierBase inSoldier)
+        {
+            // Soldiers with no target do not move.
+            if (inSoldier.GetPurposeTrans() == null)
+            {
+                return false;
+            }
+
+            if (inSoldier.IsFly() == true)
+            {
+                // 飛んでいたら移動の対象
+                return true;
+            }
+            MyPickingResult n = m_Hitter.GroundHit(false, true, inSoldier.GetTrans());
+
+            if (n == null)
+            {
+                return false;
+            }
+            // A soldier counts as grounded only when it is less than 5 units from the ground hit.
+            // A null hit means it is not grounded.
+            return Vector3.Distance(n.GetHitTrans(), inSoldier.GetTrans()) < ON_GROUND_HEIGHT;
+        }
+
+        private void ActionOne(SoldierBase inSoldier, TimeSpan inTime, GameDevice inLap)
+        {
+            // Step length scales with frame time. Example: 16 ms × 0.05 gives a step of 0.8.
+            float n = ((float)inTime.TotalMilliseconds) * MOVE_SCALE;
+
+            Vector3? s1 = inSoldier.GetPurposeTrans();
+
+            if (IsAction(inSoldier) == false)
+            {
+                // 地面につかなかったので対象外
+                return;
+            }
+
+            // The target is lifted to the soldier's current radius, so movement does not change
+            // its height above the centre.
+            float s = Vector3.Distance(m_Hitter.GetEarthCenter(), inSoldier.GetTrans());
+            Vector3 s4 = NewHeightTrans(s1.Value, s);
+
+            Vector3? s2 = m_PurposeMove.Action(inSoldier.GetTrans(), s4, n);
+            // No next point means the target is reached; the soldier snaps to it and the target is
+            // cleared.
+            if (s2.HasValue == false)
+            {
+                // 移動終了
+                inSoldier.SetTrans(s4);
+                inSoldier.SetPurposeTrans(null);
+            }
+            else
+            {
+                MyPickingResult n1 = m_Hitter.GroundHit(inSoldier.IsFly(), true, s2.Value);
+
+
+                // 移動処理したるわ。
+                // 移動先を地面に建てる
+                Vector3 s3 = this.NewHeightTrans(n1.GetHitTrans(), s);
+
+                float s5 = 10;
+                // A single step longer than 10 units is taken as a jump in position and throws an
+                // exception instead of moving.
+                if (Vector3.Distance(inSoldier.GetTrans(), s3) > s5)
+                {
+                    throw new Exception("ワープしている可能性がありますよ");
+                }
+
+                inSoldier.SetTrans(s3);
+            }
+        }
+
+        public override void Action(TimeSpan inTime, GameDevice inLap)
+        {
+            foreach (SoldierBase s in m_Soldier.Gets())
+            {
+                ActionOne(s, inTime, inLap);
+            }
+        }
+    }
+}

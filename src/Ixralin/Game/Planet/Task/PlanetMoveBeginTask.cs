@@ -1,0 +1,118 @@
+using System;
+using Ixralin.Game.Map.Planet;
+using Ralbetro.Xna.Graphics.CameraView;
+using Microsoft.Xna.Framework;
+using Ixralin.Game.Map;
+
+namespace Ixralin.Game.Planet.Task
+{
+    /// <summary>
+    /// Rotates each planet about the sun every frame and moves the camera with the earth.
+    /// </summary>
+    public class PlanetMoveBeginTask:GameTaskObject
+    {
+        #region メンバ
+        private PlanetManager m_PlanetManager;
+        /// <summary>
+        /// One degree per second, scaled per millisecond.
+        /// </summary>
+        private static float MOVE_VAL = MathHelper.ToRadians(1.0f) / 1000.0f;
+        #endregion
+
+
+        #region メソッド
+        public PlanetMoveBeginTask(PlanetManager inPlanet)
+            : base(inPlanet.Init(), 29)
+        { 
+            m_PlanetManager = inPlanet;
+        }
+
+        /// <summary>
+        /// Translates by the sun's start position, applies the yaw, then translates back, rotating
+        /// about that position by the planet's yaw.
+        /// </summary>
+        private Matrix CreateMatrix(PlanetObjectBase inPlanet,PlanetObjectBase sun)
+        {
+            Matrix center = Matrix.CreateTranslation(sun.GetStartTrans());
+            Matrix yaw = Matrix.CreateRotationY(inPlanet.GetYawRotation());
+            Matrix center2 = Matrix.CreateTranslation(-sun.GetStartTrans());
+            return center * yaw * center2;
+        }
+
+        private void ActionPlanet(PlanetObjectBase inPlanet, PlanetObjectBase sun, TimeSpan inTime)
+        {
+            var rad = inPlanet.GetYawRotation() + MOVE_VAL * (float)inTime.TotalMilliseconds;
+            inPlanet.SetYawRotation(rad);
+            var mat = CreateMatrix(inPlanet,sun);
+            // Every object revolving with the planet takes the same matrix, so they orbit
+            // together.
+            foreach (var rev in inPlanet.GetRevObjects())
+            {
+                rev.SetRevMatrix(mat);
+            }
+        }
+
+
+        public override void Action(System.TimeSpan inTime, GameDevice inLap)
+        {
+            PlanetObjectBase sun = m_PlanetManager.GetSun();
+
+            foreach (var p in m_PlanetManager.Gets())
+            {
+                ActionPlanet(p, sun, inTime);
+            }
+
+
+            var earth = m_PlanetManager.GetEarth();
+
+            // Built after the loop, so the camera uses this frame's earth rotation.
+            Matrix mat = CreateMatrix(earth,sun);
+
+            var view = inLap.Graphics().GetCameraView();
+            // The camera view is wrapped anew each frame around the current view.
+            MyView v = new MyView(view,mat);
+            inLap.Graphics().SetCameraView(v);
+        }
+
+        /// <summary>
+        /// Camera view carried along by a planet's orbit matrix: eye, target and up are transformed
+        /// by it.
+        /// </summary>
+        private class MyView : ICameraView
+        {
+            private ICameraView m_View;
+            private Matrix m_Matrix;
+
+            public MyView(ICameraView inView, Matrix inMatrix)
+            {
+                m_View = inView;
+                m_Matrix = inMatrix;
+            }
+
+            public override Matrix CreateMatrix()
+            {
+                // The inverse orbit matrix comes first so that world points are moved back into
+                // the planet's frame before the wrapped view applies.
+                return Matrix.Invert(m_Matrix) * m_View.CreateMatrix();
+            }
+
+
+            public override Vector3 GetEye()
+            {
+                return Vector3.Transform(m_View.GetEye(), m_Matrix);
+            }
+
+            public override Vector3 GetAt()
+            {
+                return Vector3.Transform(m_View.GetAt(), m_Matrix);
+            }
+
+            public override Vector3 GetUp()
+            {
+                return Vector3.Transform(m_View.GetUp(), m_Matrix);
+            }
+	 
+        }
+        #endregion
+    }
+}
