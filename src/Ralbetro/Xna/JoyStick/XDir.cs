@@ -1,0 +1,11 @@
+namespace Ralbetro.Xna.JoyStick
+{
+    /// <summary>
+    /// スティック
+    /// </summary>
+    public enum XDir
+    {
+        Left,
+        Right,
+    }
+}

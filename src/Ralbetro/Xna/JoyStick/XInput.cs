@@ -1,0 +1,44 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+
+namespace Ralbetro.Xna.JoyStick
+{
+    /// <summary>
+    /// パッド1つ。1フレームに1度状態を取り、前フレームと比べる
+    /// </summary>
+    public class XInput
+    {
+        private GamePadState m_Now;
+        private GamePadState m_Old;
+
+        /// <summary>
+        /// 今フレームの状態をセットする
+        /// </summary>
+        public void Update(GamePadState inState)
+        {
+            m_Old = m_Now;
+            m_Now = inState;
+        }
+
+        public bool IsDown(XButton inButton)
+        {
+            return m_Now.IsButtonDown((Buttons)inButton);
+        }
+
+        /// <summary>
+        /// 今フレームに押されたか
+        /// </summary>
+        public bool IsClick(XButton inButton)
+        {
+            return m_Now.IsButtonDown((Buttons)inButton) && m_Old.IsButtonUp((Buttons)inButton);
+        }
+
+        /// <summary>
+        /// スティックの傾き(-1..1、上が+Y)
+        /// </summary>
+        public Vector2 GetPos(XDir inDir)
+        {
+            return inDir == XDir.Left ? m_Now.ThumbSticks.Left : m_Now.ThumbSticks.Right;
+        }
+    }
+}
