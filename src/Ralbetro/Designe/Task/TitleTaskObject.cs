@@ -1,4 +1,4 @@
-using Ixralin.Title;
+using Callabex.Title;
 namespace Ralbetro.Designe.Task
 {
 	/// <summary>
