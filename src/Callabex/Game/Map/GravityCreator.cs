@@ -9,9 +9,9 @@
 
 using System;
 using Microsoft.Xna.Framework;
-using Ixralin.Lib.Maths;
+using Callabex.Lib.Maths;
 
-namespace Ixralin.Game.Map
+namespace Callabex.Game.Map
 {
 	/// <summary>
 	/// Gravity pulls every point straight toward one centre, which makes the world round.
