@@ -6,6 +6,7 @@ using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms.Event;
 using Ralbetro.Xna.Graphics;
 using Microsoft.Xna.Framework;
+using System.Collections.Generic;
 
 namespace Arc.Game.Forms.Mission
 {
@@ -20,6 +21,24 @@ namespace Arc.Game.Forms.Mission
         private const string WEAK_CHARACTER = "敵から逃げろ";
         // 無視する文字列
         private const string IGNORE_CHARACTER = "命令あるまで動くな";
+        private static Dictionary<AIType, string> m_Characters;
+
+        /// <summary>
+        /// Only Strong, Weak and Ignore have text here. Looking up any other AIType throws
+        /// KeyNotFoundException.
+        /// </summary>
+        static MissionOneControl()
+        {
+            m_Characters = new Dictionary<AIType, string>();
+            m_Characters[AIType.Strong] = STRONG_CHARACTER;
+            m_Characters[AIType.Weak] = WEAK_CHARACTER;
+            m_Characters[AIType.Ignore] = IGNORE_CHARACTER;
+        }
+
+        public static string GetCharacterString(AIType inCharacter)
+        {
+            return m_Characters[inCharacter];
+        }
 
         // 変更ボタン
         private Button m_ChangeButton;
@@ -59,7 +78,7 @@ namespace Arc.Game.Forms.Mission
 
             // アーミー
             m_ArmyNameLabel = new Label(inGraphicsManager);
-            m_ArmyNameLabel.SetText(m_Soldier.GetArmyXML().GetArmyName());
+            m_ArmyNameLabel.SetText(m_Soldier.GetName());
             m_ArmyNameLabel.SetPos(ARMY_NAME_POS);
             AddControl(m_ArmyNameLabel);
 
@@ -91,7 +110,10 @@ namespace Arc.Game.Forms.Mission
         {
             // A new change form is created on every click; the callback passed in runs when that
             // form is disposed.
-            Form nChange = new MissionChangeForm(m_GraphicsManager, m_Soldier);
+            // The change form takes an array of soldiers, and this row wraps its one soldier in an
+            // array.
+            SoldierObject[] soldiers = new SoldierObject[] { m_Soldier };
+            Form nChange = new MissionChangeForm(m_GraphicsManager, soldiers, m_Soldier.GetAIType());
             nChange.AddDisposeEvent(m_Change);
             // The change form is shown by the form that raised the click.
             inEvent.Form().Show(nChange);
