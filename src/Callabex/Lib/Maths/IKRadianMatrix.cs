@@ -43,6 +43,14 @@ namespace Callabex.Lib.Maths
         }
 
         /// <summary>
+        /// 重力の中心に立つ行列
+        /// </summary>
+        public Matrix Create(IGravity inGravity)
+        {
+            return Create(inGravity.GetEarthCenter());
+        }
+
+        /// <summary>
         /// 拡大→Y回転→モデルのY軸を上方向へ倒す回転→移動
         /// </summary>
         /// <param name="inCenter">立っている球の中心</param>
