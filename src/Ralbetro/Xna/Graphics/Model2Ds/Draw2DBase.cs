@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Ralbetro.Maths;
 
 namespace Ralbetro.Xna.Graphics.Model2Ds
 {
@@ -35,6 +36,14 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
         public Vector2 GetSize()
         {
             return m_Size;
+        }
+
+        /// <summary>
+        /// 描く矩形 (位置と大きさ)
+        /// </summary>
+        public FloatRectangle GetRect()
+        {
+            return new FloatRectangle(m_Pos, m_Size);
         }
 
         /// <summary>
