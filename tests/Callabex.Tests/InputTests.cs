@@ -69,6 +69,16 @@ namespace Callabex.Tests
             Assert.False(pad.IsClick(XButton.X));
         }
 
+        [Fact]
+        public void PadRightTriggerClicksWhenPulledPastHalf()
+        {
+            var pad = new XInput();
+            pad.Update(new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(0, 0.4f), new GamePadButtons(0), new GamePadDPad()));
+            Assert.False(pad.IsDown(XButton.TRIGGER_RIGHT));
+            pad.Update(new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(0, 1), new GamePadButtons(0), new GamePadDPad()));
+            Assert.True(pad.IsClick(XButton.TRIGGER_RIGHT));
+        }
+
         private class CountManager : IXnaManager
         {
             public int Updates;

@@ -8,6 +8,7 @@ namespace Ralbetro.Xna.JoyStick
     /// </summary>
     public class XInput
     {
+        private const float TRIGGER_DOWN = 0.5f;
         private GamePadState m_Now;
         private GamePadState m_Old;
 
@@ -22,7 +23,7 @@ namespace Ralbetro.Xna.JoyStick
 
         public bool IsDown(XButton inButton)
         {
-            return m_Now.IsButtonDown((Buttons)inButton);
+            return IsDown(m_Now, inButton);
         }
 
         /// <summary>
@@ -30,7 +31,19 @@ namespace Ralbetro.Xna.JoyStick
         /// </summary>
         public bool IsClick(XButton inButton)
         {
-            return m_Now.IsButtonDown((Buttons)inButton) && m_Old.IsButtonUp((Buttons)inButton);
+            return IsDown(m_Now, inButton) && IsDown(m_Old, inButton) == false;
+        }
+
+        /// <summary>
+        /// トリガーは半分以上引いたら押されている
+        /// </summary>
+        private static bool IsDown(GamePadState inState, XButton inButton)
+        {
+            if (inButton == XButton.TRIGGER_RIGHT)
+            {
+                return inState.Triggers.Right > TRIGGER_DOWN;
+            }
+            return inState.IsButtonDown((Buttons)inButton);
         }
 
         /// <summary>
