@@ -1,5 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Ralbetro.Xna.Graphics;
+using Ralbetro.Xna.Mouses;
 
 namespace Ralbetro.Xna.Maths.Picking
 {
@@ -8,6 +10,15 @@ namespace Ralbetro.Xna.Maths.Picking
     /// </summary>
     public class PickingRayCreator
     {
+        /// <summary>
+        /// マウスの位置から、今のカメラで奥へ向かう光線
+        /// </summary>
+        public Ray Create(GraphicsManager inGraphics, MouseManager inMouse)
+        {
+            return Create(inMouse.GetPos(), inGraphics.GetViewport(),
+                inGraphics.GetCameraView().CreateMatrix(), inGraphics.GetCameraProj().CreateMatrix());
+        }
+
         /// <summary>
         /// 画面座標 inScreen の near 面上の点から far 面上の点へ向かう光線
         /// </summary>
