@@ -43,6 +43,10 @@ namespace Callabex.Game.Map
 		/// </summary>
 		public virtual void OnOver(IMaterialBase inMaterial) { }
 
+		public virtual bool OverGround() { return false; }
+
+		public virtual Triangles GetPickingTriangles() { return null; }
+
 		/// <summary>
 		/// 移動
 		/// </summary>

@@ -1,17 +1,18 @@
 using Ralbetro.Xna.Maths.Picking;
 using Microsoft.Xna.Framework;
+using Callabex.Lib;
 
 
-namespace Ixralin.Game.Map {
+namespace Callabex.Game.Map {
 	/// <summary>
 	/// Pairs a picking result with the material object that was hit.
 	/// </summary>
 	public class MyPickingResult {
-		private MaterialBase m_Object;
+		private IMaterialBase m_Object;
 		private PickingResult m_Result;
 		
 
-		public MyPickingResult(PickingResult inResult, MaterialBase inObject) {
+		public MyPickingResult(PickingResult inResult, IMaterialBase inObject) {
 			m_Object = inObject;
 			m_Result = inResult;
 		}
@@ -27,7 +28,7 @@ namespace Ixralin.Game.Map {
 		}
 
 
-		public MaterialBase GetObject() {
+		public IMaterialBase GetObject() {
 			return m_Object;
 		}
 	}
