@@ -1,0 +1,15 @@
+using Microsoft.Xna.Framework;
+
+namespace Callabex.Lib.Asset.Map
+{
+    /// <summary>
+    /// マップに置く惑星
+    /// </summary>
+    public class PlanetInMapXML
+    {
+        public PlanetType PlanetType;
+        public string FilePath;
+        public Vector3 Position;
+        public Vector3 Scale;
+    }
+}
