@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Callabex.Lib.Maths;
 
 namespace Callabex.Lib.Asset.Map
 {
@@ -11,5 +12,6 @@ namespace Callabex.Lib.Asset.Map
         public string FilePath;
         public Vector3 Position;
         public Vector3 Scale;
+        public YawRollPitch Rotation;
     }
 }
