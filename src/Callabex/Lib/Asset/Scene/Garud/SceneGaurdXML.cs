@@ -1,3 +1,5 @@
+using System.Xml.Serialization;
+
 namespace Callabex.Lib.Asset.Scene.Garud
 {
     /// <summary>
@@ -5,6 +7,10 @@ namespace Callabex.Lib.Asset.Scene.Garud
     /// </summary>
     public class SceneGaurdXML
     {
+        /// <summary>
+        /// 種類がまだ一つもないので、XMLには書かない
+        /// </summary>
+        [XmlIgnore]
         public SceneGaurdType GaurdType;
 
         public SceneGaurdType GetGaurdType()
