@@ -1,6 +1,8 @@
 using System.IO;
 using Microsoft.Xna.Framework;
 using Ralbetro.Designe.DB;
+using Ralbetro.Xna.Graphics;
+using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
 
 namespace Ralbetro.Xna.Asset
 {
@@ -23,6 +25,17 @@ namespace Ralbetro.Xna.Asset
         public string GetName()
         {
             return Name;
+        }
+
+        /// <summary>
+        /// テクスチャを読んで、位置と大きさを付けたスプライトを作る
+        /// </summary>
+        public DrawSprite Create(GraphicsManager inGraphics)
+        {
+            DrawSprite sprite = new DrawSprite(inGraphics, TexturePath);
+            sprite.SetPos(Pos);
+            sprite.SetSize(Size);
+            return sprite;
         }
 
         public override void Check(SukDBBase inDB)
