@@ -3,14 +3,13 @@ using Callabex.Game.Map.Soldier;
 using Callabex.Lib.Asset.Item;
 using Ralbetro.Xna.Maths;
 
-using GameLib = Callabex.Lib.Asset;
 using Microsoft.Xna.Framework;
 using Callabex.Game;
 
 namespace Callabex.Game.Map.Item.Effect {
 	public class ItemFly : ItemObjectBase {
 		public ItemFly(GameDevice inDevice,
-						  GameLib.Item.ItemObjectXML inXML)
+						  GameLib.Asset.Item.ItemObjectXML inXML)
 			: base(inDevice, inXML) {
 			
 		}
