@@ -11,82 +11,24 @@ using Callabex.Lib.Asset.Soldier;
 using GameLib.Asset.Item;
 using Ralbetro.Designe.DB;
 using Ralbetro.Xna.Asset;
+using Callabex.DB;
 using Xunit;
 
 namespace Callabex.Tests
 {
     public class DBTests
     {
-        /// <summary>
-        /// Same shape as the game's *XMLManager classes.
-        /// </summary>
-        private class Records<T> : AplManagerBase<T, T> where T : AplRecordBase
-        {
-            private List<T> m_List;
-            private Dictionary<int, T> m_Hash;
-            public Records(XMLAssetBinary inXml) { m_List = inXml.LoadList<T>(); m_Hash = CreateHashDictionary(m_List); }
-            public override List<T> ToOrgData() { return CloneList(m_List); }
-            public override List<T> Gets() { return CloneList(m_List); }
-            public T Find(int inID) { return CloneHash(m_Hash, inID); }
-        }
-
-        /// <summary>
-        /// The shipped data loaded the way IxralinDB loads it.
-        /// </summary>
-        private class ShippedDB : SukDBBase
-        {
-            public WrapConfigXML Config;
-            public Records<SpriteObjectXML> Sprites;
-            public Records<MapObjectXML> Maps;
-            public Records<SoldierObjectXML> Soldiers;
-            public Records<ItemObjectXML> Items;
-            public Records<SceneObjectXML> Scenes;
-            public Records<BuildObjectXML> Builds;
-
-            public ShippedDB()
-            {
-                XMLAssetBinary xml = new XMLAssetBinary(null);
-                Config = xml.Load<WrapConfigXML>();
-                Sprites = new Records<SpriteObjectXML>(xml);
-                Maps = new Records<MapObjectXML>(xml);
-                Soldiers = new Records<SoldierObjectXML>(xml);
-                Items = new Records<ItemObjectXML>(xml);
-                Scenes = new Records<SceneObjectXML>(xml);
-                Builds = new Records<BuildObjectXML>(xml);
-            }
-
-            public override List<SpriteObjectXML> GetSprites() { return Sprites.Gets(); }
-            public override List<MapObjectXML> GetMaps() { return Maps.Gets(); }
-            public override WrapConfigXML GetConfig() { return (WrapConfigXML)Config.Clone(); }
-            public override List<SoldierObjectXML> GetSoldiers() { return Soldiers.Gets(); }
-            public override List<ItemObjectXML> GetItems() { return Items.Gets(); }
-            public override List<SceneObjectXML> GetScenes() { return Scenes.Gets(); }
-            public override List<BuildObjectXML> GetBuilds() { return Builds.Gets(); }
-            public override SpriteObjectXML FindSprite(int inID) { return Sprites.Find(inID); }
-            public override SceneObjectXML FindScene(int inID) { return Scenes.Find(inID); }
-            public override MapObjectXML FindMap(int inID) { return Maps.Find(inID); }
-            public override BuildObjectXML FindBuild(int inID) { return Builds.Find(inID); }
-            public override ItemObjectXML FindItem(int inID) { return Items.Find(inID); }
-            public override SoldierObjectXML FindSoldier(int inID) { return Soldiers.Find(inID); }
-        }
-
         [Fact]
         public void ShippedDataPassesEveryCheck()
         {
-            ShippedDB db = new ShippedDB();
-            db.Config.Check(db);
-            db.Builds.Check(db);
-            db.Sprites.Check(db);
-            db.Maps.Check(db);
-            db.Soldiers.Check(db);
-            db.Items.Check(db);
-            db.Scenes.Check(db);
+            // IxralinDB runs every Check while it loads.
+            new IxralinDB(null);
         }
 
         [Fact]
         public void ShippedDataHasWhatTheGameLooksUp()
         {
-            ShippedDB db = new ShippedDB();
+            IxralinDB db = new IxralinDB(null);
             WrapConfigXML config = db.GetConfig();
             Assert.False(config.GetThisMode().TitleSkip);
             Assert.Equal(0, config.StartGameMapID);
@@ -107,28 +49,28 @@ namespace Callabex.Tests
         [Fact]
         public void FindGivesIndependentCopies()
         {
-            ShippedDB db = new ShippedDB();
-            SoldierObjectXML player = db.FindSoldier(db.Config.PlaySoldierID);
+            IxralinDB db = new IxralinDB(null);
+            SoldierObjectXML player = db.FindSoldier(db.GetConfig().PlaySoldierID);
             int items = player.HaveItems.Count;
             player.HaveItems.Clear();
             player.Name = "changed";
             db.GetMaps()[0].Soldiers.Clear();
 
-            Assert.Equal(items, db.FindSoldier(db.Config.PlaySoldierID).HaveItems.Count);
-            Assert.NotEqual("changed", db.GetSoldiers().Find(s => s.SoldierID == db.Config.PlaySoldierID).Name);
+            Assert.Equal(items, db.FindSoldier(db.GetConfig().PlaySoldierID).HaveItems.Count);
+            Assert.NotEqual("changed", db.GetSoldiers().Find(s => s.SoldierID == db.GetConfig().PlaySoldierID).Name);
             Assert.NotEmpty(db.FindMap(0).Soldiers);
         }
 
         [Fact]
         public void FindOfUnknownIDThrows()
         {
-            Assert.Throws<KeyNotFoundException>(() => new ShippedDB().FindItem(-1));
+            Assert.Throws<KeyNotFoundException>(() => new IxralinDB(null).FindItem(-1));
         }
 
         [Fact]
         public void CheckRejectsWhatTheGameCannotBuild()
         {
-            ShippedDB db = new ShippedDB();
+            IxralinDB db = new IxralinDB(null);
             ItemObjectXML item = db.FindItem(1);
             item.ItemType = ItemType.HUMAN;
             Assert.Throws<InvalidDataException>(() => item.Check(db));
