@@ -3,6 +3,7 @@ using Callabex.Lib.Maths;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Maths;
+using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Maths.Picking;
 using Xunit;
 

@@ -3,7 +3,6 @@ using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model2Ds;
 using Microsoft.Xna.Framework;
 
-using TextureName = GameLib.Meta.Asset.TextureName;
 using System.Diagnostics.Contracts;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
 using Callabex.Game.Map.Item;

@@ -47,10 +47,10 @@ namespace Callabex.Game.Map.Planet
         /// リバース用対象物
         /// </summary>
         /// <returns>リバース用対象物</returns>
-        public override System.Collections.Generic.List<Callabex.Game.GameMain.Model.IRevObject> GetRevObjects()
+        public override System.Collections.Generic.List<IRevObject> GetRevObjects()
         {
             // A comet has no reverse objects.
-            return new System.Collections.Generic.List<Callabex.Game.GameMain.Model.IRevObject>();
+            return new System.Collections.Generic.List<IRevObject>();
         }
 
         /// <summary>

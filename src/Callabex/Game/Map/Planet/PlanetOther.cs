@@ -27,7 +27,7 @@ namespace Callabex.Game.Map.Planet
         /// <summary>
         /// This planet type gives no objects, and a new empty list is returned on every call.
         /// </summary>
-        public override List<Callabex.Lib.Object.IRevObject> GetRevObjects()
+        public override List<IRevObject> GetRevObjects()
         {
             return new List<IRevObject>();
         }

@@ -16,7 +16,7 @@ namespace Callabex.Game.Map.Task
         //何秒ごとに？
         static readonly TimeSpan TIME = new TimeSpan( 0, 0, 0, 20 );
         
-        private Time.TimeManager m_Time;
+        private Callabex.Game.Time.TimeManager m_Time;
         private Gold.GoldManager m_Gold;
         private Tree.TreeManager m_Tree;
 

@@ -1,6 +1,7 @@
 using Microsoft.Xna.Framework;
+using Callabex.Lib.Maths;
 
-namespace Callabex.Lib.Maths
+namespace Ralbetro.Xna.Graphics
 {
     /// <summary>
     /// 拡大・回転（ヨー・ロール・ピッチ）・移動から作るワールド行列
