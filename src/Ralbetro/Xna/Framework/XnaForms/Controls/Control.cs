@@ -159,11 +159,6 @@ namespace Ralbetro.Xna.Framework.XnaForms.Controls
             m_Text = inText ?? "";
         }
 
-        public string GetText()
-        {
-            return m_Text;
-        }
-
         /// <summary>
         /// クリックでフォーカスを受け取るか
         /// </summary>
@@ -172,7 +167,7 @@ namespace Ralbetro.Xna.Framework.XnaForms.Controls
             m_FocusOK = inFocusOK;
         }
 
-        public bool IsFocusOK()
+        internal bool IsFocusOK()
         {
             return m_FocusOK;
         }

@@ -15,7 +15,7 @@ namespace Ralbetro.Xna.Framework.XnaForms.Controls
             m_SlotNumber = inSlotNumber;
         }
 
-        public int GetSlotNumber()
+        internal int GetSlotNumber()
         {
             return m_SlotNumber;
         }

@@ -6,7 +6,7 @@ using Ralbetro.Xna.Graphics.Model2Ds;
 namespace Ralbetro.Xna.Framework.XnaForms.Controls
 {
     /// <summary>
-    /// 複数行の文字列 (行はこのクラスが持ち、Controlの文字列は使わない)。入りきらないときは後ろの行から入るだけ描く
+    /// 複数行の文字列 (行はこのクラスが持ち、Controlの文字列は使わない)。フォーカスは受けない。入りきらないときは後ろの行から入るだけ描く
     /// </summary>
     public class Text : Control
     {
@@ -17,6 +17,7 @@ namespace Ralbetro.Xna.Framework.XnaForms.Controls
             : base(inGraphics, inFont)
         {
             SetSize(inSize);
+            SetFocusOK(false);
         }
 
         /// <summary>
