@@ -32,7 +32,7 @@ namespace Callabex.Game.Forms.Menu
 			this.m_ConfirmLabel.SetPos(this.CONFIRM_POS);
 			base.AddControl(this.m_ConfirmLabel);
 			this.m_OKLabel = new Button(inDevice.Graphics());
-			this.m_OKLabel.SetPos(this.OK_POS);
+			this.m_OKLabel.SetPos(OK_POS);
 			this.m_OKLabel.SetText("OK");
 			this.m_OKLabel.GetLeftClickEvents().Add(new ActionListener(this.OnOKClick));
 			base.AddControl(this.m_OKLabel);
