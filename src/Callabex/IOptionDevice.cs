@@ -5,7 +5,6 @@ using Ralbetro.Xna.Keyboards;
 using Ralbetro.Xna.Mouses;
 using Callabex.Lib.File;
 using Ralbetro.Xna.JoyStick;
-using Ralbetro.Framework2.FSM;
 using Callabex.DB;
 
 namespace Callabex

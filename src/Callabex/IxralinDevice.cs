@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -10,7 +9,6 @@ using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Mouses;
 using Ralbetro.Xna.Keyboards;
 using Ralbetro.Xna;
-using Microsoft.Xna.Framework.Net;
 using Callabex.Lib.File;
 using Callabex.Listner ;
 

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -13,13 +12,11 @@ using Callabex.Game;
 using Ralbetro.Xna.Sound;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.JoyStick;
-using Microsoft.Xna.Framework.Net;
 using Callabex.DB;
 using Ralbetro.IO;
 using Callabex.Lib.File;
 using Callabex.Title;
 using Callabex.Listner;
-using Callabex.Game.Forms.Battle;
 
 namespace Callabex
 {

@@ -11,9 +11,6 @@ using Ralbetro.Xna.Graphics.Model2Ds;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Callabex.Game.Map.Soldier;
-using Callabex.Game.Map.DrawString;
-using Ralbetro.Drawable.Model3D;
-using Callabex.Game.Map.Soldier.Detail;
 using Ralbetro.Xna.Graphics.MapCreator;
 using Ralbetro.Xna.Graphics.CameraProj;
 using Ralbetro.Xna.Graphics.CameraView;
@@ -21,8 +18,6 @@ using Callabex.Game.Map.Planet;
 using Callabex.Game.Map;
 using Callabex.Lib.Asset.Soldier;
 using Callabex.Game.Map.Item;
-using Callabex.Lib.Shadow.Batch;
-using Ralbetro.Xna.Graphics.RenderTarget;
 using Ralbetro;
 using Ralbetro.Maths;
 

@@ -1,15 +1,12 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Ralbetro.Xna.Mouses;
 using Ralbetro.Xna.Keyboards;
-using Ralbetro.Xna.Sound.SoundSource;
 using Ralbetro.IO;
 using Ralbetro.Xna.Graphics;
-using Ralbetro.Graphics.Colors;
 using Ralbetro.Xna.Framework;
 using Callabex.Lib.Shadow;
 using Callabex.Lib.File;
@@ -19,8 +16,6 @@ using Ralbetro.Xna.Graphics.Model2Ds;
 using Callabex.DB;
 using Ralbetro.Xna.Framework.XnaForms;
 using Callabex.Game.Listener;
-using Callabex.Game.Evnt;
-using Callabex.Game.Evnt.Action;
 
 namespace Callabex.Game
 {

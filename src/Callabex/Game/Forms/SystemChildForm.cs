@@ -2,15 +2,9 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
-using Ralbetro.Xna.Graphics.Texts;
-using Callabex.Lib.System.Workout;
 using Callabex.Game.Forms.Menu;
-using Ralbetro.Xna.Asset.FormAsset;
-using Ralbetro.Xna.Text;
 using Ralbetro.Xna.Framework.XnaForms.Event;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
-using Ralbetro.Xna.Text.Objects;
-using Ralbetro.Xna.Text.Texts;
 using System;
 namespace Callabex.Game.Forms
 {

@@ -5,7 +5,6 @@ using Ralbetro.Xna.Graphics.Model3Ds;
 
 using System.Diagnostics.Contracts;
 
-using Callabex.Lib.Maths.ColdDetector;
 
 using Microsoft.Xna.Framework;
 

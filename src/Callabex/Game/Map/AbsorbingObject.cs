@@ -1,42 +1,25 @@
 using System;
-using Ralbetro.Graphics.Colors;
-using Ralbetro.Drawable;
-using Ralbetro.Drawable.Model3D;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Graphics;
-using Ralbetro.IO.File.Sim;
-using Callabex.Lib.Asset.Options;
 using Ralbetro.Maths;
 using Callabex.Lib.Asset.Map;
 using Callabex.Game.Map.Weather;
-using Callabex.Game.Map.Light;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Planet;
 using Callabex.Lib.Maths;
 using Ralbetro.IO.Time;
-using Callabex.Lib.Asset.Map.ID;
-using Callabex.Lib.Asset.Map.Item;
-using Callabex.Lib.Asset.Map.Detail;
-using Ralbetro.Maths.Grids;
 
 using Ralbetro.Xna.Maths.Picking;
-using Ralbetro.Xna.Maths.Line;
 using Callabex.Lib.Maths;
 using Ralbetro;
-using Ralbetro.Xna.Maths.Collision;
 using Callabex.Game.Map.Item;
 using Callabex.Game.Map.Cloud;
-using Ralbetro.Graphics.Text;
-using Callabex.Game.Map.Soldier.Detail;
-using Callabex.Game.Map.MapCreator;
 using Ralbetro.Maths;
 using Callabex.Lib.Asset.Soldier;
 using Callabex.Lib.Shadow;
 using Callabex.Game.Map.Soldier.AI;
-using Callabex.Game.Map.Unit;
-using Ralbetro.IO.File;
 
 namespace Callabex.Game.Map
 {

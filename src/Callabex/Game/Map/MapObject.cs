@@ -5,7 +5,6 @@ using Ralbetro.Xna.Maths.Picking;
 using Ralbetro.Xna.Framework.Command;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 
-using CodeTimer;
 
 using M_Map = Callabex.Game.Map;
 using M_WeatherEvents = Callabex.Game.Map.WeatherEvents;

@@ -1,56 +1,29 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Ralbetro.Xna.Graphics.Primitives;
 using Ralbetro.Xna;
-using Callabex.Game.Camera.Interface;
 using Callabex.Game.Map.Camera;
 using Callabex.Game.Map.Soldier.AI;
 using Ralbetro.Xna.Graphics.Light;
-using Callabex.Game.Map.Stage;
-using Callabex.Game.Particle.Emitter;
-using Callabex.Game.Particle;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Lib.Asset.Stage;
 namespace Callabex.Game.Map
 {
     using Ralbetro.Xna.Graphics.Batch;
-    using Ralbetro.Xna.Graphics.Particles;
     using Model3DS = Ralbetro.Xna.Graphics.Model3Ds.Model3DBase;
-    using Callabex.Lib.Asset.Stage;
     using System.IO.IsolatedStorage;
-    using Callabex.Game.Map.Shader.Render;
     using Ralbetro.Xna.Graphics.Model3Ds;
     using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
     using Ralbetro.Xna.Graphics.MapCreator;
     using Callabex.Lib.Shadow.Modules;
-    using Callabex.Lib.Item;
-    using Callabex.Lib.Asset.Mesh;
     using Callabex.Lib.Asset;
-    using Callabex.Lib.Asset.Graphic;
-    using Ralbetro.Xna.Graphics.Effects;
     using Microsoft.Xna.Framework.Content;
-    using Callabex.Game.Shader.Setting;
-    using Callabex.Game.HLSL.Interface;
-    using Ralbetro.Xna.Graphics.Model3Ds.Renders;
     using Ralbetro.Xna.Graphics.Model2Ds;
     using Ralbetro.Xna.Framework.XnaForms.Controls;
-    using Ralbetro.Xna.Graphics.Model2Ds.Sprite.Scales.Interface;
     using Ralbetro.Maths;
-    using Ralbetro.Xna.Graphics.Model2Ds.Scales;
-    using Ralbetro.Xna.Graphics.Model2Ds.Scales.Animes;
-    using Ralbetro.Maths.NoiseFunction;
-    using Ralbetro.Xna.Graphics.ParticleK;
-    using Ralbetro.Xna.Graphics.ParticleK.Ranges;
     using Microsoft.Xna.Framework.Graphics;
-    using Ralbetro.Xna.Graphics.Model3Ds.Rendering;
     using Callabex.Lib.Shadow;
-    using Callabex.Lib.Asset.Graphic.ShadowMapping;
-    using Callabex.Lib.Asset.Graphic.Hilight;
-    using Callabex.Lib.Asset.Graphic.Distance; 
     using Callabex.Game.Map.Soldier;
     using Callabex.Game.Map.Item;
-    using Ralbetro.Xna.Graphics.Light.SSAO;
 
     /// <summary>
     /// Builds the ordered list of render modules for one frame; list order is draw order.

@@ -3,8 +3,6 @@ using Ralbetro.Xna.Graphics.Batch;
 using Ralbetro.Xna.Graphics.Model2Ds;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Microsoft.Xna.Framework;
-using GameLib.Meta.Asset;
-using Callabex.Lib.Shadow.Shaders;
 
 using System.Diagnostics.Contracts;
 using Callabex.Lib.Shadow;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
-using Ralbetro.Xna.Framework.XnaForms.MeterModel;
 using Ralbetro.Xna.Graphics;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
@@ -13,9 +12,7 @@ using DrawSpriteBase = Ralbetro.Xna.Graphics.Model2Ds.Sprite.DrawSpriteBase;
 using DrawSprite = Ralbetro.Xna.Graphics.Model2Ds.Sprite.DrawSprite;
 using Callabex.Lib.Asset.Soldier;
 using AIManager = Callabex.Game.Map.Soldier.AI.AIDevice;
-using Callabex.Game.Map.Forms.Controls;
 using Callabex.Game.Time;
-using Callabex.Game.Soldier.AI.NarmalArmy;
 
 namespace Arc.Game.Forms.Mission {
     /// <summary>

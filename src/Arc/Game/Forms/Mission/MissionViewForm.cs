@@ -7,7 +7,6 @@ using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms.Event;
-using Arc.Game.Explanation;
 using Microsoft.Xna.Framework;
 
 namespace Arc.Game.Forms.Mission

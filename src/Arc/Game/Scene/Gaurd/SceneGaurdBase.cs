@@ -3,7 +3,6 @@ using Callabex.Game.Map.Soldier;
 using Callabex.Lib.Asset.Scene.Garud;
 using Ralbetro.Xna.Framework.Scene;
 using Ralbetro.Xna.Graphics.Batch;
-using Ralbetro.Xna.Graphics.GraphicsFactory;
   
 namespace Arc.Game.Scene.Gaurd
 {

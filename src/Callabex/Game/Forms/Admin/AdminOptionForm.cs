@@ -2,12 +2,9 @@ namespace Callabex.Game.Forms.Admin
 {
 	using Microsoft.Xna.Framework;
 	using Ralbetro.Xna.Graphics;
-	using Callabex.Lib.Asset.Form;
 	using Ralbetro.Xna.Framework.XnaForms;
 	using Callabex.Game;
-	using Callabex.Game.Map.Warp;
 	using Ralbetro.Xna.Framework.XnaForms.Controls;
-	using Ralbetro.Xna.Graphics.GameFont;
 	using Ralbetro.Xna.Framework.XnaForms.Event;
 	/// <summary>
 	/// Admin option dialog with a Clip check box and an OK button that closes it.

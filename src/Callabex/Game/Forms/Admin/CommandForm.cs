@@ -4,7 +4,6 @@ namespace Callabex.Game.Forms.Admin
 	using Microsoft.Xna.Framework;
 	using Ralbetro.Xna.Graphics;
 	using Ralbetro.Xna.Framework.XnaForms;
-	using GameLib.Asset.Form;
 	using Ralbetro.Xna.Framework.XnaForms.Controls;
 	using Ralbetro.Xna.Framework.Command;
 	using Ralbetro.Xna.Framework.XnaForms.Event;

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Event;
-using Ralbetro.Xna.Graphics.Textures;
 using Callabex.Lib.File;
 
 namespace Callabex.Game.Forms.Menu

@@ -2,10 +2,8 @@ namespace Callabex.Game.Forms.Menu
 {
 	using Microsoft.Xna.Framework;
 	using Ralbetro.Xna.Framework.XnaForms;
-	using GameLib.Form;
 	using Ralbetro.Xna.Graphics;
 	using Ralbetro.Xna.Framework.XnaForms.Controls;
-	using Ralbetro.Xna.Graphics.GameFont;
 	using Ralbetro.Xna.Framework.XnaForms.Event;
 	using Callabex.Game;
 	using Callabex.Listner;

@@ -2,7 +2,6 @@ namespace Callabex.Game.Forms.Menu
 {
 	using Microsoft.Xna.Framework;
 	using Ralbetro.Xna.Framework.XnaForms;
-	using GameLib.Form;
 	using Ralbetro.Xna.Graphics;
 	using Ralbetro.Xna.Framework.XnaForms.Controls;
 	using Callabex.Game;

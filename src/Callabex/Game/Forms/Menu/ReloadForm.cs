@@ -3,11 +3,7 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
-using Ralbetro.Xna.Asset.FormAsset;
-using Ralbetro.Xna.Text.Objects;
-using Ralbetro.Xna.Text;
 using Ralbetro.Xna.Framework.XnaForms.Event;
-using Callabex.Game.Task;
 
 namespace Callabex.Game.Forms.Menu
 { 

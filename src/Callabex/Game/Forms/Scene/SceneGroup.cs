@@ -8,7 +8,6 @@ using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms.Event;
-using Ralbetro.Xna.Framework.XnaForms.Controls.Group;
 using Callabex.Game.Map.Forms.Common.Scene;
 
 namespace Callabex.Game.Forms.Scene

@@ -4,15 +4,8 @@ namespace Callabex.Game.Map.Build
 	using Ralbetro;
 	using Microsoft.Xna.Framework;
 	using Callabex.Lib.Asset.Map;
-	using Callabex.Lib.Asset.Map.Normal;
 	using Callabex.Lib.Asset.Soldier;
 	using Callabex.Lib.Asset.Build;
-	using GameLib.Asset.Map.Normal;
-	using Ralbetro.Xna.Graphics.Code;
-	using Ralbetro.Xna.Graphics.Code.DefaultCode;
-	using Ralbetro.Xna.Graphics.Text.Code;
-	using Callabex.Game.Map.Enemy;
-	using Arc.Game.Fence;
 	/// <summary>
 	/// Creates buildings from database records by their build type.
 	/// </summary>

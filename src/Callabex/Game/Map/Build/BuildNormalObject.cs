@@ -1,7 +1,5 @@
-using Callabex.Game.GameMain;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Game.GameMain.Model;
 using Callabex.Lib.Asset.Build;
 using Callabex.Game.Map.Planet;
 

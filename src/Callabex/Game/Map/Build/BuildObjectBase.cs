@@ -1,11 +1,8 @@
 using System;
-using Callabex.Game.GameMain;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Microsoft.Xna.Framework;
 using Callabex.Game.Map.Utils;
-using Ralbetro.Xna.Maths.Matrixs;
 using Callabex.Lib.Shadow.Objects;
-using Callabex.Game.GameMain.Model;
 using Callabex.Lib.Asset.Build;
 using Ralbetro.Xna.Maths.Picking;
 using Ralbetro.Xna.Graphics.Batch;

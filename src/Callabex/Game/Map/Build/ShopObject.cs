@@ -4,7 +4,6 @@ using Callabex.Lib.Asset.Build;
 using Microsoft.Xna.Framework;
 using Callabex.Game.Map.Build;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Game.Map.Shader.Render;
 
 
 namespace Callabex.Game.Map.Build

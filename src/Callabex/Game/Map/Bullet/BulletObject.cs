@@ -1,11 +1,8 @@
 using System;
-using Callabex.Game.Map.Weapon;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Microsoft.Xna.Framework;
-using Ralbetro.Xna.Framework.PopupEvent.Objects;
 using Ralbetro.Xna.Graphics.Model2Ds;
 using Callabex.Lib.Shadow.Objects;
-using Callabex.Game.Map.EventManager;
 
 namespace Callabex.Game.Map.Bullet
 {

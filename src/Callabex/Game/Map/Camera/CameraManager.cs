@@ -5,8 +5,6 @@ namespace Callabex.Game.Map.Camera
 	using Callabex.Lib.Asset;
 	using Ralbetro.Xna.Graphics;
 	using Callabex.Game.Map.Soldier;
-	using Ralbetro.Xna.Graphics.Code;
-	using Ralbetro.Xna.Graphics.Code.DefaultCode;
 	using Ralbetro.Xna.Graphics.CameraView;
 	using Ralbetro.Xna.Graphics.CameraProj;
 	using System;

@@ -4,29 +4,18 @@ namespace Callabex.Game.Map.Forms
 	using Microsoft.Xna.Framework.Audio;
 	using Microsoft.Xna.Framework.Graphics;
 	using Ralbetro.Xna.Graphics;
-	using GameLib.Asset.Form;
 	using Callabex.Game.Map.Camera;
-	using Callabex.Game.Map.Tile;
 	using Callabex.Game.Map.Tree;
 	using Ralbetro.Xna.Framework.XnaForms.Controls;
 	using Ralbetro.Xna.Framework.XnaForms;
-	using Callabex.Game.Map.ItemList;
-	using Callabex.Game.Forms.Battle;
 	using Callabex.Game.Forms.Menu;
 	using Callabex.Game.Forms.Admin;
 	using Callabex.Game.Time;
-	using Ralbetro.Xna.Graphics.Effect;
-	using Ralbetro.Xna.Graphics.ModelGrid;
 	using Ralbetro.Xna.Graphics.Batch;
 	using System.IO;
 	using Callabex.Game;
 	using Callabex.Game.Map.Planet;
 	using Callabex.Game.Map.Soldier;
-	using Callabex.Game.Task;
-	using Arc.Game.Fence;
-	using Callabex.Game.Effect.XMesh;
-	using Ralbetro.Xna.Graphics.DepthBuffer;
-	using Ralbetro.Xna.Graphics.ColorRender;
 	using Ralbetro;
 	/// <summary>
 	/// Option dialog that rebuilds the render batch modules on close, so changed settings apply.

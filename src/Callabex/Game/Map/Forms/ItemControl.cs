@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework;
 using System.Diagnostics.Contracts;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
 using Callabex.Game.Map.Item;
-using Callabex.Game.Map.Manager;
 
 
 namespace Callabex.Game.Map.Forms {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Callabex.Game.Map.Base;
 using Callabex.Lib.Shadow.Objects;
-using Callabex.Lib.Maths.Manager;
 using Ralbetro.Xna.Maths.Picking;
 using Callabex.Game;
 using Ralbetro.Xna.Graphics.Model3Ds;

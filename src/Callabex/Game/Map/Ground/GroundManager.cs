@@ -4,11 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Callabex.Game.Map.WeatherEvents;
 using Callabex.Game.Map.Ground.Fire;
-using Callabex.Lib.Asset.Ground;
-using Callabex.Lib.Asset.Normal;
 using System;
 using Ralbetro.Xna.Framework;
-using Callabex.Lib.Asset.Map.Grounds;
 using Callabex.Lib.Asset.Map;
 
 namespace Callabex.Game.Map.Ground

@@ -1,4 +1,3 @@
-using Ralbetro.Xna.Framework.Pipeline;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Maths.Picking;

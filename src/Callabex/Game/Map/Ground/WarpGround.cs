@@ -2,20 +2,14 @@ using Microsoft.Xna.Framework;
 using Callabex.Game;
 using Callabex.Game.Map;
 using Callabex.Lib.Maths;
-using Callabex.Lib.Asset.Normal;
-using Callabex.Lib.Asset.Ground;
-using Callabex.Lib.Asset.Map.Grounds;
 using Callabex.Lib.Asset.Map;
 using System;
 using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Lib.Object;
-using Ralbetro.Xna.Graphics.Particles;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Ground.Fire;
 using Callabex.Lib;
 using Callabex.Game.Listener;
-using Ralbetro.Xna.Graphics.Billboards;
 
 namespace Callabex.Game.Map.Ground
 {

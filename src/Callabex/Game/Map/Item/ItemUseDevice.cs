@@ -2,8 +2,6 @@ using M_Sol = Callabex.Game.Map.Soldier;
 using Ralbetro.Xna.Graphics;
 using Callabex.Game.Map.Tree;
 using Callabex.Game.Map.Weather;
-using Ralbetro.Also;
-using Ralbetro.Xna.Framework.Manager;
 using Callabex.Game.Map.Camera;
 using Callabex.Game.Map.Build;
 using Callabex.Game;

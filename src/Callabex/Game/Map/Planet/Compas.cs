@@ -14,7 +14,6 @@ using Microsoft.Xna.Framework;
 using SoldierObject = Callabex.Game.Map.Soldier.SoldierObject;
 
 using System.Diagnostics.Contracts;
-using Callabex.Lib.ColdDetector.Impl;
 
 namespace Callabex.Game.Map.Planet {
     /// <summary>

@@ -2,17 +2,12 @@ using System;
 
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Ralbetro.Xna.Framework.Task;
 using Ralbetro.Xna.Graphics.Batch;
 using Microsoft.Xna.Framework;
-using Ralbetro.Xna.Maths.Linear;
-using Ralbetro.IO.Storage;
-using Ralbetro.Xna.Storage;
 using Ralbetro.Xna.Maths.Picking;
 using Ralbetro.Xna;
 using Callabex.Lib.Shadow;
 using Callabex.Lib.Shadow.Objects;
-using Ralbetro.Xna.Graphics.Model3Ds.DrawBuffer.Vertex;
 using Callabex.Lib.Maths;
 using Callabex.Game;
 

@@ -1,8 +1,6 @@
 using System;
-using Callabex.Game.GameMain;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Game.GameMain.Model;
 using Callabex.Lib.Maths;
 using Callabex.Lib.Shadow.Objects;
 

@@ -2,11 +2,7 @@ using System;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Graphics.Model3Ds.Perticle;
 using Microsoft.Xna.Framework;
-using Ralbetro.Xna.Maths.Matrixs;
 using Ralbetro.Xna.Framework;
-using Callabex.Game.GameMain.Model;
-using Ralbetro.Xna.Framework.PopupEvent;
-using Ralbetro.Xna.Framework.PopupEvent.Listeners;
 using Callabex.Lib.Asset.Map;
 
 namespace Callabex.Game.Map.Planet

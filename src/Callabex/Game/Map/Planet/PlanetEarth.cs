@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Callabex.Game.GameMain.Model;
 using Callabex.Game.Map;
 using Ralbetro.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
@@ -13,7 +12,6 @@ using Ralbetro.Xna.Graphics.Batch;
 using Callabex.Game.Map.Utils;
 using System;
 using System.Text;
-using Ralbetro.Xna.Maths.Matrixs;
 
 namespace Callabex.Game.Map.Planet
 {

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 
-using Callabex.Game.JoyPads;
 using Callabex.Lib.Asset.Map;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Callabex.Lib.Asset.Map;
-using Callabex.Game.GameMain.Model;
 using Callabex.Lib.Shadow.Objects;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Lib.Object;
-using Callabex.Lib.Asset.Ground;
 
 namespace Callabex.Game.Map.Planet
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Callabex.Game.GameMain;
 using Microsoft.Xna.Framework;
 
 namespace Callabex.Game.Map.Soldier

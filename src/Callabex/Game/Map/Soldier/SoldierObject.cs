@@ -13,7 +13,6 @@ using Callabex.Game.Soldier.AI.Base;
 using Callabex.Game.Soldier.AI.Strong;
 using Callabex.Game.Map.Item;
 using Callabex.Game.Map.Tree;
-using Callabex.Game.Effect;
 using Callabex.Game.Map.Soldier.AI;
 using Callabex.Lib.Shadow.Objects;
 using Callabex.Game.Soldier.AI.Weak;
@@ -21,8 +20,6 @@ using Callabex.Game.Map.Weather;
 using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Designe.Task;
 using Callabex.Game.Map.Animal.AI.Ignore;
-using Callabex.Game.Map.Effect.Absorbing;
-using Callabex.Game.Map.Weather.Wind;
 
 namespace Callabex.Game.Map.Soldier
 {

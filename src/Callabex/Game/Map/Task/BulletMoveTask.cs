@@ -1,6 +1,5 @@
 using System;
 using Callabex.Game.Map.Bullet;
-using Callabex.Lib.Asset.Weapon;
 using Callabex.Game.Map.Tree.TreeStates;
 namespace Callabex.Game.Map.Task
 {

@@ -3,10 +3,8 @@ using Callabex.Game.Map.Ground;
 using Callabex.Game.Map.Planet;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Build;
-using Callabex.Game.GameMain;
 using Ralbetro.Xna.Framework;
 using Microsoft.Xna.Framework;
-using Callabex.Game.GameMain.Model;
 
 namespace Callabex.Game.Map.Task
 {

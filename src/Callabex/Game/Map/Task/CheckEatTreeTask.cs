@@ -6,7 +6,6 @@ using Callabex.Game.Soldier.AI.Strong;
 using Ralbetro.Designe.Task;
 using Callabex.Game.Map;
 using Callabex.Game.Time;
-using Callabex.Game.Map.Soldier.AI.Ignore;
 using Callabex.Game.Map.Task;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Tree;

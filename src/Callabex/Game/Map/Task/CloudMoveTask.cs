@@ -1,7 +1,6 @@
 using System;
 
 using Ralbetro.Designe.Task;
-using Ralbetro.Xna.Framework.Task;
 using Callabex.Lib.Maths;
 using Callabex.Game.Map.Cloud;
 using Ralbetro.Xna.Maths.Picking;

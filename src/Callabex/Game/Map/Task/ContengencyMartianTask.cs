@@ -1,5 +1,4 @@
 using System;
-using Callabex.Game.GameMain;
 using Ralbetro.IO.Time;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Planet;

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Maths.Picking;
-using Callabex.Game.GroundPlane;
 using Callabex.Lib;
 
 namespace Callabex.Game.Map.Task

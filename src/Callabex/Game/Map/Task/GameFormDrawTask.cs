@@ -3,7 +3,6 @@ using System;
 using Callabex.Game;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Designe.Task;
-using Ralbetro.Designe.Observer;
 using Ralbetro.IO.Logger;
 using Ralbetro.Xna.Graphics.Model2Ds;
 

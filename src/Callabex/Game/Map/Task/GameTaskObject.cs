@@ -3,7 +3,6 @@ using Callabex.Lib.Shadow;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Batch;
 using Microsoft.Xna.Framework;
-using Callabex.Game.Map.Light;
 
 namespace Callabex.Game.Map.Task
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Callabex.Lib.Maths.Manager;
-using Callabex.Game.Task;
 using Callabex.Game;
 using Ralbetro.Xna;
 using Ralbetro.Xna.Graphics.Model3Ds;
@@ -16,7 +14,6 @@ using Ralbetro.Xna.Graphics;
 using Callabex.Lib.Maths;
 
 using Callabex.Game.Map.Planet;
-using Callabex.Game.Map.Planet.Earth;
 namespace Callabex.Game.Map.Task
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 
 using Ralbetro.Designe.Task;
-using Ralbetro.Xna.Framework.Task;
 using Callabex.Game;
 using M_Map = Callabex.Game.Map;
 

@@ -5,7 +5,6 @@ namespace Callabex.Game.Map.Task
 	using Microsoft.Xna.Framework;
 	using Callabex.Lib.Asset.Soldier;
 	using Callabex.Game.Map.Soldier;
-	using Callabex.Game.Map.Attack;
 	using Callabex.Game.Map.Build;
 	using Callabex.Game.Map.Forms.Common.Shop;
 	using Callabex.Lib.Asset.Build;

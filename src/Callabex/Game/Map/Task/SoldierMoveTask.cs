@@ -1,8 +1,6 @@
-using Callabex.Game.Map.Path;
 using Callabex.Game.Map.Soldier;
 using Ralbetro.Maths;
 using Microsoft.Xna.Framework;
-using Callabex.Game.Map.Field;
 using System;
 
 namespace Callabex.Game.Map.Task

@@ -9,7 +9,6 @@ using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.WeatherEvents;
 using Callabex.Game;
 using Ralbetro.Designe.Task;
-using Ralbetro.Designe.Observer;
 using Callabex.Game.Map.Task;
 using Callabex.Game.Map.Tree;
 using Callabex.Lib;

@@ -3,7 +3,6 @@ using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms.Event;
-using Ralbetro.Xna.Graphics.GraphicsFactory;
 using Microsoft.Xna.Framework;
 
 namespace Callabex.Game.Map.Time

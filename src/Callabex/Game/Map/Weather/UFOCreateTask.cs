@@ -6,12 +6,10 @@ namespace Callabex.Game.Map.Weather
 	using Callabex.Lib.Asset.Soldier;
 	using Callabex.Game.Map.Soldier;
 	using Callabex.Game.Gold;
-	using Callabex.Game.Battle;
 	using Callabex.Game.Map.Weather;
 	using Callabex.Game.Map;
 	using Callabex.Lib.Maths;
 	using Callabex.Game.Time;
-	using Callabex.Game.Map.Enemy;
 	/// <summary>
 	/// Spawns a UFO whenever the UFO timer reaches zero, keeping at most MAX_UFO alive.
 	/// </summary>

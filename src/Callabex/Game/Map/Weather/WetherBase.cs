@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Ralbetro.Xna.Graphics.Model3Ds.Align;
 using Callabex.Lib.Maths;
 using Callabex.Lib.Shadow;
 using Ralbetro.IO.Time;

@@ -4,23 +4,11 @@ using Ralbetro.Xna.Framework.XnaForms.Event;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Microsoft.Xna.Framework;
 using Callabex.Game.Map.Item;
-using Callabex.Game.Map.Item.Effect.Costs;
-using Ralbetro.Xna.Framework.XnaForms.Controls.Dialogs;
 using Callabex.Game.Map.Item.Effect;
-using Callabex.Game.Map.Item.Selling;
-using Callabex.Game.Map.Item.Effect.Heals;
-using Callabex.Game.Map.Item.Effect.Pickax;
 using Callabex.Game.Map.Forms.Startup;
-using Callabex.Game.Forms.Gold;
-using Arc.Game.Forms.SaveLoad;
-using Callabex.Game.Forms.Extra;
 using Callabex.Game.Forms.Menu;
 using Microsoft.Xna.Framework.Input;
 using System.IO.IsolatedStorage;
-using Callabex.Game.Forms.Graphic;
-using Ralbetro.Xna.Framework.XnaForms.Event.Mouses;
-using Ralbetro.Xna.Framework.XnaForms.Event.Keyboards;
-using Callabex.Game.Map.Item.Effect.Animals;
 using Arc.Game.Forms.Mission;
 
 namespace Callabex.Game.Map.Forms.Logic

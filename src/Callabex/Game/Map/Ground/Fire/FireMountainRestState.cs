@@ -4,7 +4,6 @@ using Ralbetro.IO.Time;
 using Ralbetro.Xna.Sound;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Graphics;
-using Ralbetro.Designe.Task.Item;
 
 namespace Callabex.Game.Map.Ground.Fire
 {

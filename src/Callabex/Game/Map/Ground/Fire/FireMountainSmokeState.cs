@@ -1,12 +1,8 @@
 using Microsoft.Xna.Framework;
 using Callabex.Lib.Maths;
-using Callabex.Lib.Asset.Normal;
-using Callabex.Lib.Asset.Ground;
-using Callabex.Lib.Asset.Map.Grounds;
 using System;
 using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Callabex.Lib.Object;
 
 
 namespace Callabex.Game.Map.Ground.Fire

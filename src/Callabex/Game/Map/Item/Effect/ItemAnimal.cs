@@ -1,5 +1,4 @@
 using Callabex.Game.Map.Build;
-using Callabex.Game.Map.Build.Factorys;
 using Callabex.Game.Map.Soldier;
 using Callabex.Lib.Asset.Item;
 using Microsoft.Xna.Framework;

@@ -1,6 +1,4 @@
 using Callabex.Game.Map.Soldier;
-using Ralbetro.Xna.Graphics.GraphicsFactory;
-using Ralbetro.Xna.Graphics.Sprite;
 using GameLib.Asset.Item;
 using Callabex.Lib.Asset.Item;
 

@@ -3,14 +3,9 @@ namespace Callabex.Game.Map.Item.Effect
 	using Microsoft.Xna.Framework;
 	using Ralbetro;
 	using GameLib.Asset.Item;
-	using GameLib.Asset.Form;
 	using Callabex.Game.Map.Soldier;
-	using Ralbetro.Xna.Graphics.Code;
 	using Callabex.Lib.Asset.Item;
-	using Ralbetro.Xna.Graphics.ModelGrid;
 	using Ralbetro.Xna.Graphics;
-	using Callabex.Game.Map.Tile;
-	using Ralbetro.Xna.Graphics.Code.DefaultCode;
 	using Callabex.Lib.Maths;
 	/// <summary>
 	/// Item that sends its user back to the start position.

@@ -1,5 +1,4 @@
 using Callabex.Lib.Maths;
-using Callabex.Lib.Asset.Normal;
 using Callabex.Lib.Asset.Item;
 using GameLib.Asset.Item;
 using Callabex.Game.Map.Weather;

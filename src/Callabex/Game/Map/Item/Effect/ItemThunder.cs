@@ -1,6 +1,5 @@
 using GameLib.Asset.Item;
 using Callabex.Lib.Asset.Item;
-using Callabex.Game.GameMain;
 using Callabex.Game.Map.Soldier;
 
 namespace Callabex.Game.Map.Item.Effect

@@ -4,9 +4,7 @@ using Callabex.Lib.Asset.Item;
 using Callabex.Lib.Maths;
 
 
-using Callabex.Game.Map.Plant;
 using Microsoft.Xna.Framework;
-using GameLib.Meta.Asset;
 using Callabex.Game.Map.Soldier;
 
 

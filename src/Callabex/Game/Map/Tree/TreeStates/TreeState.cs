@@ -1,4 +1,3 @@
-using Callabex.Lib.Asset.Object.Tree;
 
 namespace Callabex.Game.Map.Tree.TreeStates
 {

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.ModelCreator;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Callabex.Lib.Shadow.Objects;
-using Ralbetro.Xna.Maths.Linear;
 using Ralbetro.IO.Time;
 using Callabex.Game;
 

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Designe;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
-using Ralbetro.Xna.Graphics.Model3Ds.Align;
 using Callabex.Lib.Maths;
 using Ralbetro.IO.Time;
 using Callabex.Game.Map.Planet;

@@ -1,7 +1,6 @@
 using Callabex.Game;
 using Callabex.Game.Map;
 using Callabex.Lib.Maths;
-using Callabex.Lib.Asset.Normal;
 using System;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;

@@ -1,7 +1,6 @@
 using System;
 using Callabex.Lib.Asset.Soldier;
 using Callabex.Game.Map.Soldier;
-using Ralbetro.Maths.Angles;
 using Ralbetro.Xna.Maths.Picking;
 using Callabex.Lib.Maths;
 using Microsoft.Xna.Framework;

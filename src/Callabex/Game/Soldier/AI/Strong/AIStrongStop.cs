@@ -1,5 +1,4 @@
 using System;
-using Ralbetro.Maths.Angles;
 using Callabex.Lib.Asset.Soldier;
 using Ralbetro.IO.Time;
 using Ralbetro.Xna.Maths.Picking;

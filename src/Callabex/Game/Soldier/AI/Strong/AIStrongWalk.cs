@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Maths.Picking;
-using Ralbetro.Xna.Graphics.Font;
 using Callabex.Game.Map;
 using Callabex.Game.Soldier.AI.Base;
 using Callabex.Lib.Asset.Soldier;

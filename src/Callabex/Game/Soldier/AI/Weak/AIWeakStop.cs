@@ -1,4 +1,3 @@
-using Ralbetro.Maths.Angles;
 using Callabex.Lib.Asset.Soldier;
 using Ralbetro.IO.Time;
 using Ralbetro.Xna.Maths.Picking;

@@ -10,9 +10,6 @@ using Callabex.Game.Map.Soldier.AI;
 using Callabex.Lib.Asset.Map;
 using Callabex.Game.Map.Soldier;
 
-using GameLib.Meta.Data;
-using Callabex.Game.Map.Manager;
-using Callabex.Lib.ColdDetector.Impl;
 
 namespace Callabex.Game.Map.Animal.AI.Ignore {
     /// <summary>

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
 using Ralbetro.Xna.Framework.XnaForms;
-using Callabex.Game.Island.Status;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Framework.XnaForms.Event;
 using Callabex.Game.Map.Forms.Common.Admin;

@@ -1,6 +1,5 @@
 using Callabex.Game.Gold;
 using Callabex.Game.Map.Soldier;
-using Callabex.Game.Map.Status;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 using Ralbetro.Xna.Graphics.Model2Ds;
