@@ -105,6 +105,11 @@ namespace Callabex.Title {
     /// データベース
     /// </summary>
     /// <returns>データベース</returns>
+    public void GotoLoadGame(int inSlotNumber) {
+      // The slot is chosen on the title; the game starts through the same event as a new game.
+      GotoNewGame();
+    }
+
     public IxralinDB GetGameDB() {
       return m_DB;
     }

@@ -78,5 +78,18 @@ namespace Callabex.Game.Map
         {
             return GroundHit(isPlanetAdd, isGroundAdd, inStartTrans, GetEarthCenter());
         }
+
+        /// <summary>
+        /// 地面に合わせた位置。飛んでいれば地面から inHeight 上。下に地面がなければそのまま
+        /// </summary>
+        public Vector3 CalcResetFly(Vector3 inTrans, float inHeight, bool isFly)
+        {
+            MyPickingResult hit = GroundHit(isFly, true, CalcAddPos(inTrans, inHeight));
+            if (hit == null)
+            {
+                return inTrans;
+            }
+            return isFly ? CalcAddPos(hit.GetHitTrans(), inHeight) : hit.GetHitTrans();
+        }
     }
 }

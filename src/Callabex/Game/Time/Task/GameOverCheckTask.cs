@@ -29,7 +29,7 @@ namespace Callabex.Game.Time.Task
             // Only a strictly negative remaining time ends the game; exactly zero does not.
             if (m_TimeManager.GetRestTime() < TimeSpan.Zero)
             {
-                GameOverForm main = new GameOverForm(inLap.Graphics());
+                GameOverForm main = new GameOverForm(inLap);
                 inLap.Form().Show(main);
                 inLap.Sound().PlayMainSound(SOUND);
                 // The task disposes itself after showing the form so the game-over screen and

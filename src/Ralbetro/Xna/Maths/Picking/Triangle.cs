@@ -27,6 +27,14 @@ namespace Ralbetro.Xna.Maths.Picking
         }
 
         /// <summary>
+        /// 面積
+        /// </summary>
+        public float Area()
+        {
+            return Vector3.Cross(m_B - m_A, m_C - m_A).Length() / 2;
+        }
+
+        /// <summary>
         /// 光線との交差距離（両面、距離0以上）。当たらなければ null
         /// </summary>
         public float? Intersects(Ray inRay)

@@ -25,6 +25,19 @@ namespace Ralbetro.Xna.Maths.Picking
         }
 
         /// <summary>
+        /// 全体の面積
+        /// </summary>
+        public float Calc()
+        {
+            float area = 0;
+            foreach (Triangle t in m_Triangles)
+            {
+                area += t.Area();
+            }
+            return area;
+        }
+
+        /// <summary>
         /// 一番近い交点。当たらなければ null
         /// </summary>
         public PickingResult IntersectsRay(Ray inRay)
