@@ -52,7 +52,10 @@ namespace Ralbetro.Designe.Task
             return m_TimeScale;
         }
 
-        private T GetRoot()
+        /// <summary>
+        /// 根のタスク (無ければ作る)
+        /// </summary>
+        public T GetRoot()
         {
             if (m_Root == null)
             {

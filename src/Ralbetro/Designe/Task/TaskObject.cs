@@ -59,6 +59,14 @@ namespace Ralbetro.Designe.Task
         }
 
         /// <summary>
+        /// 子タスク (実行順、読み取り専用)
+        /// </summary>
+        public IReadOnlyList<TaskObject<D>> GetChildren()
+        {
+            return m_Children.AsReadOnly();
+        }
+
+        /// <summary>
         /// 親から外す。親の子削除イベントは呼ばれない（移動用）
         /// </summary>
         public void Independent()

@@ -8,13 +8,23 @@ namespace Ralbetro.Xna.Framework
     /// </summary>
     public class XnaCoreGame : XnaCore
     {
+        private static Microsoft.Xna.Framework.Game s_Game;
         private Microsoft.Xna.Framework.Game m_Game;
         private GraphicsDeviceManager m_GraphicsDeviceManager;
 
         public XnaCoreGame(Microsoft.Xna.Framework.Game inGame)
         {
             m_Game = inGame;
+            s_Game = inGame;
             m_GraphicsDeviceManager = new GraphicsDeviceManager(inGame);
+        }
+
+        /// <summary>
+        /// 最後に作ったコアのGameを終了する (Runが戻り、通常の終了処理を通る)
+        /// </summary>
+        public static void ExitGame()
+        {
+            s_Game.Exit();
         }
 
         /// <summary>

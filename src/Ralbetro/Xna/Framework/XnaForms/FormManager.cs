@@ -96,9 +96,9 @@ namespace Ralbetro.Xna.Framework.XnaForms
         }
 
         /// <summary>
-        /// 全フォーム (下から)
+        /// 全フォーム (下から): デスクトップ、ウィンドウを出した順に
         /// </summary>
-        private List<Form> GetForms()
+        public List<Form> GetForms()
         {
             List<Form> forms = new List<Form>();
             if (m_Desktop != null)

@@ -29,6 +29,11 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
             m_IsDrawDisplay = inIsDraw;
         }
 
+        public bool GetIsDrawDisplay()
+        {
+            return m_IsDrawDisplay;
+        }
+
         /// <summary>
         /// 区間の開始。入れ子にできる
         /// </summary>
