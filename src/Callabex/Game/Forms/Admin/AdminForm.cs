@@ -2,8 +2,6 @@ using System;
 
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
-using Ralbetro.Xna.Framework.XnaForms.CommandList.Controls;
-using Ralbetro.Xna.Framework.XnaForms.CommandList.Double;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics;
 
