@@ -28,6 +28,8 @@ namespace Ralbetro.Xna.Graphics
             m_SpriteBatch = new SpriteBatch(Device());
             m_WhiteTexture = new Texture2D(Device(), 1, 1);
             m_WhiteTexture.SetData(new[] { Color.White });
+            // 文字の画像はデバイスごと
+            Model2Ds.DrawString.ClearFonts();
         }
 
         public GraphicsDevice Device()

@@ -44,6 +44,14 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
         /// <summary>
         /// 文字列をセットし、大きさを文字列の大きさにする
         /// </summary>
+        /// <summary>
+        /// 新しいデバイスでは文字を作り直す
+        /// </summary>
+        public static void ClearFonts()
+        {
+            s_FontSystem = null;
+        }
+
         public void SetText(string inText)
         {
             m_Text = inText ?? "";
