@@ -137,6 +137,7 @@ namespace Callabex.Game.Map{
 			inDevice.Batch().ClearModules();
 			inDevice.Batch().AddModules(m_Builder.Create());
 			AddChildTask(new Task.PlayerMoveTask(m_Soldier, m_Hitter, m_Planet, m_Camera, inDevice));
+			AddChildTask(new Task.PurposeDefineTask(m_Hitter, m_Soldier));
 			Callabex.Game.Forms.Scene.SceneGroup launcher = new Callabex.Game.Forms.Scene.SceneGroup(Device());
 			m_Player = new Callabex.Game.Map.Scene.ScenePlayer(
 				new Callabex.Game.Map.Scene.SceneDevice(inDevice, launcher));
@@ -231,6 +232,7 @@ namespace Callabex.Game.Map{
 				AddChildTask(m_Compas);
 				AddChildTask(new M_Map.Task.SoldierEatSoldierTask(inDevice, m_Hitter, m_Groud, m_Soldier));
 				AddChildTask(new Callabex.Game.Soldier.Task.AIActionTask(inDevice, aiDevice));
+				AddChildTask(new M_Map.Task.EarnTask(inDevice, m_TimeManager, m_Gold, m_Tree));
 				AddChildTask(new M_Map.Task.FireChekerTask(inDevice, m_Hitter, m_Tree, m_Soldier, m_Player));
 				AddChildTask(new M_Map.Task.WeatherActionTask(inDevice, wethers, m_Soldier, m_Tree, m_Cloud));
 				AddChildTask(new M_Map.Task.ShopSoldierHitTask(m_Soldier, m_Gold, m_Build));

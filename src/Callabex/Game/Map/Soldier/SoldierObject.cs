@@ -255,6 +255,11 @@ namespace Callabex.Game.Map.Soldier
 			return m_Power;
 		}
 
+		public int GetMaxPower()
+		{
+			return m_MaxPower;
+		}
+
 		public bool CanEnoghPower( int inCost )
 		{
 			return 0 <= m_Power - inCost;

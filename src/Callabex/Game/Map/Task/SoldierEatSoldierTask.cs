@@ -4,6 +4,7 @@ using System.Linq;
 using Callabex.Game.Map.Ground;
 using Callabex.Game.Map.Soldier;
 using Microsoft.Xna.Framework;
+using Callabex.Lib.Asset.Soldier;
 
 namespace Callabex.Game.Map.Task
 {
@@ -48,6 +49,27 @@ namespace Callabex.Game.Map.Task
                     SoldierObject inMartian,
                     Dictionary<Ground.GroundBase, List<SoldierObject>> inAnimals ) 
         {
+            // 食べるのは強い兵士（火星人側）だけ、食べられるのは弱い兵士（動物）だけ
+            if( inMartian.GetAIType() != AIType.Strong )
+            {
+                return;
+            }
+            foreach( GroundBase ground in m_GroundManager.Gets() )
+            {
+                SoldierObject find = FindPlantObject( inAnimals[ ground ].FindAll( IsAnimal ), inMartian );
+                if( find != null )
+                {
+                    // 触れている動物を一匹食べて満タンになる
+                    find.Dispose();
+                    inMartian.AddPower( inMartian.GetMaxPower() );
+                    return;
+                }
+            }
+        }
+
+        private static bool IsAnimal( SoldierObject inSoldier )
+        {
+            return inSoldier.GetAIType() == AIType.Weak;
         }
 
         public override void Action( TimeSpan inTime, GameDevice inLap )

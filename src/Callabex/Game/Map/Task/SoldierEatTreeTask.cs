@@ -79,6 +79,22 @@ namespace Callabex.Game.Map.Task
         /// <param name="inSoldier"></param>
         private void ActionOne(SoldierObject inSoldier, Dictionary<GroundBase,List<TreeObject>> inTrees )
         {
+            // 満腹なら何もしない。プレイヤーは食べない
+            if (inSoldier.GetPower() == inSoldier.GetMaxPower() || inSoldier.GetIsPlayer())
+            {
+                return;
+            }
+            foreach (GroundBase ground in m_GroundManager.Gets())
+            {
+                TreeObject find = FindPlantObject(inTrees[ground], inSoldier);
+                if (find != null)
+                {
+                    // 触れている木を一本食べて満タンになる
+                    find.Dispose();
+                    inSoldier.AddPower(inSoldier.GetMaxPower());
+                    return;
+                }
+            }
         }
         #endregion
 

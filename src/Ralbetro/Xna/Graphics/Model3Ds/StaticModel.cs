@@ -9,8 +9,9 @@ namespace Ralbetro.Xna.Graphics.Model3Ds
     /// </summary>
     public class StaticModel
     {
-        private const int STACKS = 16;
-        private const int SLICES = 32;
+        // 歩く兵士は中心からの距離を保って一歩(約0.8)進み、重力で面の0.1上に戻る。その一歩での面の盛り上がりが0.1を超えない細かさ
+        private const int STACKS = 20;
+        private const int SLICES = 40;
         private static readonly Vector3[] s_Sphere = CreateSphere();
 
         private string m_Name;
