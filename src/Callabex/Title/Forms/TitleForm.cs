@@ -103,10 +103,10 @@ namespace Callabex.Title.Forms
                 }
                 else
                 {
-                    l_Url = Path.GetFullPath("Data/Resource/Manual/index.htm");
+                    l_Url = Path.Combine(AppContext.BaseDirectory, "Data/Resource/Manual/index.htm");
                 }
                 // Hands the path to the shell so the default browser opens it.
-                Process.Start(l_Url);
+                Process.Start(new ProcessStartInfo(l_Url) { UseShellExecute = true });
             }
             catch (Exception)
             {
