@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Callabex.Tests
 {
+    [Collection("Game")]
     public class SettingsTests
     {
         private static string SettingsPath()

@@ -1,3 +1,4 @@
+using System.IO;
 using Callabex.Game;
 using Callabex.Title;
 using Xunit;
@@ -12,6 +13,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
+                Assert.Contains("[INFO] ConfigLoader End", File.ReadAllText(h.Logger.GetLogFile()));
                 Assert.IsType<TitleManager>(h.Task());
                 h.Click(410, 320);
                 Assert.IsType<GameManager>(h.Task());
