@@ -74,10 +74,11 @@ namespace Callabex.Game.Gold {
         }
 
         /// <summary>
-        /// Stores the value without clamping and without refreshing the drawn text.
+        /// Stores the value without clamping; the drawn text follows it.
         /// </summary>
         public void SetGenki(int inGenki) {
             this.m_ThisGenki = inGenki;
+            UpdateGold();
         }
 
         /// <summary>

@@ -80,7 +80,7 @@ namespace Callabex.Game.Map
         }
 
         /// <summary>
-        /// 地面に合わせた位置。飛んでいれば地面から inHeight 上。下に地面がなければそのまま
+        /// 地面に合わせた位置 (当たった点の少し上)。飛んでいれば地面から inHeight 上。下に地面がなければそのまま
         /// </summary>
         public Vector3 CalcResetFly(Vector3 inTrans, float inHeight, bool isFly)
         {
@@ -89,7 +89,7 @@ namespace Callabex.Game.Map
             {
                 return inTrans;
             }
-            return isFly ? CalcAddPos(hit.GetHitTrans(), inHeight) : hit.GetHitTrans();
+            return isFly ? CalcAddPos(hit.GetHitTrans(), inHeight) : CalcAddEpsilon(hit.GetHitTrans());
         }
     }
 }
