@@ -1,0 +1,136 @@
+using System;
+using System.Reflection;
+using Callabex.Game;
+using Callabex.Game.Gold;
+using Callabex.Game.Map;
+using Callabex.Game.Map.Forms.Common.Admin;
+using Callabex.Game.Map.Forms.Common.Shop;
+using Callabex.Game.Map.Soldier;
+using Callabex.Game.Map.Task;
+using Callabex.Game.Map.Tree;
+using Callabex.Game.Time;
+using Microsoft.Xna.Framework;
+using Ralbetro.Xna.Framework.XnaForms;
+using Ralbetro.Xna.Graphics.Model2Ds;
+using Xunit;
+
+namespace Callabex.Tests
+{
+    /// <summary>
+    /// Map 0's shop (0, 57, 10) as the player reaches it: walking left along the ring around the pole.
+    /// </summary>
+    [Collection("Game")]
+    public class ShopTests
+    {
+        private static readonly Vector3 RING = new Vector3(7, 56, 7);
+
+        private static object Field(object inObject, string inName)
+        {
+            return typeof(MapObject).GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
+        }
+
+        private static int ShopForms(FormManager inForms)
+        {
+            return inForms.GetForms().FindAll(f => f is ShopForm).Count;
+        }
+
+        /// <summary>
+        /// Starts a game, puts the player on the shop's ring and walks left until the shop opens.
+        /// </summary>
+        private static MapObject WalkOntoShop(GameHarness h)
+        {
+            h.Click(410, 320);
+            MapObject map = ((GameManager)h.Task()).GetThisMap();
+            ((SoldierManager)Field(map, "m_Soldier")).GetPlayer().SetTrans(RING);
+            h.Frames(2);
+            string window = GameHarness.Xdo("search --pid " + Environment.ProcessId).Trim().Split('\n')[0];
+            GameHarness.Xdo("keydown --window " + window + " Left");
+            for (int i = 0; i < 120 && ShopForms(map.Device().Form()) == 0; i++)
+            {
+                h.Frames(1);
+            }
+            GameHarness.Xdo("keyup --window " + window + " Left");
+            h.Frames(2);
+            return map;
+        }
+
+        [Fact]
+        public void WalkingOntoTheShopOpensItOncePerTouch()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = WalkOntoShop(h);
+                FormManager forms = map.Device().Form();
+                Assert.Equal(1, ShopForms(forms));
+                h.Click(415, 348);
+                h.Frames(20);
+                Assert.Equal(0, ShopForms(forms));
+                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
+                Vector3 onShop = player.GetTrans();
+                player.SetTrans(RING);
+                h.Frames(2);
+                player.SetTrans(onShop);
+                h.Frames(2);
+                Assert.Equal(1, ShopForms(forms));
+            }
+        }
+
+        [Fact]
+        public void LevelUpWithEnoughGoldRaisesLevelAndPowerAndLowersTheGoldShown()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = WalkOntoShop(h);
+                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
+                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                int power = player.GetPower();
+                h.Click(415, 248);
+                Assert.Contains(map.Device().Form().GetForms(), f => f is TuningForm);
+                h.Click(604, 138);
+                Assert.Equal(2, player.GetLevel());
+                Assert.Equal(power + 50, player.GetPower());
+                Assert.Equal(50, gold.GetGenki());
+                object shown = typeof(GoldManager).GetField("m_NumberString", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gold);
+                Assert.Equal("50", typeof(DrawString).GetField("m_Text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown));
+            }
+        }
+
+        [Fact]
+        public void LevelUpWithTooLittleGoldBuysNothing()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = WalkOntoShop(h);
+                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
+                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                gold.AddGenki(-60);
+                h.Click(415, 248);
+                Assert.Contains(map.Device().Form().GetForms(), f => f is TuningForm);
+                h.Click(604, 138);
+                Assert.Equal(1, player.GetLevel());
+                Assert.Equal(40, gold.GetGenki());
+            }
+        }
+
+        [Fact]
+        public void EarnTaskAddsTheTreeCountEveryTwentySeconds()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                h.Click(410, 320);
+                MapObject map = ((GameManager)h.Task()).GetThisMap();
+                TreeManager trees = (TreeManager)Field(map, "m_Tree");
+                trees.AddObject(RING);
+                trees.AddObject(new Vector3(-7, 56, -7));
+                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                GameTaskManager tasks = new GameTaskManager(map.Device());
+                tasks.AddRootChild(new EarnTask(map.Device(), (TimeManager)Field(map, "m_TimeManager"), gold, trees));
+                int before = gold.GetGenki();
+                tasks.Action(TimeSpan.FromSeconds(19), map.Device());
+                Assert.Equal(before, gold.GetGenki());
+                tasks.Action(TimeSpan.FromSeconds(1), map.Device());
+                Assert.Equal(before + trees.Count(), gold.GetGenki());
+            }
+        }
+    }
+}
