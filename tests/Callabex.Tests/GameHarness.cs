@@ -20,7 +20,12 @@ namespace Callabex.Tests
             Logger = new MyLogger(ClickOnceHelper.CreateWorkPath("log/new.log"));
             Game = new IxralinMain(Logger);
             Frames(3);
-            m_Window = Xdo("search --pid " + Environment.ProcessId).Trim().Split((char)10)[0];
+            // The newest window of this process (an earlier game's window may not be gone yet).
+            m_Window = "0";
+            foreach (string w in Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries))
+            {
+                m_Window = long.Parse(w) > long.Parse(m_Window) ? w : m_Window;
+            }
         }
 
         public void Frames(int inCount)
@@ -69,6 +74,8 @@ namespace Callabex.Tests
             Process p = Process.Start(new ProcessStartInfo("xdotool", inArgs) { RedirectStandardOutput = true });
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
+            // Give the X server time to hand the events to the game's window before the next frame.
+            System.Threading.Thread.Sleep(30);
             return output;
         }
 
