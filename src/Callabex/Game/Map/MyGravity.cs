@@ -80,7 +80,8 @@ namespace Callabex.Game.Map
         }
 
         /// <summary>
-        /// 地面に合わせた位置。飛んでいれば地面から inHeight 上。下に地面がなければそのまま
+        /// 地面に合わせた位置。飛んでいれば地面から inHeight 上、でなければ地面の少し上
+        /// （面ちょうどだと重力の線分が面を抜ける）。下に地面がなければそのまま
         /// </summary>
         public Vector3 CalcResetFly(Vector3 inTrans, float inHeight, bool isFly)
         {
@@ -89,7 +90,7 @@ namespace Callabex.Game.Map
             {
                 return inTrans;
             }
-            return isFly ? CalcAddPos(hit.GetHitTrans(), inHeight) : hit.GetHitTrans();
+            return isFly ? CalcAddPos(hit.GetHitTrans(), inHeight) : CalcAddEpsilon(hit.GetHitTrans());
         }
     }
 }

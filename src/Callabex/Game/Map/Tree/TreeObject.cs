@@ -65,6 +65,14 @@ namespace Callabex.Game.Map.Tree
             return true;
         }
         /// <summary>
+        /// 木は飛ばない（重力で地面に落ちる）
+        /// </summary>
+        /// <returns></returns>
+        public override bool GetIsFly()
+        {
+            return false;
+        }
+        /// <summary>
         /// 破棄
         /// </summary>
         public override void Dispose()
