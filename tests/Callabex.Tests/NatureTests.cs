@@ -47,7 +47,8 @@ namespace Callabex.Tests
             public Map(GameHarness inHarness, float inTimeScale)
             {
                 H = inHarness;
-                H.Click(410, 320);
+                // ゲームスタート (押し損ねたらもう一度)
+                for (int i = 0; i < 3 && !(H.Task() is GameManager); i++) H.Click(410, 320);
                 Object = ((GameManager)H.Task()).GetThisMap();
                 Soldiers = (SoldierManager)Field(Object, "m_Soldier");
                 Trees = (TreeManager)Field(Object, "m_Tree");
