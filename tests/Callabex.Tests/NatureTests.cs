@@ -143,7 +143,7 @@ namespace Callabex.Tests
         }
 
         [Fact]
-        public void TheVolcanoErupsAtStartAndSetsANearTreeBurning()
+        public void TheVolcanoEruptsAtStartAndSetsANearTreeBurning()
         {
             using (GameHarness h = new GameHarness())
             {
