@@ -62,11 +62,12 @@ namespace Callabex.Tests
                 MapObject map = WalkOntoShop(h);
                 FormManager forms = map.Device().Form();
                 Assert.Equal(1, ShopForms(forms));
+                // 閉じるクリックは地面の目的地も決める（PurposeDefineTask）ので、店の上の位置は先に取る
+                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
+                Vector3 onShop = player.GetTrans();
                 h.Click(415, 348);
                 h.Frames(20);
                 Assert.Equal(0, ShopForms(forms));
-                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
-                Vector3 onShop = player.GetTrans();
                 player.SetTrans(RING);
                 h.Frames(2);
                 player.SetTrans(onShop);

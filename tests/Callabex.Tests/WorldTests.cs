@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Callabex.Game;
+using Callabex.Game.Map;
+using Callabex.Game.Time;
+using Microsoft.Xna.Framework;
+using Ralbetro.Xna.Graphics.Model2Ds;
+using Ralbetro.Xna.Graphics.Model3Ds;
+using Ralbetro.Xna.Maths.Picking;
+using Xunit;
+
+namespace Callabex.Tests
+{
+    /// <summary>
+    /// ゲーム開始後のマップを覗く道具
+    /// </summary>
+    internal static class MapTest
+    {
+        public static MapObject Start(GameHarness inHarness)
+        {
+            inHarness.Click(410, 320);
+            return ((GameManager)inHarness.Task()).GetThisMap();
+        }
+
+        public static T Get<T>(object inObject, string inField)
+        {
+            return (T)inObject.GetType().GetField(inField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
+        }
+
+        /// <summary>
+        /// このプロセスの一番新しい窓（GameHarness と同じ）
+        /// </summary>
+        public static string Window()
+        {
+            return GameHarness.Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries).OrderBy(long.Parse).Last();
+        }
+
+        /// <summary>
+        /// この1フレームで描かれる文字列
+        /// </summary>
+        public static List<string> Texts(MapObject inMap)
+        {
+            FieldInfo text = typeof(DrawString).GetField("m_Text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return inMap.Device().Batch().GetDraw2Ds().OfType<DrawString>().Select(d => (string)text.GetValue(d)).ToList();
+        }
+    }
+
+    [Collection("Game")]
+    public class WorldTests
+    {
+        [Fact]
+        public void GameStartShowsGoldRaidCountdownItemSlotsAndRunsTime()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapTest.Start(h);
+                TimeManager time = MapTest.Get<TimeManager>(map, "m_TimeManager");
+                TimeSpan before = time.GetThisTime();
+                h.Frames(30);
+                Assert.True(time.GetThisTime() - before > TimeSpan.FromSeconds(0.4));
+                List<string> texts = MapTest.Texts(map);
+                Assert.Contains("100", texts);
+                Assert.Contains("敵襲来まで", texts);
+                Assert.Contains(((int)time.GetRestUFOTime().TotalSeconds).ToString("##"), texts);
+                Assert.Contains("秒", texts);
+                Assert.Contains("A", texts);
+                Assert.Contains("Z", texts);
+            }
+        }
+
+        [Fact]
+        public void TheLogGetsTheWorldDumpEverySecond()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapTest.Start(h);
+                h.Frames(130);
+                string log = File.ReadAllText(h.Logger.GetLogFile());
+                Assert.True(Regex.Matches(log, "==========PlanetManager==========\nNum = 2\n").Count >= 2);
+                Assert.Contains("==========SoldierManager==========\nNum = 5\n", log);
+            }
+        }
+
+        /// <summary>
+        /// 歩く兵士は面の0.1上(重力処理の位置)から、中心との距離を保って一歩(16ms分)進む。進んだ先から中心への線分が
+        /// 地面に当たらないと SoldierMoveTask が落ちる。一番きついのは三角形の面の足元から角へ真っ直ぐ上る一歩
+        /// </summary>
+        [Fact]
+        public void AWalkersStepOverTheGroundShellNeverEndsInsideIt()
+        {
+            GravityCreator gravity = new GravityCreator();
+            Vector3[] v = new StaticModel("StaticModel/Ground/Normal").GetVertexes().Select(p => p * 56).ToArray();
+            Triangles shell = new Triangles(v);
+            float step = 0.05f * 16.67f / 56;
+            for (int i = 0; i + 2 < v.Length; i += 3)
+            {
+                Vector3 foot = Vector3.Normalize(Vector3.Cross(v[i + 1] - v[i], v[i + 2] - v[i]));
+                foot = Vector3.Dot(foot, v[i]) < 0 ? -foot : foot;
+                for (int k = 0; k < 3; k++)
+                {
+                    Vector3 corner = Vector3.Normalize(v[i + k]);
+                    Quaternion away = Quaternion.CreateFromAxisAngle(Vector3.Normalize(Vector3.Cross(corner, foot)), 1);
+                    Vector3 start = Vector3.Transform(corner, Quaternion.Slerp(Quaternion.Identity, away, step + 0.0005f));
+                    Vector3 end = Vector3.Transform(corner, Quaternion.Slerp(Quaternion.Identity, away, 0.0005f));
+                    Vector3 rest = gravity.CalcAddEpsilon(shell.IntersetsSegment(start * 80, Vector3.Zero).GetHitTrans());
+                    Assert.NotNull(shell.IntersetsSegment(end * rest.Length(), Vector3.Zero));
+                }
+            }
+        }
+    }
+}
