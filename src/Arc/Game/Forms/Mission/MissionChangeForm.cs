@@ -63,9 +63,10 @@ namespace Arc.Game.Forms.Mission {
             this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.STRONG), STRONG_POS);
             this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.WEAK), WEAK_POS);
             this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.IGNORE), IGNORE_POS);
-            // Throws KeyNotFoundException if the current type is not STRONG, WEAK or IGNORE.
-            int index = GetIndex(inCharacter);
-            this.m_RadioButtons.SetSelectIndex(index);
+            // ALL (the all-soldiers row) has no button of its own: the first one stays selected.
+            if (m_Index.ContainsKey(inCharacter)) {
+                this.m_RadioButtons.SetSelectIndex(GetIndex(inCharacter));
+            }
             AddControl(m_RadioButtons);
 
 

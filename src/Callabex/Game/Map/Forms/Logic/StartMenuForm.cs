@@ -129,6 +129,7 @@ namespace Callabex.Game.Map.Forms.Logic
 
 
             GetKeyboardEvents().Add(OnSelect);
+            GetRightClickEvents().Add(OnRightClick);
             // Every shortcut slot is shown while the menu is open; Dispose restores each slot's
             // own desktop setting.
             foreach (DesktopItemHaveControl item in inItemHaves)

@@ -1,0 +1,177 @@
+using System.Collections.Generic;
+using System.Linq;
+using Arc.Game.Forms.Mission;
+using Callabex.Game;
+using Callabex.Game.Forms.Menu;
+using Callabex.Game.Map;
+using Callabex.Game.Map.Forms;
+using Callabex.Game.Map.Forms.Logic;
+using Callabex.Game.Map.Forms.Startup;
+using Callabex.Game.Map.Item;
+using Callabex.Game.Map.Soldier;
+using Callabex.Lib.Asset.Soldier;
+using Callabex.Lib.File;
+using Callabex.Title;
+using Microsoft.Xna.Framework;
+using Ralbetro.IO;
+using Ralbetro.Xna.Framework.XnaForms;
+using Ralbetro.Xna.Framework.XnaForms.Controls;
+using Ralbetro.Xna.Graphics.Batch;
+using Xunit;
+
+namespace Callabex.Tests
+{
+    [Collection("Game")]
+    public class MenuTests
+    {
+        private static StartMenuForm OpenMenu(GameHarness inHarness, MapObject inMap)
+        {
+            inHarness.Key("space");
+            return MapPlay.Window<StartMenuForm>(inMap);
+        }
+
+        private static void ClickButton(GameHarness inHarness, Control inForm, string inText)
+        {
+            MapPlay.Click(inHarness, MapPlay.All(inForm).OfType<Button>().First(b => MapPlay.Text(b) == inText));
+        }
+
+        [Fact]
+        public void SpaceOpensTheMenuWhichPausesTheGameAndARightClickClosesIt()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                GameTaskManager task = MapPlay.Field<GameTaskManager>(map, "m_Task");
+                StartMenuForm menu = OpenMenu(h, map);
+                Assert.NotNull(menu);
+                Assert.Equal(0, task.GetTimeScale());
+                Assert.True(MapPlay.Slots(map).All(s => s.GetVisiable()));
+                MapPlay.Click(h, menu, 3, new Vector2(0, 150));
+                Assert.False(map.Device().Form().IsShowWindowed());
+                Assert.NotEqual(0, task.GetTimeScale());
+                Assert.False(MapPlay.Slots(map)[0].GetVisiable());
+                Assert.True(MapPlay.Slots(map)[3].GetVisiable());
+            }
+        }
+
+        [Fact]
+        public void AnItemBoundInTheMenuIsUsedByItsKeyAfterClosing()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                StartMenuForm menu = OpenMenu(h, map);
+                StartItemButton tree = MapPlay.All(menu).OfType<StartItemButton>().First(b => b.GetItem().GetItemID() == 8);
+                DesktopItemHaveControl slot1 = MapPlay.Slots(map)[0];
+                MapPlay.Click(h, tree);
+                h.Key("1");
+                Assert.Same(tree.GetItem(), slot1.GetItem());
+                h.Key("1");
+                Assert.Null(slot1.GetItem());
+                h.Key("1");
+                MapPlay.Click(h, menu, 3, new Vector2(0, 150));
+                Game.Map.Tree.TreeManager trees = MapPlay.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
+                int count = trees.Count();
+                h.Key("1");
+                Assert.Equal(count + 1, trees.Count());
+            }
+        }
+
+        [Fact]
+        public void OptionSavesTheSettingsAndRebuildsTheRenderModules()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                GlobalFile global = map.Device().Global();
+                bool shadow = global.ShadowShaderFlag;
+                ClickButton(h, OpenMenu(h, map), "Option");
+                GameOptionForm option = MapPlay.Window<GameOptionForm>(map);
+                MapPlay.Click(h, MapPlay.Field<CheckBox>(option, "m_ShadowBox"));
+                ClickButton(h, option, "OK");
+                try
+                {
+                    Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
+                    Assert.Equal(!shadow, global.ShadowShaderFlag);
+                    Assert.Equal(!shadow, new SaveGlobalManager<GlobalFile>().Load().ShadowShaderFlag);
+                    List<ModuleBase> modules = MapPlay.Field<List<ModuleBase>>(map.Device().Batch(), "m_Modules");
+                    Assert.Equal(!shadow, modules.Any(m => m is DeferredCascadedShadowMaps.GenerateCSMModule));
+                }
+                finally
+                {
+                    global.ShadowShaderFlag = shadow;
+                    new SaveGlobalManager<GlobalFile>().Save(global);
+                }
+            }
+        }
+
+        [Fact]
+        public void EndGoesBackToAWorkingTitleAndGameStartBuildsAFreshGame()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                GameManager first = (GameManager)h.Task();
+                MapPlay.Player(map).Item().AddObject(8);
+                StartMenuForm menu = OpenMenu(h, map);
+                ClickButton(h, menu, "End");
+                ClickButton(h, MapPlay.Window<GotoTitleForm>(map), "Cancel");
+                Assert.Same(menu, MapPlay.Window<Form>(map));
+                ClickButton(h, menu, "End");
+                ClickButton(h, MapPlay.Window<GotoTitleForm>(map), "OK");
+                h.Frames(2);
+                Assert.IsType<TitleManager>(h.Task());
+                MapObject fresh = MapPlay.Start(h);
+                Assert.NotSame(first, h.Task());
+                Assert.False(fresh.Device().Form().IsShowWindowed());
+                Assert.Equal(1, MapPlay.Player(fresh).Item().Find(i => i.GetItemID() == 8).GetItemNum());
+                h.Key("z");
+                Assert.NotNull(MapPlay.Player(fresh).GetWether());
+            }
+        }
+
+        /// <summary>
+        /// Mission: a soldier's row, Change, the weak order, OK
+        /// </summary>
+        [Fact]
+        public void MissionChangesASoldiersOrderAndTheRowShowsIt()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                ClickButton(h, OpenMenu(h, map), "作戦");
+                MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
+                List<MissionControlBase> rows = MapPlay.Field<List<MissionControlBase>>(view, "m_Controls");
+                Assert.Equal(MapPlay.Soldiers(map).Gets(true).Count + 1, rows.Count);
+                MissionOneControl row = rows.OfType<MissionOneControl>().First(r => MapPlay.Field<SoldierObject>(r, "m_Soldier").GetSoldierID() == 101);
+                SoldierObject soldier = MapPlay.Field<SoldierObject>(row, "m_Soldier");
+                Assert.Equal(AIType.Strong, soldier.GetAIType());
+                ClickButton(h, row, "変更");
+                MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
+                MapPlay.Click(h, MapPlay.All(MapPlay.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
+                ClickButton(h, change, "OK");
+                Assert.Equal(AIType.Weak, soldier.GetAIType());
+                Assert.Same(view, MapPlay.Window<Form>(map));
+                Assert.Equal(AIType.Weak.GetName(), MapPlay.Text(MapPlay.Field<Label>(row, "m_MissionNameLabel")));
+                ClickButton(h, view, "閉じる");
+                Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
+            }
+        }
+
+        [Fact]
+        public void MissionAllRowSetsEveryFriendsOrder()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                ClickButton(h, OpenMenu(h, map), "作戦");
+                MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
+                ClickButton(h, MapPlay.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), "変更");
+                MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
+                MapPlay.Click(h, MapPlay.All(MapPlay.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
+                ClickButton(h, change, "OK");
+                Assert.All(MapPlay.Soldiers(map).Gets(true), s => Assert.Equal(AIType.Weak, s.GetAIType()));
+            }
+        }
+    }
+}
