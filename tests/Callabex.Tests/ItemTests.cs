@@ -6,6 +6,7 @@ using Callabex.Game.Map.Item.Effect;
 using Callabex.Game.Map.Soldier;
 using Callabex.Game.Map.Weather;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Callabex.Tests
@@ -22,7 +23,7 @@ namespace Callabex.Tests
         {
             ItemObjectBase item = MapPlay.Player(inMap).Item().Find(i => i.GetItemID() == inID);
             MapPlay.Slots(inMap)[0].SetItem(item);
-            inHarness.Key("1");
+            MapPlay.Key(inHarness, Keys.D1);
             return item;
         }
 
@@ -31,9 +32,12 @@ namespace Callabex.Tests
         /// </summary>
         private static ItemObjectBase TornadoPickup(GameHarness inHarness, MapObject inMap)
         {
-            inHarness.Key("z");
+            MapPlay.Key(inHarness, Keys.Z);
             Assert.Equal(WetherEnum.TORNADE, MapPlay.Player(inMap).GetWether().GetWetherEnum());
-            inHarness.Frames(70);
+            for (int i = 0; i < 120 && MapPlay.Slots(inMap)[3].GetItem() == null; i++)
+            {
+                inHarness.Frames(1);
+            }
             return MapPlay.Slots(inMap)[3].GetItem();
         }
 
@@ -67,9 +71,12 @@ namespace Callabex.Tests
                 ItemObjectBase item = TornadoPickup(h, map);
                 Assert.Equal(inItemID, item.GetItemID());
                 int count = item.GetItemNum();
-                h.Key("a");
+                MapPlay.Key(h, Keys.A);
                 Assert.Equal(inFalls, player.GetWether().GetWetherEnum());
                 Assert.Equal(count - 1, item.GetItemNum());
+                // It falls for 3 s
+                h.Frames(200);
+                Assert.Null(player.GetWether());
             }
         }
 
@@ -82,8 +89,8 @@ namespace Callabex.Tests
                 SoldierObject player = MapPlay.Player(map);
                 SoldierObject friend = MapPlay.Soldiers(map).Gets(true).First(s => s.GetSoldierID() == 101);
                 DisposeOthers(map, friend);
-                h.Key("z");
-                for (int i = 0; i < 70 && friend.IsDestoroy() == false; i++)
+                MapPlay.Key(h, Keys.Z);
+                for (int i = 0; i < 120 && friend.IsDestoroy() == false; i++)
                 {
                     friend.SetTrans(player.GetTrans());
                     h.Frames(1);
@@ -91,7 +98,7 @@ namespace Callabex.Tests
                 ItemObjectBase item = MapPlay.Slots(map)[3].GetItem();
                 Assert.IsType<ItemAnimal>(item);
                 Assert.True(friend.IsDestoroy());
-                h.Key("a");
+                MapPlay.Key(h, Keys.A);
                 SoldierObject back = MapPlay.Soldiers(map).Gets().Last();
                 Assert.Equal(101, back.GetSoldierID());
                 Assert.True(Vector3.Distance(player.GetTrans(), back.GetTrans()) < 3);
@@ -114,26 +121,10 @@ namespace Callabex.Tests
                 ItemObjectBase item = TornadoPickup(h, map);
                 Assert.IsType<ItemBuild>(item);
                 Assert.True(build.IsDestoroy());
-                h.Key("a");
+                MapPlay.Key(h, Keys.A);
                 BuildObjectBase back = builds.Gets().Last();
                 Assert.Equal(build.GetBuildID(), back.GetBuildID());
                 Assert.True(Vector3.Distance(player.GetTrans(), back.GetTrans()) < 3);
-            }
-        }
-
-        [Theory]
-        [InlineData(1, WetherEnum.RAIN)]
-        [InlineData(10, WetherEnum.STONE)]
-        public void RainAndStoneFallAroundThePlayer(int inItemID, WetherEnum inFalls)
-        {
-            using (GameHarness h = new GameHarness())
-            {
-                MapObject map = MapPlay.Start(h);
-                ItemObjectBase item = UseFromSlot1(h, map, inItemID);
-                Assert.Equal(inFalls, MapPlay.Player(map).GetWether().GetWetherEnum());
-                Assert.False(item.IsAlive());
-                h.Frames(200);
-                Assert.Null(MapPlay.Player(map).GetWether());
             }
         }
 
@@ -149,7 +140,7 @@ namespace Callabex.Tests
                 Assert.Equal(count + 1, trees.Count());
                 Assert.Equal(0, item.GetItemNum());
                 Assert.Null(MapPlay.Player(map).Item().Find(i => i == item));
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.Equal(count + 1, trees.Count());
             }
         }
@@ -181,10 +172,10 @@ namespace Callabex.Tests
                 Assert.True(player.GetIsFly());
                 Vector3 ground = player.GetTrans();
                 player.SetTrans(OVER_SEA);
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.True(player.GetIsFly());
                 player.SetTrans(ground);
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.False(player.GetIsFly());
                 Assert.False(item.IsAlive());
             }
@@ -210,9 +201,9 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                h.Key("z");
+                MapPlay.Key(h, Keys.Z);
                 WetherBase first = MapPlay.Player(map).GetWether();
-                h.Key("z");
+                MapPlay.Key(h, Keys.Z);
                 Assert.True(first.IsDestoroy());
                 Assert.Equal(WetherEnum.TORNADE, MapPlay.Player(map).GetWether().GetWetherEnum());
             }

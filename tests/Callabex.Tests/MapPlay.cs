@@ -6,6 +6,7 @@ using Callabex.Game.Map;
 using Callabex.Game.Map.Forms;
 using Callabex.Game.Map.Soldier;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
 
@@ -18,8 +19,62 @@ namespace Callabex.Tests
     {
         public static MapObject Start(GameHarness inHarness)
         {
-            inHarness.Click(410, 320);
+            Click(inHarness, 410, 320);
             return ((GameManager)inHarness.Task()).GetThisMap();
+        }
+
+        /// <summary>
+        /// Runs frames until the game has seen inDone (an xdotool event reaches SDL a little later,
+        /// later still on a busy machine).
+        /// </summary>
+        private static void WaitFor(GameHarness inHarness, Func<bool> inDone)
+        {
+            for (int i = 0; i < 100 && inDone() == false; i++)
+            {
+                inHarness.Frames(1);
+            }
+            inHarness.Frames(1);
+        }
+
+        /// <summary>
+        /// The program's window (xdotool's search now and then finds nothing on a busy machine: again)
+        /// </summary>
+        private static string Window()
+        {
+            string window = "";
+            for (int i = 0; i < 50 && window == ""; i++)
+            {
+                window = GameHarness.Xdo("search --pid " + Environment.ProcessId).Trim().Split((char)10)[0];
+            }
+            return window;
+        }
+
+        /// <summary>
+        /// Presses and lets go of a key, each seen by the game in its own frame.
+        /// </summary>
+        public static void Key(GameHarness inHarness, Keys inKey)
+        {
+            string name = inKey == Keys.Space ? "space" : inKey.ToString().TrimStart('D').ToLower();
+            GameHarness.Xdo("keydown --window " + Window() + " " + name);
+            WaitFor(inHarness, () => Keyboard.GetState().IsKeyDown(inKey));
+            GameHarness.Xdo("keyup --window " + Window() + " " + name);
+            WaitFor(inHarness, () => Keyboard.GetState().IsKeyUp(inKey));
+        }
+
+        /// <summary>
+        /// Clicks at a point of the window (inButton 1 left, 3 right), each step seen by the game.
+        /// </summary>
+        public static void Click(GameHarness inHarness, int inX, int inY, int inButton = 1)
+        {
+            Func<MouseState, ButtonState> button = m => inButton == 1 ? m.LeftButton : m.RightButton;
+            // Out of the window and back in, so that SDL gives the window the mouse focus
+            GameHarness.Xdo("mousemove 0 0");
+            GameHarness.Xdo("mousemove --window " + Window() + " " + inX + " " + inY);
+            WaitFor(inHarness, () => Mouse.GetState().Position == new Point(inX, inY));
+            GameHarness.Xdo("mousedown " + inButton);
+            WaitFor(inHarness, () => button(Mouse.GetState()) == ButtonState.Pressed);
+            GameHarness.Xdo("mouseup " + inButton);
+            WaitFor(inHarness, () => button(Mouse.GetState()) == ButtonState.Released);
         }
 
         public static T Field<T>(object inObject, string inName)
@@ -84,18 +139,7 @@ namespace Callabex.Tests
         {
             Vector2 pos = (Vector2)typeof(Control).GetMethod("GetAbsolutePos", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(inControl, null);
             pos += inControl.GetSize() / 2 + inOffset;
-            if (inButton == 1)
-            {
-                inHarness.Click((int)pos.X, (int)pos.Y);
-                return;
-            }
-            string window = GameHarness.Xdo("search --pid " + Environment.ProcessId).Trim().Split((char)10)[0];
-            GameHarness.Xdo("mousemove --window " + window + " " + (int)pos.X + " " + (int)pos.Y);
-            inHarness.Frames(2);
-            GameHarness.Xdo("mousedown " + inButton);
-            inHarness.Frames(2);
-            GameHarness.Xdo("mouseup " + inButton);
-            inHarness.Frames(2);
+            Click(inHarness, (int)pos.X, (int)pos.Y, inButton);
         }
     }
 }

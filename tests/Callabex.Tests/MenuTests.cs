@@ -13,6 +13,7 @@ using Callabex.Lib.Asset.Soldier;
 using Callabex.Lib.File;
 using Callabex.Title;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Ralbetro.IO;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
@@ -26,7 +27,7 @@ namespace Callabex.Tests
     {
         private static StartMenuForm OpenMenu(GameHarness inHarness, MapObject inMap)
         {
-            inHarness.Key("space");
+            MapPlay.Key(inHarness, Keys.Space);
             return MapPlay.Window<StartMenuForm>(inMap);
         }
 
@@ -64,15 +65,15 @@ namespace Callabex.Tests
                 StartItemButton tree = MapPlay.All(menu).OfType<StartItemButton>().First(b => b.GetItem().GetItemID() == 8);
                 DesktopItemHaveControl slot1 = MapPlay.Slots(map)[0];
                 MapPlay.Click(h, tree);
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.Same(tree.GetItem(), slot1.GetItem());
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.Null(slot1.GetItem());
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 MapPlay.Click(h, menu, 3, new Vector2(0, 150));
                 Game.Map.Tree.TreeManager trees = MapPlay.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
                 int count = trees.Count();
-                h.Key("1");
+                MapPlay.Key(h, Keys.D1);
                 Assert.Equal(count + 1, trees.Count());
             }
         }
@@ -125,7 +126,7 @@ namespace Callabex.Tests
                 Assert.NotSame(first, h.Task());
                 Assert.False(fresh.Device().Form().IsShowWindowed());
                 Assert.Equal(1, MapPlay.Player(fresh).Item().Find(i => i.GetItemID() == 8).GetItemNum());
-                h.Key("z");
+                MapPlay.Key(h, Keys.Z);
                 Assert.NotNull(MapPlay.Player(fresh).GetWether());
             }
         }
