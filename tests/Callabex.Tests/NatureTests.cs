@@ -188,8 +188,8 @@ namespace Callabex.Tests
                 Callabex.Game.Map.Scene.ScenePlayer scenes = (Callabex.Game.Map.Scene.ScenePlayer)Field(m.Object, "m_Player");
                 Assert.NotEqual(-1, m.FramesUntil(() => ((System.Collections.ICollection)Field(scenes, "m_Scenes")).Count != 0, 70));
                 Assert.Equal(friend.GetOnFiredSceneID(), scenes.PeekScene().GetSceneID());
-                // 着いた仲間は雨を持たされ、その雨で火が消える
-                Assert.NotEqual(-1, m.FramesUntil(() => tree.GetTreeState() == TreeState.NORMAL, 60));
+                // 着いた仲間は雨を持たされ、その雨で火が消える（木の弾で腹が減っていれば、その前に木を食べてしまう: SoldierEatTreeTask）
+                Assert.NotEqual(-1, m.FramesUntil(() => tree.GetTreeState() == TreeState.NORMAL || tree.IsDestoroy(), 60));
                 Assert.IsType<RainObjects>(friend.GetWether());
             }
         }

@@ -78,7 +78,8 @@ namespace Callabex.Tests
             {
                 MapObject map = MapTest.Start(h);
                 SoldierObject player = Soldiers(map).GetPlayer();
-                Vector3 target = Vector3.Normalize(player.GetTrans() + new Vector3(8, 0, 0)) * 56;
+                // 北極の向こう側（遠いので数フレームでは着かない）
+                Vector3 target = Vector3.Normalize(player.GetTrans() * new Vector3(-1, 1, -1)) * 56;
                 Vector3 screen = map.Graphics().Projection(target, Matrix.Identity);
                 GameHarness.Xdo("mousemove --window " + MapTest.Window() + " " + (int)screen.X + " " + (int)screen.Y);
                 h.Frames(2);
@@ -123,7 +124,7 @@ namespace Callabex.Tests
             {
                 SoldierManager soldiers = Soldiers(MapTest.Start(h));
                 SoldierObject friend = soldiers.Find(101);
-                SoldierObject enemy = soldiers.AddObject(new Vector3(0, -40, 0), 110, false);
+                SoldierObject enemy = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 WaitRegene(h, friend);
                 friend.AddPower(-200);
                 enemy.AddPower(-200);
@@ -179,7 +180,7 @@ namespace Callabex.Tests
             {
                 MapObject map = MapTest.Start(h);
                 SoldierManager soldiers = Soldiers(map);
-                SoldierObject ufo = soldiers.AddObject(new Vector3(0, -60, 0), 1111, false);
+                SoldierObject ufo = soldiers.AddObject(new Vector3(40, 50, 0), 1111, false);
                 h.Frames(1);
                 TreeObject tree = MapTest.Get<TreeManager>(map, "m_Tree").AddObject(Vector3.Normalize(ufo.GetTrans()) * 56.5f);
                 h.Frames(1);
@@ -204,7 +205,7 @@ namespace Callabex.Tests
                 MapObject map = MapTest.Start(h);
                 SoldierManager soldiers = Soldiers(map);
                 TreeManager trees = MapTest.Get<TreeManager>(map, "m_Tree");
-                SoldierObject bomb = soldiers.AddObject(new Vector3(0, -40, 0), 110, false);
+                SoldierObject bomb = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 h.Frames(1);
                 bomb.AddPower(-50);
                 TreeObject eaten = trees.AddObject(bomb.GetTrans());

@@ -87,10 +87,10 @@ namespace Callabex.Tests
 
         /// <summary>
         /// 歩く兵士は面の0.1上(重力処理の位置)から、中心との距離を保って一歩(16ms分)進む。進んだ先から中心への線分が
-        /// 地面に当たらないと SoldierMoveTask が落ちる。一番きついのは三角形の面の足元から角へ真っ直ぐ上る一歩
+        /// 地面に当たらないと SoldierMoveTask が落ちる。陸(惑星と同じ中心の地面)の上では、一番きついのは三角形の面の足元から角へ真っ直ぐ上る一歩
         /// </summary>
         [Fact]
-        public void AWalkersStepOverTheGroundShellNeverEndsInsideIt()
+        public void AWalkersStepOnTheLandNeverEndsInsideIt()
         {
             GravityCreator gravity = new GravityCreator();
             Vector3[] v = new StaticModel("StaticModel/Ground/Normal").GetVertexes().Select(p => p * 56).ToArray();

@@ -5,14 +5,18 @@ using Microsoft.Xna.Framework;
 namespace Ralbetro.Xna.Graphics.Model3Ds
 {
     /// <summary>
-    /// 静的モデルの代役: どの名前でも半径1の球のメッシュ (緯度経度分割、外から見て時計回りの三角形リスト)
+    /// 静的モデルの代役: 半径1の球のメッシュ (緯度経度分割、外から見て時計回りの三角形リスト)。
+    /// 地面 (StaticModel/Ground/...) は上側63度までの帽子: 惑星と同じ中心に置くと、中心からの距離が一定の陸 (その外は海) になる
     /// </summary>
     public class StaticModel
     {
         // 歩く兵士は中心からの距離を保って一歩(約0.8)進み、重力で面の0.1上に戻る。その一歩での面の盛り上がりが0.1を超えない細かさ
         private const int STACKS = 20;
         private const int SLICES = 40;
-        private static readonly Vector3[] s_Sphere = CreateSphere();
+        private const int GROUND_STACKS = 7;
+        private const string GROUND = "StaticModel/Ground/";
+        private static readonly Vector3[] s_Sphere = CreateSphere(STACKS);
+        private static readonly Vector3[] s_Ground = CreateSphere(GROUND_STACKS);
 
         private string m_Name;
 
@@ -31,7 +35,7 @@ namespace Ralbetro.Xna.Graphics.Model3Ds
         /// </summary>
         public IReadOnlyList<Vector3> GetVertexes()
         {
-            return s_Sphere;
+            return m_Name.StartsWith(GROUND) ? s_Ground : s_Sphere;
         }
 
         public BoundingSphere GetBoundingSphere()
@@ -39,10 +43,10 @@ namespace Ralbetro.Xna.Graphics.Model3Ds
             return new BoundingSphere(Vector3.Zero, 1);
         }
 
-        private static Vector3[] CreateSphere()
+        private static Vector3[] CreateSphere(int inStacks)
         {
             List<Vector3> result = new List<Vector3>();
-            for (int i = 0; i < STACKS; i++)
+            for (int i = 0; i < inStacks; i++)
             {
                 for (int j = 0; j < SLICES; j++)
                 {
