@@ -89,13 +89,11 @@ namespace Callabex.Tests
                 SoldierObject player = MapPlay.Player(map);
                 SoldierObject friend = MapPlay.Soldiers(map).Gets(true).First(s => s.GetSoldierID() == 101);
                 DisposeOthers(map, friend);
-                MapPlay.Key(h, Keys.Z);
-                for (int i = 0; i < 120 && friend.IsDestoroy() == false; i++)
-                {
-                    friend.SetTrans(player.GetTrans());
-                    h.Frames(1);
-                }
-                ItemObjectBase item = MapPlay.Slots(map)[3].GetItem();
+                // The friend stands still at the player: no AI gives it a place to walk to
+                map.GetChildren().OfType<Game.Soldier.Task.AIActionTask>().Single().Stop();
+                friend.SetPurposeTrans(null);
+                friend.SetTrans(player.GetTrans());
+                ItemObjectBase item = TornadoPickup(h, map);
                 Assert.IsType<ItemAnimal>(item);
                 Assert.True(friend.IsDestoroy());
                 MapPlay.Key(h, Keys.A);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Callabex.Game;
 using Callabex.Game.Map;
@@ -37,16 +38,17 @@ namespace Callabex.Tests
         }
 
         /// <summary>
-        /// The program's window (xdotool's search now and then finds nothing on a busy machine: again)
+        /// The program's newest window: the last test's may not be gone yet, and on a busy machine
+        /// xdotool's search now and then finds nothing (search again).
         /// </summary>
         private static string Window()
         {
-            string window = "";
-            for (int i = 0; i < 50 && window == ""; i++)
+            string[] windows = new string[0];
+            for (int i = 0; i < 50 && windows.Length == 0; i++)
             {
-                window = GameHarness.Xdo("search --pid " + Environment.ProcessId).Trim().Split((char)10)[0];
+                windows = GameHarness.Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries);
             }
-            return window;
+            return windows.OrderBy(long.Parse).Last();
         }
 
         /// <summary>
@@ -62,15 +64,13 @@ namespace Callabex.Tests
         }
 
         /// <summary>
-        /// Clicks at a point of the window (inButton 1 left, 3 right), each step seen by the game.
+        /// Clicks at a point of the window (inButton 1 left, 3 right), each step seen by the game
+        /// (SDL gives the window the mouse focus, and so the pointer's place, on the press).
         /// </summary>
         public static void Click(GameHarness inHarness, int inX, int inY, int inButton = 1)
         {
             Func<MouseState, ButtonState> button = m => inButton == 1 ? m.LeftButton : m.RightButton;
-            // Out of the window and back in, so that SDL gives the window the mouse focus
-            GameHarness.Xdo("mousemove 0 0");
             GameHarness.Xdo("mousemove --window " + Window() + " " + inX + " " + inY);
-            WaitFor(inHarness, () => Mouse.GetState().Position == new Point(inX, inY));
             GameHarness.Xdo("mousedown " + inButton);
             WaitFor(inHarness, () => button(Mouse.GetState()) == ButtonState.Pressed);
             GameHarness.Xdo("mouseup " + inButton);
