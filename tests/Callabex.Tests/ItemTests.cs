@@ -14,7 +14,7 @@ namespace Callabex.Tests
     [Collection("Game")]
     public class ItemTests
     {
-        private static readonly Vector3 OVER_SEA = new Vector3(0, -57, 0);
+        private static readonly Vector3 OVER_SEA = new Vector3(40, -40, 0);
 
         /// <summary>
         /// Puts the player's item inID into slot 1 and presses 1.

@@ -72,6 +72,27 @@ namespace Callabex.Tests
         }
 
         [Fact]
+        public void ArrowKeyMovesAFlyingPlayerOverTheSouthernHemisphere()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapTest.Start(h);
+                SoldierObject player = Soldiers(map).GetPlayer();
+                player.SetIsFly(true);
+                player.SetTrans(new Vector3(30, -55, 0));
+                h.Frames(2);
+                Vector3 start = player.GetTrans();
+                string window = MapTest.Window();
+                GameHarness.Xdo("keydown --window " + window + " Up");
+                h.Frames(40);
+                GameHarness.Xdo("keyup --window " + window + " Up");
+                h.Frames(2);
+                // 南半球では上キーが南極の目印 (Y軸の上) へ向かう
+                Assert.True(player.GetTrans().X < start.X - 4);
+            }
+        }
+
+        [Fact]
         public void HeldLeftClickOnTheGroundSetsTheTargetThePlayerWalksTo()
         {
             using (GameHarness h = new GameHarness())
