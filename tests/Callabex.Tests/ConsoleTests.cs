@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using Callabex.Game;
 using Callabex.Game.Forms.Admin;
 using Callabex.Game.Map;
 using Callabex.Game.Time;
-using Ralbetro.Xna.Framework.XnaForms.Controls;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Callabex.Tests
@@ -22,15 +21,11 @@ namespace Callabex.Tests
         private static readonly string[] COMMANDS = { "help", "man", "exit", "clear", "scenario", "history",
             "tasktree", "tasklist", "formtree", "grep", "shutdown", "profiler" };
 
-        private static object Field(object inObject, string inName)
-        {
-            return inObject.GetType().GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
-        }
 
         private static CommandForm OpenConsole(GameHarness h)
         {
             h.Click(410, 320);
-            h.Key("space");
+            h.Key(Keys.Space);
             h.Click(595, 263);
             h.Click(398, 434);
             return (CommandForm)((GameManager)h.Task()).GetThisMap().Device().Form().GetForms().Find(f => f is CommandForm);
@@ -40,14 +35,14 @@ namespace Callabex.Tests
         {
             foreach (char c in inLine)
             {
-                h.Key(c == ' ' ? "space" : c.ToString());
+                h.Key(c == ' ' ? Keys.Space : (Keys)char.ToUpper(c));
             }
-            h.Key("Return");
+            h.Key(Keys.Enter);
         }
 
         private static List<string> Log(CommandForm inForm)
         {
-            return (List<string>)typeof(Text).GetField("m_Lines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field(inForm, "m_Log"));
+            return GameHarness.Field<List<string>>(GameHarness.Field<object>(inForm, "m_Log"), "m_Lines");
         }
 
         [Fact]
@@ -73,7 +68,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 OpenConsole(h);
-                TimeManager time = (TimeManager)Field(((GameManager)h.Task()).GetThisMap(), "m_TimeManager");
+                TimeManager time = GameHarness.Field<TimeManager>(((GameManager)h.Task()).GetThisMap(), "m_TimeManager");
                 TimeSpan before = time.GetThisTime();
                 h.Frames(30);
                 Assert.Equal(before, time.GetThisTime());

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
+using Microsoft.Xna.Framework.Input;
 using Ralbetro.IO;
 
 namespace Callabex.Tests
@@ -13,25 +15,18 @@ namespace Callabex.Tests
     {
         public IxralinMain Game;
         public MyLogger Logger;
-        private string m_Window;
 
         public GameHarness()
         {
             Logger = new MyLogger(ClickOnceHelper.CreateWorkPath("log/new.log"));
             Game = new IxralinMain(Logger);
             Frames(3);
-            // The newest window of this process (an earlier game's window may not be gone yet).
-            m_Window = "0";
-            foreach (string w in Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries))
-            {
-                m_Window = long.Parse(w) > long.Parse(m_Window) ? w : m_Window;
-            }
         }
 
         public void Frames(int inCount)
         {
             // RunOneFrame does not pump the window's events; the platform's own loop step does.
-            object platform = typeof(Microsoft.Xna.Framework.Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            object platform = Field<object>(Game, "Platform");
             MethodInfo pump = platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < inCount; i++)
             {
@@ -41,24 +36,72 @@ namespace Callabex.Tests
         }
 
         /// <summary>
-        /// 左クリック（押して数フレーム、離して数フレーム）
+        /// Runs frames until the game has seen inDone (an xdotool event reaches SDL a little later,
+        /// later still on a busy machine).
         /// </summary>
-        public void Click(int inX, int inY)
+        private void WaitFor(Func<bool> inDone)
         {
-            Xdo("mousemove --window " + m_Window + " " + inX + " " + inY);
-            Frames(2);
-            Xdo("mousedown 1");
-            Frames(2);
-            Xdo("mouseup 1");
-            Frames(2);
+            for (int i = 0; i < 100 && inDone() == false; i++)
+            {
+                Frames(1);
+            }
+            Frames(1);
         }
 
-        public void Key(string inKey)
+        /// <summary>
+        /// The program's newest window: the last test's may not be gone yet, and on a busy machine
+        /// xdotool's search now and then finds nothing (search again).
+        /// </summary>
+        public static string Window()
         {
-            Xdo("keydown --window " + m_Window + " " + inKey);
-            Frames(2);
-            Xdo("keyup --window " + m_Window + " " + inKey);
-            Frames(2);
+            string[] windows = new string[0];
+            for (int i = 0; i < 50 && windows.Length == 0; i++)
+            {
+                windows = Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries);
+            }
+            return windows.OrderBy(long.Parse).Last();
+        }
+
+        /// <summary>
+        /// Presses and lets go of a key, each seen by the game in its own frame.
+        /// </summary>
+        public void Key(Keys inKey)
+        {
+            string name = inKey == Keys.Space ? "space" : inKey == Keys.Enter ? "Return" : inKey.ToString().TrimStart('D').ToLower();
+            Xdo("keydown --window " + Window() + " " + name);
+            WaitFor(() => Keyboard.GetState().IsKeyDown(inKey));
+            Xdo("keyup --window " + Window() + " " + name);
+            WaitFor(() => Keyboard.GetState().IsKeyUp(inKey));
+        }
+
+        /// <summary>
+        /// Clicks at a point of the window (inButton 1 left, 3 right), each step seen by the game
+        /// (SDL gives the window the mouse focus, and so the pointer's place, on the press).
+        /// </summary>
+        public void Click(int inX, int inY, int inButton = 1)
+        {
+            Func<MouseState, ButtonState> button = m => inButton == 1 ? m.LeftButton : m.RightButton;
+            Xdo("mousemove --window " + Window() + " " + inX + " " + inY);
+            Xdo("mousedown " + inButton);
+            WaitFor(() => button(Mouse.GetState()) == ButtonState.Pressed);
+            Xdo("mouseup " + inButton);
+            WaitFor(() => button(Mouse.GetState()) == ButtonState.Released);
+        }
+
+        /// <summary>
+        /// A private field, looked for in the object's class and then in its base classes
+        /// </summary>
+        public static T Field<T>(object inObject, string inName)
+        {
+            for (Type t = inObject.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                {
+                    return (T)f.GetValue(inObject);
+                }
+            }
+            throw new MissingFieldException(inName);
         }
 
         /// <summary>
@@ -66,7 +109,7 @@ namespace Callabex.Tests
         /// </summary>
         public object Task()
         {
-            return typeof(IxralinMain).GetField("m_ThisTask", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            return Field<object>(Game, "m_ThisTask");
         }
 
         public static string Xdo(string inArgs)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Callabex.Game;
 using Callabex.Game.Forms.Scene;
@@ -25,18 +24,6 @@ namespace Callabex.Tests
     [Collection("Game")]
     public class GameOverTests
     {
-        private static object Field(object inObject, string inName)
-        {
-            for (Type type = inObject.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (field != null)
-                {
-                    return field.GetValue(inObject);
-                }
-            }
-            throw new MissingFieldException(inName);
-        }
 
         private static MapObject Map(GameHarness h)
         {
@@ -88,8 +75,8 @@ namespace Callabex.Tests
             using (GameHarness h = TimeUp())
             {
                 Assert.True(HasGameOver(h));
-                Assert.Equal("Song/GameOver", Field(Map(h).Device().Sound(), "m_MainSoundName"));
-                TimeManager time = (TimeManager)Field(Map(h), "m_TimeManager");
+                Assert.Equal("Song/GameOver", GameHarness.Field<object>(Map(h).Device().Sound(), "m_MainSoundName"));
+                TimeManager time = GameHarness.Field<TimeManager>(Map(h), "m_TimeManager");
                 h.Frames(2);
                 TimeSpan stopped = time.GetThisTime();
                 h.Frames(20);
@@ -103,11 +90,11 @@ namespace Callabex.Tests
             using (GameHarness h = TimeUp())
             {
                 object old = h.Task();
-                ((GoldManager)Field(Map(h), "m_Gold")).AddGenki(-30);
+                (GameHarness.Field<GoldManager>(Map(h), "m_Gold")).AddGenki(-30);
                 h.Click(270, 313);
                 Assert.NotSame(old, h.Task());
                 Assert.False(HasGameOver(h));
-                Assert.Equal(100, ((GoldManager)Field(Map(h), "m_Gold")).GetGenki());
+                Assert.Equal(100, (GameHarness.Field<GoldManager>(Map(h), "m_Gold")).GetGenki());
             }
         }
 
@@ -129,9 +116,9 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 h.Click(410, 320);
-                SoldierObject player = ((SoldierManager)Field(Map(h), "m_Soldier")).GetPlayer();
-                ((TreeManager)Field(Map(h), "m_Tree")).AddObject(player.GetTrans()).OnFire();
-                SceneGroup panel = ((SceneDevice)Field(Field(Map(h), "m_Player"), "m_Device")).SceneGroup();
+                SoldierObject player = (GameHarness.Field<SoldierManager>(Map(h), "m_Soldier")).GetPlayer();
+                (GameHarness.Field<TreeManager>(Map(h), "m_Tree")).AddObject(player.GetTrans()).OnFire();
+                SceneGroup panel = (GameHarness.Field<SceneDevice>(GameHarness.Field<object>(Map(h), "m_Player"), "m_Device")).SceneGroup();
                 for (int i = 0; i < 120 && panel.GetVisiable() == false; i++)
                 {
                     h.Frames(1);
@@ -148,8 +135,8 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 h.Click(410, 320);
-                ScenePlayer scenes = (ScenePlayer)Field(Map(h), "m_Player");
-                SceneGroup panel = ((SceneDevice)Field(scenes, "m_Device")).SceneGroup();
+                ScenePlayer scenes = GameHarness.Field<ScenePlayer>(Map(h), "m_Player");
+                SceneGroup panel = GameHarness.Field<SceneDevice>(scenes, "m_Device").SceneGroup();
                 FormManager forms = Map(h).Device().Form();
                 Action<double> step = s => { scenes.Action(TimeSpan.FromSeconds(s)); forms.Action(TimeSpan.FromSeconds(s)); };
                 scenes.Play(1);
@@ -171,7 +158,7 @@ namespace Callabex.Tests
 
         private static List<string> Lines(SceneGroup inPanel)
         {
-            return (List<string>)Field(Field(inPanel, "m_MessageText"), "m_Lines");
+            return GameHarness.Field<List<string>>(GameHarness.Field<object>(inPanel, "m_MessageText"), "m_Lines");
         }
     }
 }

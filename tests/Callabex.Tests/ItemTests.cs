@@ -23,7 +23,7 @@ namespace Callabex.Tests
         {
             ItemObjectBase item = MapPlay.Player(inMap).Item().Find(i => i.GetItemID() == inID);
             MapPlay.Slots(inMap)[0].SetItem(item);
-            MapPlay.Key(inHarness, Keys.D1);
+            inHarness.Key(Keys.D1);
             return item;
         }
 
@@ -32,7 +32,7 @@ namespace Callabex.Tests
         /// </summary>
         private static ItemObjectBase TornadoPickup(GameHarness inHarness, MapObject inMap)
         {
-            MapPlay.Key(inHarness, Keys.Z);
+            inHarness.Key(Keys.Z);
             Assert.Equal(WetherEnum.TORNADE, MapPlay.Player(inMap).GetWether().GetWetherEnum());
             for (int i = 0; i < 120 && MapPlay.Slots(inMap)[3].GetItem() == null; i++)
             {
@@ -62,7 +62,7 @@ namespace Callabex.Tests
                 MapObject map = MapPlay.Start(h);
                 SoldierObject player = MapPlay.Player(map);
                 DisposeOthers(map, null);
-                MapPlay.Field<BuildManager>(map, "m_Build").ToArray().ToList().ForEach(b => b.Dispose());
+                GameHarness.Field<BuildManager>(map, "m_Build").ToArray().ToList().ForEach(b => b.Dispose());
                 if (inOverSea)
                 {
                     player.SetIsFly(true);
@@ -71,7 +71,7 @@ namespace Callabex.Tests
                 ItemObjectBase item = TornadoPickup(h, map);
                 Assert.Equal(inItemID, item.GetItemID());
                 int count = item.GetItemNum();
-                MapPlay.Key(h, Keys.A);
+                h.Key(Keys.A);
                 Assert.Equal(inFalls, player.GetWether().GetWetherEnum());
                 Assert.Equal(count - 1, item.GetItemNum());
                 // It falls for 3 s
@@ -96,7 +96,7 @@ namespace Callabex.Tests
                 ItemObjectBase item = TornadoPickup(h, map);
                 Assert.IsType<ItemAnimal>(item);
                 Assert.True(friend.IsDestoroy());
-                MapPlay.Key(h, Keys.A);
+                h.Key(Keys.A);
                 SoldierObject back = MapPlay.Soldiers(map).Gets().Last();
                 Assert.Equal(101, back.GetSoldierID());
                 Assert.True(Vector3.Distance(player.GetTrans(), back.GetTrans()) < 3);
@@ -112,14 +112,14 @@ namespace Callabex.Tests
                 MapObject map = MapPlay.Start(h);
                 SoldierObject player = MapPlay.Player(map);
                 DisposeOthers(map, null);
-                BuildManager builds = MapPlay.Field<BuildManager>(map, "m_Build");
+                BuildManager builds = GameHarness.Field<BuildManager>(map, "m_Build");
                 // The house: the shop would open its window on touching the player
                 BuildObjectBase build = builds.Gets().OfType<BuildNormalObject>().First();
                 build.SetTrans(player.GetTrans());
                 ItemObjectBase item = TornadoPickup(h, map);
                 Assert.IsType<ItemBuild>(item);
                 Assert.True(build.IsDestoroy());
-                MapPlay.Key(h, Keys.A);
+                h.Key(Keys.A);
                 BuildObjectBase back = builds.Gets().Last();
                 Assert.Equal(build.GetBuildID(), back.GetBuildID());
                 Assert.True(Vector3.Distance(player.GetTrans(), back.GetTrans()) < 3);
@@ -132,13 +132,13 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                Game.Map.Tree.TreeManager trees = MapPlay.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
+                Game.Map.Tree.TreeManager trees = GameHarness.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
                 int count = trees.Count();
                 ItemObjectBase item = UseFromSlot1(h, map, 8);
                 Assert.Equal(count + 1, trees.Count());
                 Assert.Equal(0, item.GetItemNum());
                 Assert.Null(MapPlay.Player(map).Item().Find(i => i == item));
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.Equal(count + 1, trees.Count());
             }
         }
@@ -170,10 +170,10 @@ namespace Callabex.Tests
                 Assert.True(player.GetIsFly());
                 Vector3 ground = player.GetTrans();
                 player.SetTrans(OVER_SEA);
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.True(player.GetIsFly());
                 player.SetTrans(ground);
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.False(player.GetIsFly());
                 Assert.False(item.IsAlive());
             }
@@ -199,9 +199,9 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                MapPlay.Key(h, Keys.Z);
+                h.Key(Keys.Z);
                 WetherBase first = MapPlay.Player(map).GetWether();
-                MapPlay.Key(h, Keys.Z);
+                h.Key(Keys.Z);
                 Assert.True(first.IsDestoroy());
                 Assert.Equal(WetherEnum.TORNADE, MapPlay.Player(map).GetWether().GetWetherEnum());
             }

@@ -27,7 +27,7 @@ namespace Callabex.Tests
     {
         private static StartMenuForm OpenMenu(GameHarness inHarness, MapObject inMap)
         {
-            MapPlay.Key(inHarness, Keys.Space);
+            inHarness.Key(Keys.Space);
             return MapPlay.Window<StartMenuForm>(inMap);
         }
 
@@ -42,7 +42,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                GameTaskManager task = MapPlay.Field<GameTaskManager>(map, "m_Task");
+                GameTaskManager task = GameHarness.Field<GameTaskManager>(map, "m_Task");
                 StartMenuForm menu = OpenMenu(h, map);
                 Assert.NotNull(menu);
                 Assert.Equal(0, task.GetTimeScale());
@@ -65,15 +65,15 @@ namespace Callabex.Tests
                 StartItemButton tree = MapPlay.All(menu).OfType<StartItemButton>().First(b => b.GetItem().GetItemID() == 8);
                 DesktopItemHaveControl slot1 = MapPlay.Slots(map)[0];
                 MapPlay.Click(h, tree);
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.Same(tree.GetItem(), slot1.GetItem());
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.Null(slot1.GetItem());
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 MapPlay.Click(h, menu, 3, new Vector2(0, 150));
-                Game.Map.Tree.TreeManager trees = MapPlay.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
+                Game.Map.Tree.TreeManager trees = GameHarness.Field<Game.Map.Tree.TreeManager>(map, "m_Tree");
                 int count = trees.Count();
-                MapPlay.Key(h, Keys.D1);
+                h.Key(Keys.D1);
                 Assert.Equal(count + 1, trees.Count());
             }
         }
@@ -88,14 +88,14 @@ namespace Callabex.Tests
                 bool shadow = global.ShadowShaderFlag;
                 ClickButton(h, OpenMenu(h, map), "Option");
                 GameOptionForm option = MapPlay.Window<GameOptionForm>(map);
-                MapPlay.Click(h, MapPlay.Field<CheckBox>(option, "m_ShadowBox"));
+                MapPlay.Click(h, GameHarness.Field<CheckBox>(option, "m_ShadowBox"));
                 ClickButton(h, option, "OK");
                 try
                 {
                     Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
                     Assert.Equal(!shadow, global.ShadowShaderFlag);
                     Assert.Equal(!shadow, new SaveGlobalManager<GlobalFile>().Load().ShadowShaderFlag);
-                    List<ModuleBase> modules = MapPlay.Field<List<ModuleBase>>(map.Device().Batch(), "m_Modules");
+                    List<ModuleBase> modules = GameHarness.Field<List<ModuleBase>>(map.Device().Batch(), "m_Modules");
                     Assert.Equal(!shadow, modules.Any(m => m is DeferredCascadedShadowMaps.GenerateCSMModule));
                 }
                 finally
@@ -126,7 +126,7 @@ namespace Callabex.Tests
                 Assert.NotSame(first, h.Task());
                 Assert.False(fresh.Device().Form().IsShowWindowed());
                 Assert.Equal(1, MapPlay.Player(fresh).Item().Find(i => i.GetItemID() == 8).GetItemNum());
-                MapPlay.Key(h, Keys.Z);
+                h.Key(Keys.Z);
                 Assert.NotNull(MapPlay.Player(fresh).GetWether());
             }
         }
@@ -142,18 +142,18 @@ namespace Callabex.Tests
                 MapObject map = MapPlay.Start(h);
                 ClickButton(h, OpenMenu(h, map), "作戦");
                 MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
-                List<MissionControlBase> rows = MapPlay.Field<List<MissionControlBase>>(view, "m_Controls");
+                List<MissionControlBase> rows = GameHarness.Field<List<MissionControlBase>>(view, "m_Controls");
                 Assert.Equal(MapPlay.Soldiers(map).Gets(true).Count + 1, rows.Count);
-                MissionOneControl row = rows.OfType<MissionOneControl>().First(r => MapPlay.Field<SoldierObject>(r, "m_Soldier").GetSoldierID() == 101);
-                SoldierObject soldier = MapPlay.Field<SoldierObject>(row, "m_Soldier");
+                MissionOneControl row = rows.OfType<MissionOneControl>().First(r => GameHarness.Field<SoldierObject>(r, "m_Soldier").GetSoldierID() == 101);
+                SoldierObject soldier = GameHarness.Field<SoldierObject>(row, "m_Soldier");
                 Assert.Equal(AIType.Strong, soldier.GetAIType());
                 ClickButton(h, row, "変更");
                 MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(MapPlay.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
+                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
                 ClickButton(h, change, "OK");
                 Assert.Equal(AIType.Weak, soldier.GetAIType());
                 Assert.Same(view, MapPlay.Window<Form>(map));
-                Assert.Equal(AIType.Weak.GetName(), MapPlay.Text(MapPlay.Field<Label>(row, "m_MissionNameLabel")));
+                Assert.Equal(AIType.Weak.GetName(), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
                 ClickButton(h, view, "閉じる");
                 Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
             }
@@ -167,9 +167,9 @@ namespace Callabex.Tests
                 MapObject map = MapPlay.Start(h);
                 ClickButton(h, OpenMenu(h, map), "作戦");
                 MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
-                ClickButton(h, MapPlay.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), "変更");
+                ClickButton(h, GameHarness.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), "変更");
                 MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(MapPlay.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
+                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
                 ClickButton(h, change, "OK");
                 Assert.All(MapPlay.Soldiers(map).Gets(true), s => Assert.Equal(AIType.Weak, s.GetAIType()));
             }

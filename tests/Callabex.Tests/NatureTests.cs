@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Callabex.Game;
 using Callabex.Game.Map;
 using Callabex.Game.Map.Bullet;
@@ -13,6 +12,7 @@ using Callabex.Game.Map.Tree.TreeStates;
 using Callabex.Game.Map.Utils;
 using Callabex.Game.Map.Weather;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Callabex.Tests
@@ -23,16 +23,6 @@ namespace Callabex.Tests
     [Collection("Game")]
     public class NatureTests
     {
-        private static object Field(object inObj, string inName)
-        {
-            for (Type t = inObj.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return f.GetValue(inObj);
-            }
-            throw new MissingFieldException(inName);
-        }
-
         private class Map
         {
             public GameHarness H;
@@ -47,16 +37,14 @@ namespace Callabex.Tests
             public Map(GameHarness inHarness, float inTimeScale)
             {
                 H = inHarness;
-                // ゲームスタート (押し損ねたらもう一度)
-                for (int i = 0; i < 3 && !(H.Task() is GameManager); i++) H.Click(410, 320);
-                Object = ((GameManager)H.Task()).GetThisMap();
-                Soldiers = (SoldierManager)Field(Object, "m_Soldier");
-                Trees = (TreeManager)Field(Object, "m_Tree");
-                Clouds = (CloudManager)Field(Object, "m_Cloud");
-                Bullets = (BulletManager)Field(Object, "m_Bullet");
-                Weathers = (WetherManager)Field(Object, "m_Weather");
-                Hitter = (GroundHitter)Field(Object, "m_Hitter");
-                ((Callabex.Game.Time.TimeManager)Field(Object, "m_TimeManager")).SetTimeScale(inTimeScale);
+                Object = MapPlay.Start(H);
+                Soldiers = GameHarness.Field<SoldierManager>(Object, "m_Soldier");
+                Trees = GameHarness.Field<TreeManager>(Object, "m_Tree");
+                Clouds = GameHarness.Field<CloudManager>(Object, "m_Cloud");
+                Bullets = GameHarness.Field<BulletManager>(Object, "m_Bullet");
+                Weathers = GameHarness.Field<WetherManager>(Object, "m_Weather");
+                Hitter = GameHarness.Field<GroundHitter>(Object, "m_Hitter");
+                GameHarness.Field<Callabex.Game.Time.TimeManager>(Object, "m_TimeManager").SetTimeScale(inTimeScale);
             }
 
             public SoldierObject Player()
@@ -71,8 +59,8 @@ namespace Callabex.Tests
             {
                 ItemObjectBase item = Player().Item().Gets().First(i => i.GetItemID() == inItemID);
                 item.ItemUseAction(Player(), new ItemUseDevice(Soldiers, Trees, Weathers,
-                    (Callabex.Game.Map.Camera.CameraManager)Field(Object, "m_Camera"), Hitter,
-                    (Callabex.Game.Map.Build.BuildManager)Field(Object, "m_Build")));
+                    GameHarness.Field<Callabex.Game.Map.Camera.CameraManager>(Object, "m_Camera"), Hitter,
+                    GameHarness.Field<Callabex.Game.Map.Build.BuildManager>(Object, "m_Build")));
             }
 
             /// <summary>
@@ -109,7 +97,7 @@ namespace Callabex.Tests
                 for (int i = 0; i < 300 && !rain.EndsWith("-+-"); i++)
                 {
                     h.Frames(1);
-                    string now = Field(first, "m_Wether") is RainObjects ? "+" : "-";
+                    string now = GameHarness.Field<object>(first, "m_Wether") is RainObjects ? "+" : "-";
                     if (!rain.EndsWith(now)) rain += now;
                     Assert.True(m.Clouds.Count() <= 5);
                     foreach (CloudObject c in m.Clouds.Gets()) starts.TryAdd(c, c.GetTrans());
@@ -185,8 +173,8 @@ namespace Callabex.Tests
                 SoldierObject friend = m.Soldiers.AddObject(spot + new Vector3(0.5f, 0, 0), 101, true);
                 h.Frames(2);
                 tree.OnFire();
-                Callabex.Game.Map.Scene.ScenePlayer scenes = (Callabex.Game.Map.Scene.ScenePlayer)Field(m.Object, "m_Player");
-                Assert.NotEqual(-1, m.FramesUntil(() => ((System.Collections.ICollection)Field(scenes, "m_Scenes")).Count != 0, 70));
+                Callabex.Game.Map.Scene.ScenePlayer scenes = GameHarness.Field<Callabex.Game.Map.Scene.ScenePlayer>(m.Object, "m_Player");
+                Assert.NotEqual(-1, m.FramesUntil(() => GameHarness.Field<System.Collections.ICollection>(scenes, "m_Scenes").Count != 0, 70));
                 Assert.Equal(friend.GetOnFiredSceneID(), scenes.PeekScene().GetSceneID());
                 // 着いた仲間は雨を持たされ、その雨で火が消える（木の弾で腹が減っていれば、その前に木を食べてしまう: SoldierEatTreeTask）
                 Assert.NotEqual(-1, m.FramesUntil(() => tree.GetTreeState() == TreeState.NORMAL || tree.IsDestoroy(), 60));
@@ -218,7 +206,7 @@ namespace Callabex.Tests
                 TreeObject tree = m.Plant();
                 Vector3 planted = tree.GetTrans();
                 // Z: the desktop's tornado slot
-                h.Key("z");
+                h.Key(Keys.Z);
                 Assert.NotEqual(-1, m.FramesUntil(() => tree.GetTreeState() == TreeState.TORNADE, 10));
                 h.Frames(20);
                 Assert.True(Vector3.Distance(planted, tree.GetTrans()) > 2);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Callabex.Game;
 using Callabex.Game.Forms.Admin;
 using Callabex.Game.Forms.Menu;
@@ -26,7 +25,7 @@ namespace Callabex.Tests
         /// </summary>
         private static void Click(GameHarness h, Form inForm, string inName)
         {
-            Control control = (Control)inForm.GetType().GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inForm);
+            Control control = GameHarness.Field<Control>(inForm, inName);
             Vector2 pos = inForm.GetPos() + control.GetPos() + new Vector2(5, 5);
             h.Click((int)pos.X, (int)pos.Y);
         }

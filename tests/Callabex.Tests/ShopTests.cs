@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Callabex.Game;
 using Callabex.Game.Gold;
 using Callabex.Game.Map;
@@ -24,10 +23,6 @@ namespace Callabex.Tests
     {
         private static readonly Vector3 RING = new Vector3(7, 56, 7);
 
-        private static object Field(object inObject, string inName)
-        {
-            return typeof(MapObject).GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
-        }
 
         private static int ShopForms(FormManager inForms)
         {
@@ -41,9 +36,9 @@ namespace Callabex.Tests
         {
             h.Click(410, 320);
             MapObject map = ((GameManager)h.Task()).GetThisMap();
-            ((SoldierManager)Field(map, "m_Soldier")).GetPlayer().SetTrans(RING);
+            GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer().SetTrans(RING);
             h.Frames(2);
-            string window = GameHarness.Xdo("search --pid " + Environment.ProcessId).Trim().Split('\n')[0];
+            string window = GameHarness.Window();
             GameHarness.Xdo("keydown --window " + window + " Left");
             for (int i = 0; i < 120 && ShopForms(map.Device().Form()) == 0; i++)
             {
@@ -63,7 +58,7 @@ namespace Callabex.Tests
                 FormManager forms = map.Device().Form();
                 Assert.Equal(1, ShopForms(forms));
                 // 閉じるクリックは地面の目的地も決める（PurposeDefineTask）ので、店の上の位置は先に取る
-                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
+                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
                 Vector3 onShop = player.GetTrans();
                 h.Click(415, 348);
                 h.Frames(20);
@@ -82,8 +77,8 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = WalkOntoShop(h);
-                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
-                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
+                GoldManager gold = GameHarness.Field<GoldManager>(map, "m_Gold");
                 int power = player.GetPower();
                 h.Click(415, 248);
                 Assert.Contains(map.Device().Form().GetForms(), f => f is TuningForm);
@@ -91,8 +86,8 @@ namespace Callabex.Tests
                 Assert.Equal(2, player.GetLevel());
                 Assert.Equal(power + 50, player.GetPower());
                 Assert.Equal(50, gold.GetGenki());
-                object shown = typeof(GoldManager).GetField("m_NumberString", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gold);
-                Assert.Equal("50", typeof(DrawString).GetField("m_Text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown));
+                object shown = GameHarness.Field<object>(gold, "m_NumberString");
+                Assert.Equal("50", GameHarness.Field<string>(shown, "m_Text"));
             }
         }
 
@@ -102,8 +97,8 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = WalkOntoShop(h);
-                SoldierObject player = ((SoldierManager)Field(map, "m_Soldier")).GetPlayer();
-                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
+                GoldManager gold = GameHarness.Field<GoldManager>(map, "m_Gold");
                 gold.AddGenki(-60);
                 h.Click(415, 248);
                 Assert.Contains(map.Device().Form().GetForms(), f => f is TuningForm);
@@ -120,12 +115,12 @@ namespace Callabex.Tests
             {
                 h.Click(410, 320);
                 MapObject map = ((GameManager)h.Task()).GetThisMap();
-                TreeManager trees = (TreeManager)Field(map, "m_Tree");
+                TreeManager trees = GameHarness.Field<TreeManager>(map, "m_Tree");
                 trees.AddObject(RING);
                 trees.AddObject(new Vector3(-7, 56, -7));
-                GoldManager gold = (GoldManager)Field(map, "m_Gold");
+                GoldManager gold = GameHarness.Field<GoldManager>(map, "m_Gold");
                 GameTaskManager tasks = new GameTaskManager(map.Device());
-                tasks.AddRootChild(new EarnTask(map.Device(), (TimeManager)Field(map, "m_TimeManager"), gold, trees));
+                tasks.AddRootChild(new EarnTask(map.Device(), GameHarness.Field<TimeManager>(map, "m_TimeManager"), gold, trees));
                 int before = gold.GetGenki();
                 tasks.Action(TimeSpan.FromSeconds(19), map.Device());
                 Assert.Equal(before, gold.GetGenki());

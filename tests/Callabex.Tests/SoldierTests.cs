@@ -20,7 +20,7 @@ namespace Callabex.Tests
     {
         private static SoldierManager Soldiers(MapObject inMap)
         {
-            return MapTest.Get<SoldierManager>(inMap, "m_Soldier");
+            return GameHarness.Field<SoldierManager>(inMap, "m_Soldier");
         }
 
         /// <summary>
@@ -50,12 +50,12 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
-                CameraManager camera = MapTest.Get<CameraManager>(map, "m_Camera");
+                MapObject map = MapPlay.Start(h);
+                CameraManager camera = GameHarness.Field<CameraManager>(map, "m_Camera");
                 SoldierObject player = Soldiers(map).GetPlayer();
                 Vector3 start = player.GetTrans();
                 Vector3 eye = camera.GetCameraView().GetEye();
-                string window = MapTest.Window();
+                string window = GameHarness.Window();
                 GameHarness.Xdo("keydown --window " + window + " Up");
                 h.Frames(40);
                 GameHarness.Xdo("keyup --window " + window + " Up");
@@ -76,13 +76,13 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
+                MapObject map = MapPlay.Start(h);
                 SoldierObject player = Soldiers(map).GetPlayer();
                 player.SetIsFly(true);
                 player.SetTrans(new Vector3(30, -55, 0));
                 h.Frames(2);
                 Vector3 start = player.GetTrans();
-                string window = MapTest.Window();
+                string window = GameHarness.Window();
                 GameHarness.Xdo("keydown --window " + window + " Up");
                 h.Frames(40);
                 GameHarness.Xdo("keyup --window " + window + " Up");
@@ -97,12 +97,12 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
+                MapObject map = MapPlay.Start(h);
                 SoldierObject player = Soldiers(map).GetPlayer();
                 // 北極の向こう側（遠いので数フレームでは着かない）
                 Vector3 target = Vector3.Normalize(player.GetTrans() * new Vector3(-1, 1, -1)) * 56;
                 Vector3 screen = map.Graphics().Projection(target, Matrix.Identity);
-                GameHarness.Xdo("mousemove --window " + MapTest.Window() + " " + (int)screen.X + " " + (int)screen.Y);
+                GameHarness.Xdo("mousemove --window " + GameHarness.Window() + " " + (int)screen.X + " " + (int)screen.Y);
                 h.Frames(2);
                 GameHarness.Xdo("mousedown 1");
                 h.Frames(3);
@@ -121,7 +121,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapTest.Start(h));
+                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
                 SoldierObject strong = soldiers.Find(101);
                 SoldierObject weak = soldiers.Find(102);
                 strong.SetAI(AIType.Strong);
@@ -143,7 +143,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapTest.Start(h));
+                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
                 SoldierObject friend = soldiers.Find(101);
                 SoldierObject enemy = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 WaitRegene(h, friend);
@@ -162,7 +162,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierObject player = Soldiers(MapTest.Start(h)).GetPlayer();
+                SoldierObject player = Soldiers(MapPlay.Start(h)).GetPlayer();
                 player.AddPower(-50);
                 for (int i = 0; i < 80 && player.GetPower() == 50; i++)
                 {
@@ -177,8 +177,8 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
-                TimeManager time = MapTest.Get<TimeManager>(map, "m_TimeManager");
+                MapObject map = MapPlay.Start(h);
+                TimeManager time = GameHarness.Field<TimeManager>(map, "m_TimeManager");
                 SoldierManager soldiers = Soldiers(map);
                 TimeSpan rest = time.GetRestUFOTime();
                 for (int i = 0; i < 400 && soldiers.Find(1111) == null; i++)
@@ -199,11 +199,11 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
+                MapObject map = MapPlay.Start(h);
                 SoldierManager soldiers = Soldiers(map);
                 SoldierObject ufo = soldiers.AddObject(new Vector3(40, 50, 0), 1111, false);
                 h.Frames(1);
-                TreeObject tree = MapTest.Get<TreeManager>(map, "m_Tree").AddObject(Vector3.Normalize(ufo.GetTrans()) * 56.5f);
+                TreeObject tree = GameHarness.Field<TreeManager>(map, "m_Tree").AddObject(Vector3.Normalize(ufo.GetTrans()) * 56.5f);
                 h.Frames(1);
                 // 10秒ごとの見回りをその場で一回
                 map.GetChildren().OfType<CheckEatTreeTask>().Single().Action(TimeSpan.FromSeconds(10), map.Device());
@@ -223,9 +223,9 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
+                MapObject map = MapPlay.Start(h);
                 SoldierManager soldiers = Soldiers(map);
-                TreeManager trees = MapTest.Get<TreeManager>(map, "m_Tree");
+                TreeManager trees = GameHarness.Field<TreeManager>(map, "m_Tree");
                 SoldierObject bomb = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 h.Frames(1);
                 bomb.AddPower(-50);
@@ -248,7 +248,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapTest.Start(h));
+                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
                 SoldierObject strong = soldiers.Find(101);
                 SoldierObject weak = soldiers.Find(102);
                 strong.AddPower(-50);

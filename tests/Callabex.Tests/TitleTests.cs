@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Callabex.Lib.File;
 using Callabex.Title;
 using Ralbetro.IO;
@@ -14,10 +13,6 @@ namespace Callabex.Tests
     {
         private static readonly string SETTINGS = ClickOnceHelper.CreateWorkPath("Save/GlobalFile.xml");
 
-        private static object Field(System.Type inType, object inObject, string inName)
-        {
-            return inType.GetField(inName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
-        }
 
         private static List<Form> Forms(GameHarness inHarness)
         {
@@ -37,8 +32,8 @@ namespace Callabex.Tests
             {
                 h.Click(410, 500);
                 h.Frames(1);
-                object platform = Field(typeof(Microsoft.Xna.Framework.Game), h.Game, "Platform");
-                Assert.Equal(1, (int)Field(platform.GetType(), platform, "_isExiting"));
+                object platform = GameHarness.Field<object>(h.Game, "Platform");
+                Assert.Equal(1, GameHarness.Field<int>(platform, "_isExiting"));
             }
         }
 
@@ -90,7 +85,7 @@ namespace Callabex.Tests
                 h.Click(470, 432);
                 Assert.DoesNotContain(form, Forms(h));
                 Assert.Equal(before, File.ReadAllText(SETTINGS));
-                Assert.True(((GlobalFile)Field(typeof(IxralinMain), h.Game, "m_GlobalSave")).LineShaderFlag);
+                Assert.True(GameHarness.Field<GlobalFile>(h.Game, "m_GlobalSave").LineShaderFlag);
             }
         }
     }

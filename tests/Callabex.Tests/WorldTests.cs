@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Callabex.Game;
 using Callabex.Game.Map;
@@ -15,40 +14,6 @@ using Xunit;
 
 namespace Callabex.Tests
 {
-    /// <summary>
-    /// ゲーム開始後のマップを覗く道具
-    /// </summary>
-    internal static class MapTest
-    {
-        public static MapObject Start(GameHarness inHarness)
-        {
-            inHarness.Click(410, 320);
-            return ((GameManager)inHarness.Task()).GetThisMap();
-        }
-
-        public static T Get<T>(object inObject, string inField)
-        {
-            return (T)inObject.GetType().GetField(inField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inObject);
-        }
-
-        /// <summary>
-        /// このプロセスの一番新しい窓（GameHarness と同じ）
-        /// </summary>
-        public static string Window()
-        {
-            return GameHarness.Xdo("search --pid " + Environment.ProcessId).Split((char)10, StringSplitOptions.RemoveEmptyEntries).OrderBy(long.Parse).Last();
-        }
-
-        /// <summary>
-        /// この1フレームで描かれる文字列
-        /// </summary>
-        public static List<string> Texts(MapObject inMap)
-        {
-            FieldInfo text = typeof(DrawString).GetField("m_Text", BindingFlags.NonPublic | BindingFlags.Instance);
-            return inMap.Device().Batch().GetDraw2Ds().OfType<DrawString>().Select(d => (string)text.GetValue(d)).ToList();
-        }
-    }
-
     [Collection("Game")]
     public class WorldTests
     {
@@ -57,12 +22,12 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapObject map = MapTest.Start(h);
-                TimeManager time = MapTest.Get<TimeManager>(map, "m_TimeManager");
+                MapObject map = MapPlay.Start(h);
+                TimeManager time = GameHarness.Field<TimeManager>(map, "m_TimeManager");
                 TimeSpan before = time.GetThisTime();
                 h.Frames(30);
                 Assert.True(time.GetThisTime() - before > TimeSpan.FromSeconds(0.4));
-                List<string> texts = MapTest.Texts(map);
+                List<string> texts = MapPlay.Texts(map);
                 Assert.Contains("100", texts);
                 Assert.Contains("敵襲来まで", texts);
                 Assert.Contains(((int)time.GetRestUFOTime().TotalSeconds).ToString("##"), texts);
@@ -77,7 +42,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MapTest.Start(h);
+                MapPlay.Start(h);
                 h.Frames(130);
                 string log = File.ReadAllText(h.Logger.GetLogFile());
                 Assert.True(Regex.Matches(log, "==========PlanetManager==========\nNum = 2\n").Count >= 2);
