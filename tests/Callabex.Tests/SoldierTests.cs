@@ -244,12 +244,12 @@ namespace Callabex.Tests
         }
 
         [Fact]
-        public void AStrongSoldierEatsAWeakOneItTouches()
+        public void AMartianEatsAnAnimalItTouches()
         {
             using (GameHarness h = new GameHarness())
             {
                 SoldierManager soldiers = Soldiers(MapPlay.Start(h));
-                SoldierObject strong = soldiers.Find(101);
+                SoldierObject strong = soldiers.Find(3);
                 SoldierObject weak = soldiers.Find(102);
                 strong.AddPower(-50);
                 for (int i = 0; i < 80 && !weak.IsDestoroy(); i++)

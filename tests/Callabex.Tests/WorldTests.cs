@@ -46,7 +46,7 @@ namespace Callabex.Tests
                 h.Frames(130);
                 string log = File.ReadAllText(h.Logger.GetLogFile());
                 Assert.True(Regex.Matches(log, "==========PlanetManager==========\nNum = 2\n").Count >= 2);
-                Assert.Contains("==========SoldierManager==========\nNum = 5\n", log);
+                Assert.Contains("==========SoldierManager==========\nNum = 6\n", log);
             }
         }
 
