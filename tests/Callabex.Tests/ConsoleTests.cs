@@ -24,11 +24,11 @@ namespace Callabex.Tests
 
         private static CommandForm OpenConsole(GameHarness h)
         {
-            h.Click(410, 320);
+            MapObject map = MapPlay.Start(h);
             h.Key(Keys.Space);
             h.Click(595, 263);
             h.Click(398, 434);
-            return (CommandForm)((GameManager)h.Task()).GetThisMap().Device().Form().GetForms().Find(f => f is CommandForm);
+            return (CommandForm)map.Device().Form().GetForms().Find(f => f is CommandForm);
         }
 
         private static void Type(GameHarness h, string inLine)

@@ -116,7 +116,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 h.Click(410, 320);
-                SoldierObject player = (GameHarness.Field<SoldierManager>(Map(h), "m_Soldier")).GetPlayer();
+                SoldierObject player = MapPlay.Player(Map(h));
                 (GameHarness.Field<TreeManager>(Map(h), "m_Tree")).AddObject(player.GetTrans()).OnFire();
                 SceneGroup panel = (GameHarness.Field<SceneDevice>(GameHarness.Field<object>(Map(h), "m_Player"), "m_Device")).SceneGroup();
                 for (int i = 0; i < 120 && panel.GetVisiable() == false; i++)

@@ -38,7 +38,7 @@ namespace Callabex.Tests
             {
                 H = inHarness;
                 Object = MapPlay.Start(H);
-                Soldiers = GameHarness.Field<SoldierManager>(Object, "m_Soldier");
+                Soldiers = MapPlay.Soldiers(Object);
                 Trees = GameHarness.Field<TreeManager>(Object, "m_Tree");
                 Clouds = GameHarness.Field<CloudManager>(Object, "m_Cloud");
                 Bullets = GameHarness.Field<BulletManager>(Object, "m_Bullet");

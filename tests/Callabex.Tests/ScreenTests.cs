@@ -16,8 +16,7 @@ namespace Callabex.Tests
     {
         private static GameDevice StartGame(GameHarness h)
         {
-            h.Click(410, 320);
-            return ((GameManager)h.Task()).GetThisMap().Device();
+            return MapPlay.Start(h).Device();
         }
 
         /// <summary>

@@ -34,9 +34,8 @@ namespace Callabex.Tests
         /// </summary>
         private static MapObject WalkOntoShop(GameHarness h)
         {
-            h.Click(410, 320);
-            MapObject map = ((GameManager)h.Task()).GetThisMap();
-            GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer().SetTrans(RING);
+            MapObject map = MapPlay.Start(h);
+            MapPlay.Player(map).SetTrans(RING);
             h.Frames(2);
             string window = GameHarness.Window();
             GameHarness.Xdo("keydown --window " + window + " Left");
@@ -58,7 +57,7 @@ namespace Callabex.Tests
                 FormManager forms = map.Device().Form();
                 Assert.Equal(1, ShopForms(forms));
                 // 閉じるクリックは地面の目的地も決める（PurposeDefineTask）ので、店の上の位置は先に取る
-                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
+                SoldierObject player = MapPlay.Player(map);
                 Vector3 onShop = player.GetTrans();
                 h.Click(415, 348);
                 h.Frames(20);
@@ -77,7 +76,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = WalkOntoShop(h);
-                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
+                SoldierObject player = MapPlay.Player(map);
                 GoldManager gold = GameHarness.Field<GoldManager>(map, "m_Gold");
                 int power = player.GetPower();
                 h.Click(415, 248);
@@ -97,7 +96,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = WalkOntoShop(h);
-                SoldierObject player = GameHarness.Field<SoldierManager>(map, "m_Soldier").GetPlayer();
+                SoldierObject player = MapPlay.Player(map);
                 GoldManager gold = GameHarness.Field<GoldManager>(map, "m_Gold");
                 gold.AddGenki(-60);
                 h.Click(415, 248);
@@ -113,8 +112,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                h.Click(410, 320);
-                MapObject map = ((GameManager)h.Task()).GetThisMap();
+                MapObject map = MapPlay.Start(h);
                 TreeManager trees = GameHarness.Field<TreeManager>(map, "m_Tree");
                 trees.AddObject(RING);
                 trees.AddObject(new Vector3(-7, 56, -7));

@@ -18,11 +18,6 @@ namespace Callabex.Tests
     [Collection("Game")]
     public class SoldierTests
     {
-        private static SoldierManager Soldiers(MapObject inMap)
-        {
-            return GameHarness.Field<SoldierManager>(inMap, "m_Soldier");
-        }
-
         /// <summary>
         /// 地面の上で inLength 横の位置
         /// </summary>
@@ -52,7 +47,7 @@ namespace Callabex.Tests
             {
                 MapObject map = MapPlay.Start(h);
                 CameraManager camera = GameHarness.Field<CameraManager>(map, "m_Camera");
-                SoldierObject player = Soldiers(map).GetPlayer();
+                SoldierObject player = MapPlay.Soldiers(map).GetPlayer();
                 Vector3 start = player.GetTrans();
                 Vector3 eye = camera.GetCameraView().GetEye();
                 string window = GameHarness.Window();
@@ -77,7 +72,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                SoldierObject player = Soldiers(map).GetPlayer();
+                SoldierObject player = MapPlay.Soldiers(map).GetPlayer();
                 player.SetIsFly(true);
                 player.SetTrans(new Vector3(30, -55, 0));
                 h.Frames(2);
@@ -98,7 +93,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                SoldierObject player = Soldiers(map).GetPlayer();
+                SoldierObject player = MapPlay.Soldiers(map).GetPlayer();
                 // 北極の向こう側（遠いので数フレームでは着かない）
                 Vector3 target = Vector3.Normalize(player.GetTrans() * new Vector3(-1, 1, -1)) * 56;
                 Vector3 screen = map.Graphics().Projection(target, Matrix.Identity);
@@ -121,7 +116,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
+                SoldierManager soldiers = MapPlay.Soldiers(MapPlay.Start(h));
                 SoldierObject strong = soldiers.Find(101);
                 SoldierObject weak = soldiers.Find(102);
                 strong.SetAI(AIType.Strong);
@@ -143,7 +138,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
+                SoldierManager soldiers = MapPlay.Soldiers(MapPlay.Start(h));
                 SoldierObject friend = soldiers.Find(101);
                 SoldierObject enemy = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 WaitRegene(h, friend);
@@ -162,7 +157,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierObject player = Soldiers(MapPlay.Start(h)).GetPlayer();
+                SoldierObject player = MapPlay.Soldiers(MapPlay.Start(h)).GetPlayer();
                 player.AddPower(-50);
                 for (int i = 0; i < 80 && player.GetPower() == 50; i++)
                 {
@@ -179,7 +174,7 @@ namespace Callabex.Tests
             {
                 MapObject map = MapPlay.Start(h);
                 TimeManager time = GameHarness.Field<TimeManager>(map, "m_TimeManager");
-                SoldierManager soldiers = Soldiers(map);
+                SoldierManager soldiers = MapPlay.Soldiers(map);
                 TimeSpan rest = time.GetRestUFOTime();
                 for (int i = 0; i < 400 && soldiers.Find(1111) == null; i++)
                 {
@@ -200,7 +195,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                SoldierManager soldiers = Soldiers(map);
+                SoldierManager soldiers = MapPlay.Soldiers(map);
                 SoldierObject ufo = soldiers.AddObject(new Vector3(40, 50, 0), 1111, false);
                 h.Frames(1);
                 TreeObject tree = GameHarness.Field<TreeManager>(map, "m_Tree").AddObject(Vector3.Normalize(ufo.GetTrans()) * 56.5f);
@@ -224,7 +219,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 MapObject map = MapPlay.Start(h);
-                SoldierManager soldiers = Soldiers(map);
+                SoldierManager soldiers = MapPlay.Soldiers(map);
                 TreeManager trees = GameHarness.Field<TreeManager>(map, "m_Tree");
                 SoldierObject bomb = soldiers.AddObject(new Vector3(45, 40, 0), 110, false);
                 h.Frames(1);
@@ -248,7 +243,7 @@ namespace Callabex.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                SoldierManager soldiers = Soldiers(MapPlay.Start(h));
+                SoldierManager soldiers = MapPlay.Soldiers(MapPlay.Start(h));
                 SoldierObject strong = soldiers.Find(3);
                 SoldierObject weak = soldiers.Find(102);
                 strong.AddPower(-50);
