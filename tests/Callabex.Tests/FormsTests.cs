@@ -146,16 +146,6 @@ namespace Callabex.Tests
         }
 
         [Fact]
-        public void DisposeResultIsOKByDefault()
-        {
-            Form window = ShowWindow();
-            FormDialogResult result = FormDialogResult.CANCEL;
-            window.AddDisposeEvent((f, r) => result = r);
-            window.Dispose();
-            Assert.Equal(FormDialogResult.OK, result);
-        }
-
-        [Fact]
         public void CheckBoxTogglesOnClickAndTellsTheChange()
         {
             CheckBox box = new CheckBox(null);

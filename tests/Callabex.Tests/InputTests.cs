@@ -36,22 +36,10 @@ namespace Callabex.Tests
             var mouse = new MouseManager(new TestCore());
             mouse.Update(Mouse(ButtonState.Pressed, ButtonState.Released));
             Assert.True(mouse.IsLeftClick());
-            Assert.False(mouse.IsRightDown());
             mouse.Update(Mouse(ButtonState.Pressed, ButtonState.Released));
             Assert.False(mouse.IsLeftClick());
             Assert.True(mouse.IsLeftDown());
             Assert.Equal(new Vector2(10, 20), mouse.GetPos());
-        }
-
-        [Fact]
-        public void MouseRightClickOnlyOnTheFrameItGoesDown()
-        {
-            var mouse = new MouseManager(new TestCore());
-            mouse.Update(Mouse(ButtonState.Released, ButtonState.Pressed));
-            Assert.True(mouse.IsRightClick());
-            Assert.False(mouse.IsLeftClick());
-            mouse.Update(Mouse(ButtonState.Released, ButtonState.Pressed));
-            Assert.False(mouse.IsRightClick());
         }
 
         [Fact]

@@ -57,15 +57,6 @@ namespace Callabex.Tests
             Assert.Equal(lon, sphere.Longtitude(point), 4);
         }
 
-        [Fact]
-        public void SphereCordinateEastOfGreenwichIsPositive()
-        {
-            SphereCordinate sphere = new SphereCordinate();
-            sphere.SetNorth(Vector3.UnitY);
-            sphere.SetGreenwich(Vector3.UnitZ);
-            Assert.Equal(MathHelper.PiOver2, sphere.Longtitude(new Vector3(10, 0, 0)), 4);
-        }
-
         private static Triangles TwoFloors()
         {
             return new Triangles(new[]

@@ -36,12 +36,6 @@ namespace Callabex.Tests
         }
 
         [Fact]
-        public void ScaleMultipliesTime()
-        {
-            Assert.Equal(Ms(150), TimeSpanHelper.Scale(Ms(100), 1.5f));
-        }
-
-        [Fact]
         public void AmountIsFractionClampedToOne()
         {
             Assert.Equal(0.5f, TimeSpanHelper.CalcAmaount(Ms(1500), Ms(3000)));

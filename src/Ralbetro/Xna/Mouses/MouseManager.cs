@@ -60,11 +60,6 @@ namespace Ralbetro.Xna.Mouses
             return m_Now.LeftButton == ButtonState.Pressed && m_Old.LeftButton == ButtonState.Released;
         }
 
-        public bool IsRightDown()
-        {
-            return m_Now.RightButton == ButtonState.Pressed;
-        }
-
         /// <summary>
         /// 今フレームに右が押されたか
         /// </summary>

@@ -29,14 +29,6 @@ namespace Callabex.Lib.Shadow.Objects
             m_LimitedAnimation = inAnimation;
         }
 
-        /// <summary>
-        /// 再生中のクリップ名
-        /// </summary>
-        public string GetAnimationName()
-        {
-            return m_LimitedAnimation ?? m_Animation;
-        }
-
         public override void Update(GraphicsManager inGraphics, TimeSpan inTime)
         {
             m_LimitedAnimation = null;

@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Xna.Graphics.Model2Ds;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
+using Ralbetro.Xna.Framework.PopupEvent.Objects;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Ralbetro.Xna.Graphics;
 

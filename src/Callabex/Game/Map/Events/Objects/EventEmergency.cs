@@ -1,15 +1,21 @@
 using System;
 using System.Collections.Generic;
+using Ralbetro.Xna.Framework.PopupEvent.Objects;
 using Ralbetro.Xna.Graphics.Model2Ds;
 using Ralbetro.Xna.Graphics.Model2Ds.Sprite;
+using Ralbetro.Xna.Maths.Matrixs;
+using Callabex.Game.GameMain;
 using Microsoft.Xna.Framework;
+using Ralbetro.Xna.Graphics.GLine;
 using Ralbetro.Xna.Graphics;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Callabex.Lib.Shadow.Objects;
+using GameLib.Game.Maps.Works;
 using Callabex.Game.Map.Soldier;
 using Microsoft.Xna.Framework.Graphics;
 using Callabex.Lib.Maths;
 using System.Text;
+using Ralbetro.Xna.Input.Keyboard;
 
 namespace Callabex.Game.Map.Events.Objects
 {
