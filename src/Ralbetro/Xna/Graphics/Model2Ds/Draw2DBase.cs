@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Ralbetro.Maths;
 
 namespace Ralbetro.Xna.Graphics.Model2Ds
@@ -52,22 +51,6 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
         public void SetColor(Color inColor)
         {
             m_Color = inColor;
-        }
-
-        /// <summary>
-        /// ビューポートの横中央に置く
-        /// </summary>
-        public void SetCenterX(Viewport inView)
-        {
-            m_Pos.X = inView.X + (inView.Width - m_Size.X) / 2;
-        }
-
-        /// <summary>
-        /// ビューポートの縦中央に置く
-        /// </summary>
-        public void SetCenterY(Viewport inView)
-        {
-            m_Pos.Y = inView.Y + (inView.Height - m_Size.Y) / 2;
         }
     }
 }
