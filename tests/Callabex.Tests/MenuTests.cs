@@ -132,7 +132,7 @@ namespace Callabex.Tests
         }
 
         /// <summary>
-        /// Mission: a soldier's row, Change, the weak order, OK
+        /// Mission: a soldier's row, Change, the weak order, OK; then the order to stand until told
         /// </summary>
         [Fact]
         public void MissionChangesASoldiersOrderAndTheRowShowsIt()
@@ -153,9 +153,20 @@ namespace Callabex.Tests
                 ClickButton(h, change, "OK");
                 Assert.Equal(AIType.Weak, soldier.GetAIType());
                 Assert.Same(view, MapPlay.Window<Form>(map));
-                Assert.Equal(AIType.Weak.GetName(), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
+                Assert.Equal(MissionOneControl.GetCharacterString(AIType.Weak), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
+                // 命令あるまで動くな: the row shows it, and once its last step is done the soldier stands
+                ClickButton(h, row, "変更");
+                change = MapPlay.Window<MissionChangeForm>(map);
+                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[3]);
+                ClickButton(h, change, "OK");
+                Assert.Equal(MissionOneControl.GetCharacterString(AIType.Ignore), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
                 ClickButton(h, view, "閉じる");
                 Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
+                MapPlay.Click(h, MapPlay.Window<Form>(map), 3, new Vector2(0, 150));
+                h.Frames(60);
+                Vector3 stand = soldier.GetTrans();
+                h.Frames(120);
+                Assert.Equal(stand, soldier.GetTrans());
             }
         }
 
@@ -169,9 +180,9 @@ namespace Callabex.Tests
                 MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
                 ClickButton(h, GameHarness.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), "変更");
                 MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
+                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[3]);
                 ClickButton(h, change, "OK");
-                Assert.All(MapPlay.Soldiers(map).Gets(true), s => Assert.Equal(AIType.Weak, s.GetAIType()));
+                Assert.All(MapPlay.Soldiers(map).Gets(true), s => Assert.Equal(AIType.Ignore, s.GetAIType()));
             }
         }
     }

@@ -353,13 +353,6 @@ namespace Callabex.Game.Map.Soldier
 
 		public void SetAI( AIBase inAI )
 		{
-			// An AIIgnore is never installed through this method. It only enters through
-			// CreateDefaultAI, at construction or in SetDefaultAI.
-			if ( inAI is AIIgnore )
-			{
-				return;
-			}
-			
 			m_AI = inAI;
 		}
 

@@ -10,11 +10,11 @@ namespace Callabex.Lib.Asset.Soldier
             switch (inType)
             {
                 case AIType.Strong:
-                    return "強気";
+                    return "敵を向かい打て!";
                 case AIType.Weak:
-                    return "臆病";
+                    return "敵から逃げろ";
                 case AIType.Ignore:
-                    return "待機";
+                    return "命令あるまで動くな";
                 default:
                     return "全員";
             }
