@@ -136,13 +136,14 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 Map m = new Map(h, 2);
-                TreeObject tree = m.Trees.AddObject(new Vector3(20, 62, 0));
+                // プレイヤーは火山の斜面から始まり、その場に木を植える
+                TreeObject tree = m.Plant();
                 // 3秒ごとの噴火: 2倍速で 90 フレームほど
                 int frames = m.FramesUntil(() => tree.GetTreeState() == TreeState.FIRED, 200);
                 Assert.InRange(frames, 60, 130);
                 // 10秒で噴火は終わる
                 h.Frames(250);
-                TreeObject late = m.Trees.AddObject(new Vector3(20, 62, 0));
+                TreeObject late = m.Plant();
                 h.Frames(120);
                 Assert.Equal(TreeState.NORMAL, late.GetTreeState());
             }
