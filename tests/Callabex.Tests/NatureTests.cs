@@ -116,7 +116,7 @@ namespace Callabex.Tests
             using (GameHarness h = new GameHarness())
             {
                 Map m = new Map(h, 1);
-                Vector3 spot = m.Player().GetTrans() + new Vector3(0.5f, 0, -6);
+                Vector3 spot = m.Player().GetTrans() + new Vector3(0.5f, 0, 6);
                 // 6 上から落ちる木と、地面に置かれる爆弾 (CheckEatTreeTask が落とす兵士)
                 TreeObject tree = m.Trees.AddObject(m.Hitter.CalcAddPos(spot, 6));
                 SoldierObject bomb = m.Soldiers.AddObject(spot + new Vector3(3, 0, 0), 110, false);
