@@ -84,9 +84,9 @@ namespace Arc.Game.Forms.Mission
 
             // ミッション
             m_MissionNameLabel = new Label(inGraphicsManager);
-            // This label shows the soldier's current AI type name, and UpdateString rewrites it
+            // This label shows the order text of the soldier's current AI type, and UpdateString rewrites it
             // the same way.
-            m_MissionNameLabel.SetText(m_Soldier.GetAIType().GetName());
+            m_MissionNameLabel.SetText(GetCharacterString(m_Soldier.GetAIType()));
             m_MissionNameLabel.SetPos(MISSION_NAME_POS);
             AddControl(m_MissionNameLabel);
 
@@ -99,7 +99,7 @@ namespace Arc.Game.Forms.Mission
         }
         public override void UpdateString()
         {
-            m_MissionNameLabel.SetText(m_Soldier.GetAIType().GetName());
+            m_MissionNameLabel.SetText(GetCharacterString(m_Soldier.GetAIType()));
         }
         /// <summary>
         /// 変更クリック時
