@@ -36,6 +36,17 @@ namespace Callabex.Tests
             MapPlay.Click(inHarness, MapPlay.All(inForm).OfType<Button>().First(b => MapPlay.Text(b) == inText));
         }
 
+        /// <summary>
+        /// Mission: a row's Change, the order's radio button (the first control is the group), OK
+        /// </summary>
+        private static void ChangeOrder(GameHarness inHarness, MapObject inMap, Control inRow, AIType inOrder)
+        {
+            ClickButton(inHarness, inRow, "変更");
+            MissionChangeForm change = MapPlay.Window<MissionChangeForm>(inMap);
+            MapPlay.Click(inHarness, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[MissionChangeForm.GetIndex(inOrder) + 1]);
+            ClickButton(inHarness, change, "OK");
+        }
+
         [Fact]
         public void SpaceOpensTheMenuWhichPausesTheGameAndARightClickClosesIt()
         {
@@ -147,18 +158,12 @@ namespace Callabex.Tests
                 MissionOneControl row = rows.OfType<MissionOneControl>().First(r => GameHarness.Field<SoldierObject>(r, "m_Soldier").GetSoldierID() == 101);
                 SoldierObject soldier = GameHarness.Field<SoldierObject>(row, "m_Soldier");
                 Assert.Equal(AIType.Strong, soldier.GetAIType());
-                ClickButton(h, row, "変更");
-                MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[2]);
-                ClickButton(h, change, "OK");
+                ChangeOrder(h, map, row, AIType.Weak);
                 Assert.Equal(AIType.Weak, soldier.GetAIType());
                 Assert.Same(view, MapPlay.Window<Form>(map));
                 Assert.Equal(MissionOneControl.GetCharacterString(AIType.Weak), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
                 // 命令あるまで動くな: the row shows it, and once its last step is done the soldier stands
-                ClickButton(h, row, "変更");
-                change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[3]);
-                ClickButton(h, change, "OK");
+                ChangeOrder(h, map, row, AIType.Ignore);
                 Assert.Equal(MissionOneControl.GetCharacterString(AIType.Ignore), MapPlay.Text(GameHarness.Field<Label>(row, "m_MissionNameLabel")));
                 ClickButton(h, view, "閉じる");
                 Assert.IsType<StartMenuForm>(MapPlay.Window<Form>(map));
@@ -178,10 +183,7 @@ namespace Callabex.Tests
                 MapObject map = MapPlay.Start(h);
                 ClickButton(h, OpenMenu(h, map), "作戦");
                 MissionViewForm view = MapPlay.Window<MissionViewForm>(map);
-                ClickButton(h, GameHarness.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), "変更");
-                MissionChangeForm change = MapPlay.Window<MissionChangeForm>(map);
-                MapPlay.Click(h, MapPlay.All(GameHarness.Field<RadioButtons>(change, "m_RadioButtons"))[3]);
-                ClickButton(h, change, "OK");
+                ChangeOrder(h, map, GameHarness.Field<List<MissionControlBase>>(view, "m_Controls").OfType<MissionAllControl>().Single(), AIType.Ignore);
                 Assert.All(MapPlay.Soldiers(map).Gets(true), s => Assert.Equal(AIType.Ignore, s.GetAIType()));
             }
         }
