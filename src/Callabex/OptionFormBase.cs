@@ -42,8 +42,8 @@ namespace Callabex
         {
             // インターフェースモード
             m_InterfaceModes = new RadioButtons(inDevice.Graphics());
-            // Index 0 is the keyboard label and index 1 the joystick label, yet the saved flag
-            // treats any non-zero index as keyboard; both positions must be kept in step.
+            // Index 0 is the keyboard label and index 1 the joystick label; the saved flag reads
+            // index 0 as keyboard.
             m_InterfaceModes.AddString("キーボード", MOUSE_POS);
             m_InterfaceModes.AddString("ジョイスティック", KEYBOARD_POS);
             AddControl(m_InterfaceModes);
@@ -100,7 +100,7 @@ namespace Callabex
             // Cancel leaves everything unchanged; any other result applies and saves.
             if (inResult == FormDialogResult.CANCEL) { return; }
             // インターフェース
-            bool isKeyboard = GetInterfaceModes() != 0;
+            bool isKeyboard = GetInterfaceModes() == 0;
             m_Device.Global().KeyboardFlag = isKeyboard;
             // ウィンドウサイズ
             if (GetWindowModes() == 0)
@@ -137,11 +137,11 @@ namespace Callabex
         {
             if (isKeyboard)
             {
-                m_InterfaceModes.SetSelectIndex(1);
+                m_InterfaceModes.SetSelectIndex(0);
             }
             else
             {
-                m_InterfaceModes.SetSelectIndex(0);
+                m_InterfaceModes.SetSelectIndex(1);
             }
         }
         /// <summary>

@@ -44,6 +44,7 @@ namespace Callabex {
                 logger.Info("ゲームを起動します");
             } catch(Exception e) {
                 MessageBox.Show(e.ToString());
+                return;
             }
 
 #if RELEASE_MODE

@@ -62,5 +62,19 @@ namespace Callabex.Tests
             Assert.Equal(new Vector2(40, 4), back.GetSize());
             Assert.Equal(new Vector2(10, 20), front.GetPos());
         }
+
+        [Fact]
+        public void ASoldierGaugeStaysShownOnceItIsNoLongerFull()
+        {
+            DrawSprite front = (DrawSprite)RuntimeHelpers.GetUninitializedObject(typeof(DrawSprite));
+            DrawSprite back = (DrawSprite)RuntimeHelpers.GetUninitializedObject(typeof(DrawSprite));
+            Callabex.Game.Map.Soldier.MyGaugeObject gauge = new Callabex.Game.Map.Soldier.MyGaugeObject(null, front, back);
+            gauge.SetRatio(1.0f);
+            gauge.SetRatio(0.5f);
+            gauge.Update(null, TimeSpan.FromSeconds(4));
+            Assert.IsType<Callabex.Game.Map.Soldier.MyGaugeObject.GeneralStatus>(GameHarness.Field<object>(gauge, "m_Status"));
+            gauge.SetRatio(1.0f);
+            Assert.IsType<Callabex.Game.Map.Soldier.MyGaugeObject.FullStatus>(GameHarness.Field<object>(gauge, "m_Status"));
+        }
     }
 }

@@ -175,5 +175,13 @@ namespace Callabex.Tests
             Assert.True(new FloatRectangle(new Vector2(790, 590), new Vector2(20, 20)).IsHit(screen));
             Assert.False(new FloatRectangle(new Vector2(800, 0), new Vector2(20, 20)).IsHit(screen));
         }
+
+        [Fact]
+        public void RingPointsCircleThePolesMidpoint()
+        {
+            var ring = new Callabex.Game.Map.Planet.RingPointCreator(4).Create(CENTER + new Vector3(0, 10, 0), CENTER - new Vector3(0, 10, 0), 20);
+            Assert.Equal(4, ring.Count);
+            Assert.All(ring, p => Near(CENTER, p + Vector3.Normalize(CENTER - p) * 20));
+        }
     }
 }

@@ -131,6 +131,18 @@ namespace Callabex.Tests
         }
 
         [Fact]
+        public void ATreeNotYetOnTheGroundStandsUpright()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                Map m = new Map(h, 1);
+                Vector3 spot = new Vector3(0, 30, 40);
+                TreeObject tree = new TreeObject(m.Object.Device(), spot, m.Hitter);
+                Assert.True(Vector3.Distance(Vector3.Normalize(spot), tree.GetNormal()) < 1e-3f);
+            }
+        }
+
+        [Fact]
         public void TheVolcanoEruptsAtStartAndSetsANearTreeBurning()
         {
             using (GameHarness h = new GameHarness())
@@ -158,6 +170,10 @@ namespace Callabex.Tests
                 TreeObject tree = m.Plant();
                 tree.OnFire();
                 Assert.Equal(TreeState.FIRED, tree.GetTreeState());
+                Assert.Equal("StaticModel/Object/TreeFired", GameHarness.Field<Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel>(tree, "m_ShadowModel").GetModelName());
+                // 石は火を消さない
+                m.Use(10);
+                Assert.Equal(-1, m.FramesUntil(() => tree.GetTreeState() != TreeState.FIRED, 10));
                 m.Use(1);
                 Assert.NotEqual(-1, m.FramesUntil(() => tree.GetTreeState() == TreeState.NORMAL, 10));
             }

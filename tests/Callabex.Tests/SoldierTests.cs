@@ -10,6 +10,7 @@ using Callabex.Game.Soldier.AI.Weak;
 using Callabex.Game.Time;
 using Callabex.Lib.Asset.Soldier;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Ralbetro.Xna.Graphics.Model3Ds;
 using Xunit;
 
@@ -88,6 +89,21 @@ namespace Callabex.Tests
         }
 
         [Fact]
+        public void TheLeftStickAloneMovesThePlayer()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                SoldierObject player = MapPlay.Player(map);
+                Vector3 start = player.GetTrans();
+                map.Device().XInput().GetJoy(0).Update(new GamePadState(new GamePadThumbSticks(new Vector2(0, 1), Vector2.Zero),
+                    new GamePadTriggers(), new GamePadButtons(), new GamePadDPad()));
+                map.GetChildren().OfType<PlayerMoveTask>().Single().Action(TimeSpan.FromMilliseconds(160), map.Device());
+                Assert.True(Vector3.Distance(start, player.GetTrans()) > 1);
+            }
+        }
+
+        [Fact]
         public void HeldLeftClickOnTheGroundSetsTheTargetThePlayerWalksTo()
         {
             using (GameHarness h = new GameHarness())
@@ -130,6 +146,46 @@ namespace Callabex.Tests
                 Assert.True(Vector3.Distance(strong.GetTrans(), chased.GetTrans()) < 2);
                 Assert.IsType<AIWeakWeak>(weak.GetThisAI());
                 Assert.True(Vector3.Distance(weak.GetPurposeTrans().Value, feared.GetTrans()) > Vector3.Distance(weak.GetTrans(), feared.GetTrans()));
+            }
+        }
+
+        /// <summary>
+        /// 陸は北極まわり63度まで: +X 側の緯度30度は岸の近く、緯度10度は海
+        /// </summary>
+        private static Vector3 AtLatitude(float inDegree, float inRadius)
+        {
+            float r = MathHelper.ToRadians(inDegree);
+            return new Vector3((float)Math.Cos(r), (float)Math.Sin(r), 0) * inRadius;
+        }
+
+        [Fact]
+        public void AWalkerSentOverTheSeaStopsAtTheShore()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                SoldierManager soldiers = MapPlay.Soldiers(MapPlay.Start(h));
+                SoldierObject bomb = soldiers.AddObject(AtLatitude(30, 57), 110, false);
+                h.Frames(5);
+                bomb.SetPurposeTrans(AtLatitude(10, 56));
+                h.Frames(60);
+                Assert.False(bomb.IsDestoroy());
+                Assert.InRange(MathHelper.ToDegrees((float)Math.Asin(Vector3.Normalize(bomb.GetTrans()).Y)), 26.5f, 28f);
+            }
+        }
+
+        [Fact]
+        public void AWeakSoldierWhoseFleePointIsOverTheSeaKeepsItsTarget()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                SoldierManager soldiers = MapPlay.Soldiers(map);
+                SoldierObject weak = soldiers.AddObject(AtLatitude(32, 57), 102, false);
+                SoldierObject enemy = soldiers.AddObject(AtLatitude(40, 57), 110, true);
+                h.Frames(2);
+                weak.SetPurposeTrans(null);
+                weak.SetAI(new AIWeakWeak(weak, enemy, GameHarness.Field<GroundHitter>(map, "m_Hitter")));
+                Assert.Null(weak.GetPurposeTrans());
             }
         }
 

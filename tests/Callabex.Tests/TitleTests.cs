@@ -46,7 +46,9 @@ namespace Callabex.Tests
                 using (GameHarness h = new GameHarness())
                 {
                     OptionFormBase form = OpenOption(h);
-                    h.Click(260, 162);
+                    // 初期値はキーボード: 左の項目が選ばれている。右のジョイスティックを選ぶ
+                    Assert.Equal(0, form.GetInterfaceModes());
+                    h.Click(460, 162);
                     h.Click(260, 262);
                     h.Click(270, 432);
                     Assert.DoesNotContain(form, Forms(h));
@@ -59,7 +61,7 @@ namespace Callabex.Tests
                 using (GameHarness h = new GameHarness())
                 {
                     OptionFormBase form = OpenOption(h);
-                    Assert.Equal(0, form.GetInterfaceModes());
+                    Assert.Equal(1, form.GetInterfaceModes());
                     Assert.False(form.GetEdgeFlag());
                     Assert.True(form.GetShadowFlag());
                     Assert.False(form.GetFullscreen());

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Callabex.Game;
 using Callabex.Game.Map;
+using Callabex.Game.Map.Ground;
+using Callabex.Game.Map.Soldier;
+using Callabex.Game.Map.Task;
 using Callabex.Game.Time;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model2Ds;
@@ -47,6 +50,46 @@ namespace Callabex.Tests
                 string log = File.ReadAllText(h.Logger.GetLogFile());
                 Assert.True(Regex.Matches(log, "==========PlanetManager==========\nNum = 2\n").Count >= 2);
                 Assert.Contains("==========SoldierManager==========\nNum = 6\n", log);
+            }
+        }
+
+        /// <summary>
+        /// 火山 (木の生えない地面) の頂上のすぐ上
+        /// </summary>
+        private static Vector3 AboveTop(GroundBase inGround, float inHeight)
+        {
+            return inGround.GetTrans() + Vector3.Normalize(inGround.GetTrans()) * (6 + inHeight);
+        }
+
+        [Fact]
+        public void AnObjectIsListedOnlyUnderTheGroundItStandsOn()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                SoldierManager soldiers = MapPlay.Soldiers(map);
+                GroundHitter hitter = GameHarness.Field<GroundHitter>(map, "m_Hitter");
+                GroundBase volcano = hitter.GetGroundManager().Gets().OfType<FireMountain>().Single();
+                SoldierObject onVolcano = soldiers.AddObject(AboveTop(volcano, 0.5f), 110, false);
+                onVolcano.SetTrans(AboveTop(volcano, 0.5f));
+                SoldierObject onLand = soldiers.AddObject(new Vector3(40, 40, 0) * 56.5f / new Vector3(40, 40, 0).Length(), 110, false);
+                Dictionary<GroundBase, List<SoldierObject>> found = new FinderOnGround<SoldierObject>(hitter, soldiers, hitter.GetGroundManager()).Find(TimeSpan.FromMilliseconds(16));
+                List<SoldierObject> land = found[found.Keys.Single(g => g.IsTreeAdd())];
+                Assert.Contains(onLand, land);
+                Assert.DoesNotContain(onVolcano, land);
+            }
+        }
+
+        [Fact]
+        public void AMovedGroundIsHitWhereItNowStands()
+        {
+            using (GameHarness h = new GameHarness())
+            {
+                MapObject map = MapPlay.Start(h);
+                GroundHitter hitter = GameHarness.Field<GroundHitter>(map, "m_Hitter");
+                GroundBase volcano = hitter.GetGroundManager().Gets().OfType<FireMountain>().Single();
+                volcano.SetTrans(Vector3.Normalize(new Vector3(1, 1, 0)) * volcano.GetTrans().Length());
+                Assert.Same(volcano, hitter.GroundHit(false, true, AboveTop(volcano, 1), AboveTop(volcano, -1)).GetObject());
             }
         }
 

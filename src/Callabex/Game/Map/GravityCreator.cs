@@ -46,7 +46,8 @@ namespace Callabex.Game.Map
 		 * @param out 重力*/
 		public Vector3 GetGravity(Vector3 inTrans)
 		{
-			// Scaled unit vector toward the centre, so the strength is the same at any distance.
+			// Scaled unit vector away from the centre, so the strength is the same at any distance;
+			// the gravity tasks subtract it to fall and add it to fly up.
 			return -1*GRAVITY_SCALE*GetGravityDir(inTrans);
 		}
 

@@ -95,11 +95,11 @@ namespace Callabex.Game.Map
 		/// </summary>
 		public Vector3 GetNormal()
 		{
-			// Before any ground hit there is no triangle, so the earth center stands in for the
-			// normal.
+			// Before any ground hit there is no triangle, so up is taken as the opposite of
+			// gravity at the current position.
 			if (m_OnTriangle == null)
 			{
-				return m_Creator.GetEarthCenter();
+				return -m_Creator.GetGravityDir(GetTrans());
 			}
 			// The triangle normal is negated; the matrix build takes the opposite of the face
 			// normal.

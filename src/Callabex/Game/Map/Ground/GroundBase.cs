@@ -48,10 +48,10 @@ namespace Callabex.Game.Map.Ground
 
         public override void SetTrans(Microsoft.Xna.Framework.Vector3 inTrans)
         {
-            // Changing the position rebuilds the model matrix, but the picking triangles are not
-            // rebuilt here.
+            // Changing the position rebuilds the model matrix and the picking triangles with it.
             m_SphereMatrix.SetTrans(inTrans);
             m_ShadowModel.SetWorldMatrix(m_SphereMatrix.Create(m_Creator));
+            m_PickingPlane = new Triangles(m_ShadowModel.GetVertexes().ToArray());
         }
         public override Boolean OverGround()
         {

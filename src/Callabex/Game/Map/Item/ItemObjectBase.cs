@@ -45,7 +45,7 @@ namespace Callabex.Game.Map.Item
         public int GetItemID() { return m_ItemID; }
         public int GetSpriteID() { return m_SpriteID; }
         public int GetItemNum() { return m_ItemNum; }
-        public bool IsEmpty() { return m_ItemNum < 0; }
+        public bool IsEmpty() { return m_ItemNum <= 0; }
         public abstract ItemType GetItemType();
         public virtual void OnEquip() { }
         public virtual void OnNotEquip() { }

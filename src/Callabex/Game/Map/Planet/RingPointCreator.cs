@@ -32,6 +32,7 @@ namespace Callabex.Game.Map.Planet
             List<Vector3> poss = new List<Vector3>();
 
             Vector3 direct = Vector3.Normalize( inSouth - inNorth );
+            Vector3 midPos = ( inNorth + inSouth ) / 2;
 
             // For example, 4 rings give 90 degree steps; m_RingNum must be positive.
             float degree = 360.0f / m_RingNum;
@@ -40,11 +41,11 @@ namespace Callabex.Game.Map.Planet
             for( int lap = 0; lap < m_RingNum; lap++ )
             {
                 float angle = MathHelper.ToRadians(degree * lap);
-                // Rotation is about an axis through the origin, so the ring is centred on the
-                // poles only when their midpoint is the origin.
+                // Rotation is about the pole axis through the midpoint, so the ring is centred on
+                // the planet wherever it stands.
                 Matrix rot = Matrix.CreateFromAxisAngle(direct, angle);
 
-                poss.Add( Vector3.Transform( pos, rot ) );
+                poss.Add( Vector3.Transform( pos - midPos, rot ) + midPos );
             }
 
             return poss;

@@ -44,12 +44,11 @@ namespace Callabex.Game.Map.Soldier
         }
 
         /// <summary>
-        /// This checks the stored m_Ratio before the base call updates it, so the state follows the
-        /// previous ratio, not inRatio.
+        /// The state follows the new ratio: full at 1.0, general below it.
         /// </summary>
         public override void SetRatio(float inRatio)
         {
-            if( m_Ratio == 1.0f )
+            if( inRatio == 1.0f )
             {
                 // The current state is kept when its type already matches, so the full-state timer
                 // is not restarted on repeated calls at 1.0.

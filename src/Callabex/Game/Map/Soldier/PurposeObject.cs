@@ -62,8 +62,8 @@ namespace Callabex.Game.Map.Soldier
         public override void Action(TimeSpan inTime, GameDevice inLap)
         {
             SoldierObject player = m_ArmyManager.GetPlayer();
-            Vector3? purposeTrans = player.GetPurposeTrans();
-            // A player with no target shows no marker: nothing is batched that frame.
+            Vector3? purposeTrans = player?.GetPurposeTrans();
+            // No player, or a player with no target, shows no marker: nothing is batched that frame.
             if (purposeTrans.HasValue)
             {
                 // Scale and position are set again each frame, and the matrix is built relative to

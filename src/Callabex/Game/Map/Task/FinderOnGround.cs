@@ -40,9 +40,10 @@ namespace Callabex.Game.Map.Task
             MyPickingResult result = m_Hitter.GroundHit(true, true, nowTrans, nextTrans);
             if(result == null) return false;
                 
-            // Squared distance: below 1 means the hit point lies within one unit of the object.
+            // Squared distance: below 1 means the hit point lies within one unit of the object,
+            // on this ground.
             float radius = Vector3.DistanceSquared(result.GetHitTrans(), nowTrans);
-            return radius < 1;
+            return radius < 1 && result.GetObject() == inGround;
         }
 
 

@@ -44,8 +44,8 @@ namespace Callabex.Game.Map.Task
 
         }
         /// <summary>
-        /// True when no arrow key and none of the four pad buttons is held. Stick movement alone
-        /// does not count as input here.
+        /// True when no arrow key and none of the four pad buttons is held and the left stick is
+        /// at rest.
         /// </summary>
         private bool IsNutorial(GameDevice inDevice)
         {
@@ -63,7 +63,8 @@ namespace Callabex.Game.Map.Task
             if (x.IsDown(XButton.Select) ||
                 x.IsDown(XButton.Start) ||
                 x.IsDown(XButton.Circle) ||
-                x.IsDown(XButton.Batu))
+                x.IsDown(XButton.Batu) ||
+                x.GetPos(XDir.Left) != Vector2.Zero)
             {
                 return false;
             }

@@ -94,6 +94,11 @@ namespace Callabex.Game.Map.Task
             }
 
             var nextHit = m_Hitter.GroundHit(inSoldier.GetIsFly(), true, nextPos.Value);
+            // No ground under the next step: the soldier does not take it.
+            if (nextHit == null)
+            {
+                return;
+            }
 
             Vector3 newNextPos = NewHeightTrans(nextHit.GetHitTrans(), height);
 

@@ -93,9 +93,8 @@ namespace Callabex.Game.Map.Task {
 						continue;
 					}
 					
-					if (b1.Intersects(b2)) {
-						// Throws if an event carries a weather type outside rain, thunder or
-						// tornado.
+					// A weather type with no action here (stones) has no effect.
+					if (b1.Intersects(b2) && m_Actions.ContainsKey(o.GetEnum())) {
 						m_Actions[o.GetEnum()].Invoke(b);
 					}
 				}

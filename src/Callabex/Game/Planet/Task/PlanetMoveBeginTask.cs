@@ -35,8 +35,8 @@ namespace Callabex.Game.Planet.Task
 			Matrix anRotation = Matrix.CreateRotationY(inPlanet.GetYawRotation());
 			Matrix anInv = Matrix.CreateTranslation(-sun.GetStartTrans());
 
-			//row型
-			return anSunTrans * anRotation * anInv;
+			//row型: 太陽を原点へ移し、回して、戻す
+			return anInv * anRotation * anSunTrans;
 		}
 
 		private void ActionPlanet(PlanetObjectBase inPlanet, PlanetObjectBase sun, TimeSpan inTime)

@@ -13,7 +13,7 @@ namespace Callabex.Game.Map.Tree.TreeStates
 	{
 		#region 定数、定義
 		private const string PERTICLE = "Perticle/TreeFire";
-		private const string DIING_KEY = "Model/Object/TreeFired";
+		private const string DIING_KEY = "StaticModel/Object/TreeFired";
 		#endregion
 
 		private DrawPerticleModel m_Perticle;

@@ -179,7 +179,7 @@ namespace Callabex.Game.Map.Weather.Falls
 			}
 
 			//イベントをぶつける処理
-			m_Weather.AddEvent(new WeatherEventObject(GetTransformedSphere(), this, WetherEnum.RAIN));
+			m_Weather.AddEvent(new WeatherEventObject(GetTransformedSphere(), this, GetWetherEnum()));
 		}
 
 		#endregion

@@ -52,9 +52,9 @@ namespace Callabex.Game.Soldier.AI.Base
         }
         /// <summary>
         /// Picks whichever of the two sphere points lies farther from the enemy, then snaps it to
-        /// the ground.
+        /// the ground; null when no ground lies under it.
         /// </summary>
-        private Vector3 FindBestSaftyPoint(SoldierObject inSoldier, SoldierObject inEnemy,
+        private Vector3? FindBestSaftyPoint(SoldierObject inSoldier, SoldierObject inEnemy,
             GroundHitter inHitter)
         {
             // The sphere is centred on the soldier's start position, not its current one, so
@@ -69,19 +69,23 @@ namespace Callabex.Game.Soldier.AI.Base
             if (Vector3.DistanceSquared(l_PosA, l_VecEnemy) <
                 Vector3.DistanceSquared(l_PosB, l_VecEnemy))
             {
-                return GetPurposeTrans(inSoldier, l_PosB, inHitter).GetHitTrans();
+                return GetPurposeTrans(inSoldier, l_PosB, inHitter)?.GetHitTrans();
             }
             else
             {
-                return GetPurposeTrans(inSoldier, l_PosA, inHitter).GetHitTrans();
+                return GetPurposeTrans(inSoldier, l_PosA, inHitter)?.GetHitTrans();
             }
         }
         public void WeakAction(SoldierObject inSoldier, SoldierObject inArmy,
             GroundHitter inHitter)
         {
             m_Target = inArmy;
-            Vector3 l_SaftyPoint = FindBestSaftyPoint(inSoldier,inArmy,inHitter);
-            inSoldier.SetPurposeTrans(l_SaftyPoint);
+            Vector3? l_SaftyPoint = FindBestSaftyPoint(inSoldier,inArmy,inHitter);
+            // When the ground pick misses, the soldier's current target point is left unchanged.
+            if (l_SaftyPoint != null)
+            {
+                inSoldier.SetPurposeTrans(l_SaftyPoint);
+            }
         }
         /// <summary>
         /// The flee only ends when the target is destroyed; reaching the safety point alone does
