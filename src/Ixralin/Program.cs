@@ -96,6 +96,7 @@ namespace Ixralin
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                return;
             }
 
             // Main starts the game in Debug mode.

@@ -58,11 +58,11 @@ namespace Ixralin.Game.Map
         /// <returns></returns>
         public Vector3 GetNormal()
         {
-            // With no triangle picked yet, the direction toward the earth centre is used in place
-            // of a surface normal.
+            // With no triangle picked yet, up is taken as the opposite of gravity at the current
+            // position.
             if (m_OnTriangle == null)
             {
-                return m_Creator.GetEarthCenter();
+                return -m_Creator.GetGravityDir(GetTrans());
             }
             else
             {

@@ -48,7 +48,9 @@ namespace Ixralin.Game.Map.Forms
 			{	m_ThisSelect = null;
 			}
 			m_ThisSelect = FindControl( 0 );
-			SetIconTexture( m_DB.CreateSprite( m_ThisSelect.GetSpriteID() ) );
+			if ( m_ThisSelect != null )
+			{	SetIconTexture( m_DB.CreateSprite( m_ThisSelect.GetSpriteID() ) );
+			}
 		}
 		/// <summary>
 		/// Rebuilt on every call, so the order follows the manager's current values and reflects
@@ -67,11 +69,14 @@ namespace Ixralin.Game.Map.Forms
 		/// <summary>
 		/// Steps the selection by add with wrap-around. With three items, -1 from index 0 gives 2
 		/// and +1 from index 2 gives 0. If the selection is not in the list, FindIndex gives -1, so
-		/// +1 lands on index 0.
+		/// +1 lands on index 0. With no usable item it gives null.
 		/// </summary>
 		private ItemObjectBase FindControl( int add )
 		{
 			List<ItemObjectBase> items = GetItems();
+			if ( items.Count == 0 )
+			{	return null;
+			}
 			if ( m_ThisSelect == null )
 			{	return items[ 0 ];
 			}
@@ -89,7 +94,9 @@ namespace Ixralin.Game.Map.Forms
 		public void SetSelect( ItemObjectBase inItem )
 		{
 			m_ThisSelect = inItem;
-			SetIconTexture( m_DB.CreateSprite( m_ThisSelect.GetSpriteID() ) );
+			if ( m_ThisSelect != null )
+			{	SetIconTexture( m_DB.CreateSprite( m_ThisSelect.GetSpriteID() ) );
+			}
 		}
 		public ItemObjectBase GetSelect()
 		{
@@ -104,7 +111,7 @@ namespace Ixralin.Game.Map.Forms
 			if ( inEvent.Keyboard().IsClick( Keys.X ) )
 			{	SetSelect( FindControl( 1 ) );
 			}
-			if ( inEvent.Keyboard().IsClick( Keys.Space ) )
+			if ( inEvent.Keyboard().IsClick( Keys.Space ) && m_ThisSelect != null )
 			{	m_ThisSelect.ItemUseAction();
 			}
 		}
@@ -117,7 +124,7 @@ namespace Ixralin.Game.Map.Forms
 			if ( inEvent.Joy().IsClick( 0, Ralbetro.Xna.JoyStick.XButton.R1 ) )
 			{	SetSelect( FindControl( 1 ) );
 			}
-			if ( inEvent.Joy().IsClick( 0, Ralbetro.Xna.JoyStick.XButton.ButtonA ) )
+			if ( inEvent.Joy().IsClick( 0, Ralbetro.Xna.JoyStick.XButton.ButtonA ) && m_ThisSelect != null )
 			{	m_ThisSelect.ItemUseAction();
 			}
 		}

@@ -145,6 +145,10 @@ namespace Ixralin.Game.Map.Planet
             //めり込んでいる誤魔化しても何も変わらない
             Vector3 s1 = GetCenter();
 
+            // The Greenwich marker is no child task, so it is moved here by as much as the centre
+            // moved.
+            m_GreenWich.SetTrans(m_GreenWich.GetTrans() + s1 - m_Creator.GetEarthCenter());
+
             // The centre is pushed to the hitter every frame so ground hits and soldier heights
             // follow the planet.
             m_Creator.SetEarthCenter(s1);

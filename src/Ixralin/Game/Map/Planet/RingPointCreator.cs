@@ -30,6 +30,7 @@ namespace Ixralin.Game.Map.Planet
         {
             List<Vector3> list = new List<Vector3>();
             var normal = Vector3.Normalize(inSouth - inNorth);
+            var center = (inNorth + inSouth) / 2;
 
             // With 4 points this step is 90 degrees, giving points at 0, 90, 180 and 270 degrees.
             var deltaRadius = 360.0f / m_RingNum;
@@ -40,7 +41,7 @@ namespace Ixralin.Game.Map.Planet
             {
                 var rad = MathHelper.ToRadians(deltaRadius * i);
                 var mat = Matrix.CreateFromAxisAngle(normal,rad);
-                list.Add(Vector3.Transform(p, mat));
+                list.Add(Vector3.Transform(p - center, mat) + center);
             }
             return list;
 

@@ -42,16 +42,16 @@ namespace Ixralin.Game.Map.Task
             }
 
             // This compares a squared distance with TREE_HEIGHT, so at 1.0 the limit is one unit
-            // of distance.
-            return Vector3.DistanceSquared(pos1Result.GetHitTrans(), startPos) < TREE_HEIGHT;
+            // of distance; the hit must be on this ground.
+            return Vector3.DistanceSquared(pos1Result.GetHitTrans(), startPos) < TREE_HEIGHT &&
+                pos1Result.GetObject() == inGround;
         }
 
         List<T> CreateTrees(GroundBase ground, TimeSpan inTime)
         {
             var createTree = new List<T>();
 
-            // The ground parameter is not used by IsTreeAdd, so each ground that allows trees gets
-            // the same set of matches.
+            // IsTreeAdd keeps only the objects standing on this ground.
             foreach (var elem in m_PlantManager.Gets())
             {
                 if(IsTreeAdd(ground, elem, inTime))

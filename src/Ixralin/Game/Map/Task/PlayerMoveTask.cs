@@ -63,7 +63,8 @@ namespace Ixralin.Game.Map.Task
             if (pad.IsDown(XButton.B) ||
                 pad.IsDown(XButton.X) ||
                 pad.IsDown(XButton.Y) ||
-                pad.IsDown(XButton.A))
+                pad.IsDown(XButton.A) ||
+                inDevice.XInput().GetPos(0, XDir.Left) != Vector2.Zero)
             {
                 return false;
             }

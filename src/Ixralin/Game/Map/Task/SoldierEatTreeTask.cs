@@ -81,9 +81,11 @@ namespace Ixralin.Game.Map.Task
                     TreeObject find = FindPlantObject(inTrees[thisGround], inSoldier);
                     if (find != null)
                     {
-                        // The eaten tree is disposed and HP refills to max. The break keeps it to
-                        // one tree per soldier per tick.
+                        // The eaten tree is disposed, taken out of this tick's list so no other
+                        // soldier eats it, and HP refills to max. The break keeps it to one tree
+                        // per soldier per tick.
                         find.Dispose();
+                        inTrees[thisGround].Remove(find);
                         inSoldier.SetThisHP(inSoldier.GetMaxHP());
                         break;
                     }

@@ -21,12 +21,12 @@ namespace Ixralin.Game.Map.Task
         }
 		public void ActionOne(SoldierBase inSoldier)
 		{
-			// At HP 0 the value drops to -1, so the manager is disposed instead of storing a
+			// At HP 0 the value drops to -1, so the soldier is disposed instead of storing a
 			// negative HP.
 			Int32 soldierHP = inSoldier.GetThisHP() - 1;
 			if (soldierHP < 0)
 			{
-				m_Soldier.Dispose();
+				inSoldier.Dispose();
 			}
 			else
 			{
@@ -36,7 +36,7 @@ namespace Ixralin.Game.Map.Task
         public override void Action( System.TimeSpan inTime, GameDevice inLap)
         {
 			SoldierBase player = m_Soldier.GetPlayer();
-			foreach(SoldierBase soldier in m_Soldier.Gets())
+			foreach(SoldierBase soldier in m_Soldier.ToArray())
 			{
 				if (player == soldier)
 				{

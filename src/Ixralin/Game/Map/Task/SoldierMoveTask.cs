@@ -104,6 +104,11 @@ namespace Ixralin.Game.Map.Task
             else
             {
                 MyPickingResult n1 = m_Hitter.GroundHit(inSoldier.IsFly(), true, s2.Value);
+                // No ground under the next step: the soldier does not take it.
+                if (n1 == null)
+                {
+                    return;
+                }
 
 
                 // 移動処理したるわ。

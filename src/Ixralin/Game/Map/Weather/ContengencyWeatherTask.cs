@@ -29,13 +29,16 @@ namespace Ixralin.Game.Map.Weather
             this.m_Planet = inPlanet;
             this.m_Hitter = inHitter;
 			this.m_WetherManager = inWether;
-			// When the manager deletes a weather the reference is cleared, so an already deleted
+			// When the manager deletes this weather the reference is cleared, so an already deleted
 			// weather is not disposed again.
 			this.m_WetherManager.AddDeleteEvent(OnDispose);
         }
 		private void OnDispose(WetherBase inWether)
 		{
-			this.m_ThisWether = null;
+			if (inWether == this.m_ThisWether)
+			{
+				this.m_ThisWether = null;
+			}
 		}
 		public override void Action(TimeSpan inTime, GameDevice inLap)
 		{

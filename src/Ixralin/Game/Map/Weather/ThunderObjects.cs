@@ -149,6 +149,12 @@ namespace Ixralin.Game.Map.Weather
         public override void Action(TimeSpan inTime, GameDevice inLap)
         {
             base.Action(inTime, inLap);
+            if (m_Hitter.GroundHit(true, true, GetTrans()) == null)
+            {
+                // With no ground under it the pillar is neither drawn nor sends an event this
+                // frame.
+                return;
+            }
 
             // Position and scale are worked out again every frame because the ground hit follows
             // the current translation.

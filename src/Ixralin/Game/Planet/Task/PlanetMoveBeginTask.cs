@@ -14,6 +14,10 @@ namespace Ixralin.Game.Planet.Task
         #region メンバ
         private PlanetManager m_PlanetManager;
         /// <summary>
+        /// The view that was set before this task wrapped it; each frame wraps this one again.
+        /// </summary>
+        private ICameraView m_BaseView;
+        /// <summary>
         /// One degree per second, scaled per millisecond.
         /// </summary>
         private static float MOVE_VAL = MathHelper.ToRadians(1.0f) / 1000.0f;
@@ -28,15 +32,15 @@ namespace Ixralin.Game.Planet.Task
         }
 
         /// <summary>
-        /// Translates by the sun's start position, applies the yaw, then translates back, rotating
-        /// about that position by the planet's yaw.
+        /// Moves the sun's start position to the origin, applies the yaw, then moves it back (row
+        /// vectors), rotating about that position by the planet's yaw.
         /// </summary>
         private Matrix CreateMatrix(PlanetObjectBase inPlanet,PlanetObjectBase sun)
         {
             Matrix center = Matrix.CreateTranslation(sun.GetStartTrans());
             Matrix yaw = Matrix.CreateRotationY(inPlanet.GetYawRotation());
             Matrix center2 = Matrix.CreateTranslation(-sun.GetStartTrans());
-            return center * yaw * center2;
+            return center2 * yaw * center;
         }
 
         private void ActionPlanet(PlanetObjectBase inPlanet, PlanetObjectBase sun, TimeSpan inTime)
@@ -69,8 +73,13 @@ namespace Ixralin.Game.Planet.Task
             Matrix mat = CreateMatrix(earth,sun);
 
             var view = inLap.Graphics().GetCameraView();
-            // The camera view is wrapped anew each frame around the current view.
-            MyView v = new MyView(view,mat);
+            // A view not made here becomes the base, and the base is wrapped anew each frame, so
+            // last frame's wrapper is never wrapped again.
+            if (!(view is MyView))
+            {
+                m_BaseView = view;
+            }
+            MyView v = new MyView(m_BaseView,mat);
             inLap.Graphics().SetCameraView(v);
         }
 

@@ -66,9 +66,9 @@ namespace Ixralin.Game.Army.AI.Base
 
         /// <summary>
         /// Of the two points on the battle circle around the start position, the one farther from
-        /// the enemy is chosen and then projected onto the ground.
+        /// the enemy is chosen and then projected onto the ground; null when no ground lies under it.
         /// </summary>
-        Vector3 FindBestSaftyPoint(SoldierBase inEnemy, GroundHitter inHitter)
+        Vector3? FindBestSaftyPoint(SoldierBase inEnemy, GroundHitter inHitter)
         {
             var thisObject = GetSoldierObject();
             Vector3 leftUp = thisObject.GetStartTrans();
@@ -83,9 +83,9 @@ namespace Ixralin.Game.Army.AI.Base
             if (Vector3.DistanceSquared(normalUp, enenyPos)
                 < Vector3.DistanceSquared(reverseUp, enenyPos))
             {
-                return GetPurposeTrans(reverseUp, inHitter).GetHitTrans();
+                return GetPurposeTrans(reverseUp, inHitter)?.GetHitTrans();
             }
-            return GetPurposeTrans(normalUp, inHitter).GetHitTrans();
+            return GetPurposeTrans(normalUp, inHitter)?.GetHitTrans();
         }
 
         #endregion
@@ -94,7 +94,11 @@ namespace Ixralin.Game.Army.AI.Base
         public void WeakAction(SoldierBase inArmy, GroundHitter inHitter)
         {
             var purpose = FindBestSaftyPoint(inArmy, inHitter);
-            GetSoldierObject().SetPurposeTrans(purpose);
+            // When the ground pick misses, the current target point is left unchanged.
+            if (purpose != null)
+            {
+                GetSoldierObject().SetPurposeTrans(purpose);
+            }
         }
 
         public override void Action(TimeSpan inGameTime,

@@ -94,8 +94,8 @@ namespace Ixralin.Game.Map.Events.Objects
             m_ArrowModel.SetWorldMatrix(m_SphereMatrix.Create(m_Hitter.GetEarthCenter()));
 
             // 文字
-            m_String.SetCenterX(inGraphics.Graphics().GetViewport());
             m_String.SetText(MyString());
+            m_String.SetCenterX(inGraphics.Graphics().GetViewport());
 
             // The arrow goes to the 3D batch here. The text is drawn only through GetDrawObjects.
             inGraphics.Batch().Add(m_ArrowModel);

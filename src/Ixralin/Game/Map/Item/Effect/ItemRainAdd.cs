@@ -27,8 +27,8 @@ namespace Ixralin.Game.Map.Item.Effect
 
         public override ItemEffectType GetItemType()
         {
-            // Reports this effect as a TIME type.
-            return ItemEffectType.TIME;
+            // Reports this effect as a RAIN_ADD type.
+            return ItemEffectType.RAIN_ADD;
         }
     }
 }
