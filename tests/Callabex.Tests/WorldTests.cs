@@ -72,7 +72,7 @@ namespace Callabex.Tests
                 GroundBase volcano = hitter.GetGroundManager().Gets().OfType<FireMountain>().Single();
                 SoldierObject onVolcano = soldiers.AddObject(AboveTop(volcano, 0.5f), 110, false);
                 onVolcano.SetTrans(AboveTop(volcano, 0.5f));
-                SoldierObject onLand = soldiers.AddObject(new Vector3(40, 40, 0) * 56.5f / new Vector3(40, 40, 0).Length(), 110, false);
+                SoldierObject onLand = soldiers.AddObject(Vector3.Normalize(new Vector3(1, 1, 0)) * 56.5f, 110, false);
                 Dictionary<GroundBase, List<SoldierObject>> found = new FinderOnGround<SoldierObject>(hitter, soldiers, hitter.GetGroundManager()).Find(TimeSpan.FromMilliseconds(16));
                 List<SoldierObject> land = found[found.Keys.Single(g => g.IsTreeAdd())];
                 Assert.Contains(onLand, land);
