@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using Ralbetro.Xna.Framework.XnaForms;
 using Ralbetro.Xna.Framework.XnaForms.Controls;
+using Ralbetro.Xna.Framework.XnaForms.Event;
 using Ralbetro.Xna.Graphics;
 using Microsoft.Xna.Framework;
 using Ralbetro.Xna.Graphics.Model3Ds;
@@ -30,11 +31,11 @@ namespace Arc.Game.Forms.Mission {
         static Vector2 IGNORE_POS = new Vector2(0f, 80f);
         static Vector2 OK_POS = new Vector2(160f, 160f);
 
-        Callabex.Lib.Asset.Soldier.AIType m_ThisCharacter;
-        IEnumerable<Callabex.Game.Map.Soldier.SoldierObject> m_SelectArmys;
+        AIType m_ThisCharacter;
+        IEnumerable<SoldierObject> m_SelectArmys;
 
         RadioButtons m_RadioButtons;
-        Ralbetro.Xna.Graphics.GraphicsManager m_GameManager;
+        GraphicsManager m_GameManager;
 
         Button m_OKButton;
 
@@ -44,14 +45,14 @@ namespace Arc.Game.Forms.Mission {
         /// Maps each selectable AI type to its radio button index. The order must match the
         /// AddString calls in the constructor.
         /// </summary>
-        static Dictionary<Callabex.Lib.Asset.Soldier.AIType, int> m_Index = new Dictionary<Callabex.Lib.Asset.Soldier.AIType, int>();
+        static Dictionary<AIType, int> m_Index = new Dictionary<AIType, int>();
         static MissionChangeForm() {
-            m_Index[Callabex.Lib.Asset.Soldier.AIType.STRONG] = 0;
-            m_Index[Callabex.Lib.Asset.Soldier.AIType.WEAK] = 1;
-            m_Index[Callabex.Lib.Asset.Soldier.AIType.IGNORE] = 2;
+            m_Index[AIType.STRONG] = 0;
+            m_Index[AIType.WEAK] = 1;
+            m_Index[AIType.IGNORE] = 2;
         }
 
-        public MissionChangeForm(Ralbetro.Xna.Graphics.GraphicsManager inGraphics, IEnumerable<Callabex.Game.Map.Soldier.SoldierObject> inArmys, Callabex.Lib.Asset.Soldier.AIType inCharacter)
+        public MissionChangeForm(GraphicsManager inGraphics, IEnumerable<SoldierObject> inArmys, AIType inCharacter)
             : base(inGraphics) {
 
             this.m_GameManager = inGraphics;
@@ -60,9 +61,9 @@ namespace Arc.Game.Forms.Mission {
             this.m_SelectArmys = inArmys;
 
             this.m_RadioButtons = new RadioButtons(inGraphics);
-            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.STRONG), STRONG_POS);
-            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.WEAK), WEAK_POS);
-            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(Callabex.Lib.Asset.Soldier.AIType.IGNORE), IGNORE_POS);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(AIType.STRONG), STRONG_POS);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(AIType.WEAK), WEAK_POS);
+            this.m_RadioButtons.AddString(MissionOneControl.GetCharacterString(AIType.IGNORE), IGNORE_POS);
             // ALL (the all-soldiers row) has no button of its own: the first one stays selected.
             if (m_Index.ContainsKey(inCharacter)) {
                 this.m_RadioButtons.SetSelectIndex(GetIndex(inCharacter));
@@ -80,15 +81,15 @@ namespace Arc.Game.Forms.Mission {
         }
 
 
-        public static int GetIndex(Callabex.Lib.Asset.Soldier.AIType inCharacter) {
+        public static int GetIndex(AIType inCharacter) {
             return m_Index[inCharacter];
         }
 
         /// <summary>
         /// Reverse lookup by linear scan; throws if no type has that index.
         /// </summary>
-        public static Callabex.Lib.Asset.Soldier.AIType GetCharacter(int index) {
-            foreach (Callabex.Lib.Asset.Soldier.AIType type in m_Index.Keys) {
+        public static AIType GetCharacter(int index) {
+            foreach (AIType type in m_Index.Keys) {
                 int i = m_Index[type];
                 if (i == index) {
                     return type;
@@ -100,10 +101,10 @@ namespace Arc.Game.Forms.Mission {
         /// <summary>
         /// Every selected soldier gets the same type, then the form disposes itself.
         /// </summary>
-        void OnChangeClick(Ralbetro.Xna.Framework.XnaForms.Controls.Control inControl, Ralbetro.Xna.Framework.XnaForms.Event.ControlEvent inEvent) {
+        void OnChangeClick(Control inControl, ControlEvent inEvent) {
             int selectIndex = this.m_RadioButtons.GetSelectIndex();
-            Callabex.Lib.Asset.Soldier.AIType select = GetCharacter(selectIndex);
-            foreach (Callabex.Game.Map.Soldier.SoldierObject soldier in m_SelectArmys) {
+            AIType select = GetCharacter(selectIndex);
+            foreach (SoldierObject soldier in m_SelectArmys) {
                 soldier.SetAI(select);
             }
             Dispose();
