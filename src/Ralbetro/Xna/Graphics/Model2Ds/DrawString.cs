@@ -42,9 +42,6 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
         }
 
         /// <summary>
-        /// 文字列をセットし、大きさを文字列の大きさにする
-        /// </summary>
-        /// <summary>
         /// 新しいデバイスでは文字を作り直す
         /// </summary>
         public static void ClearFonts()
@@ -52,6 +49,9 @@ namespace Ralbetro.Xna.Graphics.Model2Ds
             s_FontSystem = null;
         }
 
+        /// <summary>
+        /// 文字列をセットし、大きさを文字列の大きさにする
+        /// </summary>
         public void SetText(string inText)
         {
             m_Text = inText ?? "";
