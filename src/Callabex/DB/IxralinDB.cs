@@ -159,11 +159,11 @@ namespace Callabex.DB
         /// </summary>
         public DrawSprite CreateSprite(String inKey)
         {
-            var list = from x in GetSprites().Cast<SpriteObjectXML>()
+            var list = from x in GetSprites()
                        where x.GetName() == inKey
                        select x;
-            foreach(SpriteObjectXML obj in list){
-                return obj.Create(m_GraphicsMr);
+            foreach(SpriteObjectXML sprite in list){
+                return sprite.Create(m_GraphicsMr);
             }
             throw new KeyNotFoundException("そのようなキーはないよ"+inKey);        
         }
