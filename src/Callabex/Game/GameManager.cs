@@ -246,7 +246,7 @@ namespace Callabex.Game
 			//Profiler作成部分
 			m_Device.Profiler().Create();
 			//一度情報を更新しないとFloatがおかしな値になるため
-			((MyGameComponent)m_Device.Profiler()).Update(inGraphics, inTime);
+			m_Device.Profiler().Update(inGraphics, inTime);
 			// The batch is emptied each update because tasks add their draw items again every
 			// frame.
 			m_Device.Batch().Clear();
