@@ -26,11 +26,11 @@ namespace Callabex.Game.Forms.Admin
 		private readonly Vector2 INPUT_SIZE = new Vector2(420, 30);
 		public CommandForm(GameDevice inDevice, GameTaskManager inTask) : base(inDevice.Graphics())
 		{
-			this.m_InputText = new CommandText(inDevice.Graphics(), "Font/Middle", this.INPUT_SIZE);
+			this.m_InputText = new CommandText(inDevice.Graphics(), INPUT_FONT, this.INPUT_SIZE);
 			this.m_InputText.SetPos(this.INPUT_POS);
 			this.m_InputText.GetInputChangeEvents().Add(new ActionListener(this.OnAddCreateString));
 			base.AddControl(this.m_InputText);
-			this.m_Log = new Text(inDevice.Graphics(), "Font/Small", this.LOG_SIZE);
+			this.m_Log = new Text(inDevice.Graphics(), LOG_FONT, this.LOG_SIZE);
 			this.m_Log.SetPos(this.LOG_POS);
 			base.AddControl(this.m_Log);
 			// Commands that list or search others receive m_Commands, so they see every command
