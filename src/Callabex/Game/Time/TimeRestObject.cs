@@ -90,8 +90,7 @@ namespace Callabex.Game.Time {
             /// Truncates, and with the "##" format zero seconds gives an empty string.
             /// </summary>
             string ToTextSeconds(System.TimeSpan inTime) {
-                System.TimeSpan time = inTime;
-                return ((int)time.TotalSeconds).ToString("##");
+                return ((int)inTime.TotalSeconds).ToString("##");
             }
 
             public override void Draw(TimeRestObject inTime, GameDevice inDevice, System.TimeSpan inRestTime) {
@@ -99,13 +98,11 @@ namespace Callabex.Game.Time {
                 // set afterwards.
                 this.m_UnitText.SetPos(m_TimeText.GetRect().RightTop() + ADD_POS);
                 if (IsMinutes(inRestTime)) {
-                    string minutesText = ToTextMinutes(inRestTime);
-                    this.m_TimeText.SetText(minutesText);
+                    this.m_TimeText.SetText(ToTextMinutes(inRestTime));
                     this.m_UnitText.SetText("分");
                 }
                 else {
-                    string secondsText = ToTextSeconds(inRestTime);
-                    this.m_TimeText.SetText(secondsText);
+                    this.m_TimeText.SetText(ToTextSeconds(inRestTime));
                     this.m_UnitText.SetText("秒");
                 }
 
