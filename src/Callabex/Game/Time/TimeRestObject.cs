@@ -19,7 +19,7 @@ namespace Callabex.Game.Time {
         StateBase m_State;
 
         public TimeRestObject(GameDevice inDevice, TimeManager inTime)
-            : base(inDevice, 38) {
+            : base(inDevice, (int)GamePriority.TIME_REST_DRAW) {
             this.m_TimeManager = inTime;
             this.m_State = new BigDrawState(inDevice);
         }

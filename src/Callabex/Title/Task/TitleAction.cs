@@ -15,7 +15,7 @@ namespace Callabex.Title.Task
 		/// Priority 0 for the title form action.
 		/// </summary>
 		public TitleAction(FormManager inFormManager)
-			: base(0)
+			: base((int)TitleAdminPriority.TITLE_PlAY)
 		{
 			m_FormManager = inFormManager;
 		}

@@ -31,7 +31,7 @@ namespace Callabex.Title.Task
         private DrawSprite m_MangaPictureSprite;
         private DrawSprite m_MangaStringSprite;
         public TitleDraw(TitleDevice inLoad, FormManager inFormManager)
-            : base(1)
+            : base((int)TitleAdminPriority.TITLE_DRAW)
         {
             m_FormManager = inFormManager;
             m_TitleStringSprites = new List<DrawSprite>();

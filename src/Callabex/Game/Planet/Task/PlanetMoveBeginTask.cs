@@ -20,7 +20,7 @@ namespace Callabex.Game.Planet.Task
 		private static float MOVE_VAL = MathHelper.ToRadians(1.0f) / 1000;
 
 		public PlanetMoveBeginTask(PlanetManager inPlanet)
-			: base(inPlanet.Device(), 32)
+			: base(inPlanet.Device(), (int)GamePriority.PLANET_MOVE_BEGIN)
 		{
 			m_PlanetManager = inPlanet;
 		}

@@ -28,7 +28,7 @@ namespace Callabex.Game.Soldier.Task
 
 
         public AIActionTask( GameDevice inInit, AIDevice inDevice )
-            : base( inInit, 7 )
+            : base( inInit, (int)GamePriority.ARMY_AI )
         {
             m_Checker = new TimeIntervalChecker( CHECK_MAX_TIME );
             m_Device = inDevice;

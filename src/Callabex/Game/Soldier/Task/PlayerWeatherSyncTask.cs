@@ -15,7 +15,7 @@ namespace Callabex.Game.Soldier.Task
         private BuildManager m_Build;
 
         public PlayerWeatherSyncTask( GameDevice inInit, SoldierManager inArmy, BuildManager inBuild )
-            : base( inInit, 16 )
+            : base( inInit, (int)GamePriority.PLAYER_SYNC )
         {
             m_Soldiers = inArmy;
             m_Build = inBuild;

@@ -16,7 +16,7 @@ namespace Callabex.Game.Time.Task
         /// FormとAsset
         /// </summary>
         public GameOverCheckTask(GameDevice inInit, TimeManager inTimeManager)
-            : base(inInit, 2)
+            : base(inInit, (int)GamePriority.GAME_OVER_CHECK)
         {
             m_FormManager = inInit.Form();
             m_TimeManager = inTimeManager;
