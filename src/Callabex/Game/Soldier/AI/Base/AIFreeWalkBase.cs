@@ -42,18 +42,18 @@ namespace Callabex.Game.Soldier.AI.Base
 		{
 			// Each axis gets its own offset in [-radius, radius], so with the free radius of 100
 			// the point stays inside a 200-unit cube around the start.
-			float r = RandomCalc( GetPopNum( inSoldier ) );
-			float r2 = RandomCalc( GetPopNum( inSoldier ) );
-			float r3 = RandomCalc( GetPopNum( inSoldier ) );
-			var trans = inSoldier.GetStartTrans() + new Vector3( r, r2, r3 );
+			float x = RandomCalc( GetPopNum( inSoldier ) );
+			float y = RandomCalc( GetPopNum( inSoldier ) );
+			float z = RandomCalc( GetPopNum( inSoldier ) );
+			var trans = inSoldier.GetStartTrans() + new Vector3( x, y, z );
 			var pick = GetPurposeTrans( inSoldier, trans, inHitter );
 
 			// When the ground pick misses, the soldier's current target point is left unchanged.
 			if ( pick != null )
 			{	
-				var v = pick.GetHitTrans();
+				var hit = pick.GetHitTrans();
 
-				inSoldier.SetPurposeTrans( v );
+				inSoldier.SetPurposeTrans( hit );
 			}
 		}
 

@@ -20,9 +20,9 @@ namespace Callabex.Game.Soldier.AI.Strong
 		/// </summary>
 		public static void OnPurpose(SoldierObject inSoldier, TimeSpan inGameTime, AIDevice inDevice) 
 		{
-			WetherBase w = inDevice.Wether().AddObject(WetherEnum.RAIN); 
+			WetherBase wether = inDevice.Wether().AddObject(WetherEnum.RAIN); 
 
-			inSoldier.SetWether( w );
+			inSoldier.SetWether( wether );
 
 			inSoldier.SetDefaultAI();
 		}
