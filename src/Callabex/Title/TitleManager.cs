@@ -30,17 +30,16 @@ namespace Callabex.Title {
     public TitleManager(IxralinDevice inDevice) : base(inDevice.Core()) {
       m_TaskManager = new TitleTaskManager();
 
-      GameFormManager f = new GameFormManager(inDevice.Graphics(), inDevice.Mouse(), inDevice.Sound(), inDevice.Keyboard(), inDevice.XInput(), inDevice.Logger());
+      m_FormManager = new GameFormManager(inDevice.Graphics(), inDevice.Mouse(), inDevice.Sound(), inDevice.Keyboard(), inDevice.XInput(), inDevice.Logger());
       
-      m_FormManager = f;   
       // Logic mode is switched on before the title form is shown, so the form manager is already
       // in that mode when the desktop form is registered.
       m_FormManager.SetLogicMode( true );
       
       m_DB = new IxralinDB(inDevice.Graphics());
 
-      GraphicsBatchCreator c = new GraphicsBatchCreator();
-      m_ShadowManager = c.Create(inDevice.Graphics(),inDevice.Mouse());
+      GraphicsBatchCreator creator = new GraphicsBatchCreator();
+      m_ShadowManager = creator.Create(inDevice.Graphics(),inDevice.Mouse());
       // The shadow batch and the task manager are shared with the title device, so the tasks and
       // the form draw into the same batch that Draw later flushes.
       m_Device = new TitleDevice(inDevice, m_ShadowManager, m_TaskManager ,m_FormManager, m_DB);

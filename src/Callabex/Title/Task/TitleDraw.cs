@@ -82,17 +82,14 @@ namespace Callabex.Title.Task
         /// </summary>
         public override void Action(TimeSpan inTimeSpan, TitleDevice inLap)
         {
-            Draw2DBase draw;
             foreach (DrawSprite drawSprite in m_TitleBackSprites)
             {
-                draw = drawSprite;
-                inLap.Batch().Add(draw);
+                inLap.Batch().Add(drawSprite);
 
             }
             foreach (DrawSprite drawSprite in m_TitleStringSprites)
             {
-                draw = drawSprite;
-                inLap.Batch().Add(draw);
+                inLap.Batch().Add(drawSprite);
             }
             inLap.Batch().Add(m_MangaPictureSprite);
             inLap.Batch().Add(m_MangaStringSprite);
@@ -101,8 +98,7 @@ namespace Callabex.Title.Task
             // Form sprites are fetched every frame so mouse hover state is reflected immediately.
             foreach (Draw2DBase sprite in m_FormManager.Draw( inLap.Mouse(), inLap.Graphics()))
             {
-                draw = sprite;
-                inLap.Batch().Add(draw);
+                inLap.Batch().Add(sprite);
             }
 
         }
