@@ -57,8 +57,8 @@ namespace Callabex.Game.Forms.Admin
 		private void OnAddCreateString(Control inControl, ControlEvent inEvent)
 		{
 			StringEvent stringEvent = (StringEvent)inEvent;
-			string inString = stringEvent.GetString();
-			string pipe_string = this.m_Commands.Action(inString);
+			string line = stringEvent.GetString();
+			string pipe_string = this.m_Commands.Action(line);
 			// An empty result logs just the prompt; otherwise the prompt, the typed line and the
 			// output on separate lines.
 			if (pipe_string == "")
@@ -67,7 +67,7 @@ namespace Callabex.Game.Forms.Admin
 			}
 			else
 			{
-				string log_string = "\\" + inString + "\n" + pipe_string;
+				string log_string = "\\" + line + "\n" + pipe_string;
 				this.m_Log.AddString(log_string);
 			}
 		}

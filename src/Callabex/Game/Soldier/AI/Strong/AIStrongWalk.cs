@@ -20,9 +20,9 @@ namespace Callabex.Game.Soldier.AI.Strong
 		/// </summary>
 		public static void OnPurpose(SoldierObject inSoldier, TimeSpan inGameTime, AIDevice inDevice) 
 		{
-			WetherBase wether = inDevice.Wether().AddObject(WetherEnum.RAIN); 
+			WetherBase weather = inDevice.Wether().AddObject(WetherEnum.RAIN); 
 
-			inSoldier.SetWether( wether );
+			inSoldier.SetWether( weather );
 
 			inSoldier.SetDefaultAI();
 		}
