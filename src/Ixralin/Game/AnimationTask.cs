@@ -27,7 +27,7 @@ namespace Ixralin.Game
                              GraphicsBatchBase inDrawMr,
                              DrawSprite inSprite,
                              TimeSpan inMaxTime)
-            : base(inInit, 36)
+            : base(inInit, (int)GamePriority.ANIMATION_DRAW)
         {
             m_DrawMr = inDrawMr;
             m_AnimationSprite = inSprite;

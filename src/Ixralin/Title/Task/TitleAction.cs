@@ -22,7 +22,7 @@ namespace Ixralin.Title.Task
         ///  コンストラクタ
         /// </summary>
         //--------------------------------------------------
-        public TitleAction(FormManager inFormManager): base(0)
+        public TitleAction(FormManager inFormManager): base((int)TitleAdminPriority.TITLE_PlAY)
         {
             m_FormManager = inFormManager;
         }

@@ -25,7 +25,7 @@ namespace Ixralin.Title.Task
 		/// Both sprite arrays are built from numbered textures starting at index 1, split into 256
 		/// by 256 tiles. The string sprites start 40 units down and span the full screen width.
 		/// </summary>
-		public TitleDraw( TitleDevice inLoad, FormManager inFormManager ) : base( 1 )
+		public TitleDraw( TitleDevice inLoad, FormManager inFormManager ) : base( (int)TitleAdminPriority.TITLE_DRAW )
 		{
 			m_FormManager = inFormManager;
 			m_TitleStringSprites = new List<DrawSprite>();

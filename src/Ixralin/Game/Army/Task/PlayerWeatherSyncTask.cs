@@ -14,7 +14,7 @@ namespace Ixralin.Game.Army.Task
         private WetherManager m_WetherManager;
         public PlayerWeatherSyncTask(GameDevice inInit,SoldierManager inArmy,
             WetherManager inWether) : 
-            base(inInit,14)
+            base(inInit,(int)GamePriority.PLAYER_SYNC)
         {
             m_ArmyManager = inArmy;
             m_WetherManager = inWether;

@@ -26,7 +26,7 @@ namespace Ixralin.Game.Planet.Task
 
         #region メソッド
         public PlanetMoveBeginTask(PlanetManager inPlanet)
-            : base(inPlanet.Init(), 29)
+            : base(inPlanet.Init(), (int)GamePriority.PLANET_MOVE_BEGIN)
         { 
             m_PlanetManager = inPlanet;
         }

@@ -11,7 +11,7 @@ namespace Ixralin.Game.Time.Task
         private TimeManager m_TimeManager;
         
         public GameOverCheckTask(GameDevice inInit, TimeManager inTimeManager)
-            : base(inInit, 2)
+            : base(inInit, (int)GamePriority.GAME_OVER_CHECK)
         {
             m_FormManager = inInit.Form();
             m_TimeManager = inTimeManager;
