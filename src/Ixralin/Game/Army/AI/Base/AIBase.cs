@@ -78,8 +78,7 @@ namespace Ixralin.Game.Army.AI.Base
         /// <returns></returns>
         protected MyPickingResult GetPurposeTrans(Vector3 inTrans,GroundHitter inHitter)
         {
-            var purpose = inHitter.GroundHit(m_SoldierObject.IsFly(), true, inTrans);
-            return purpose;
+            return inHitter.GroundHit(m_SoldierObject.IsFly(), true, inTrans);
         }
 
         /// <summary>

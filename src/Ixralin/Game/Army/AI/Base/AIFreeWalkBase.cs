@@ -36,14 +36,13 @@ namespace Ixralin.Game.Army.AI.Base
 
         public void FreeWalkAction(GroundHitter inHitter)
         {
-            SoldierBase soldier = GetSoldierObject();
             float x = RandomCalc(GetPopNum());
             float y = RandomCalc(GetPopNum());
             float z = RandomCalc(GetPopNum());
             
-            var new_v = GetSoldierObject().GetStartTrans() + new Vector3(x, y, z);
+            var trans = GetSoldierObject().GetStartTrans() + new Vector3(x, y, z);
             
-            var pick = GetPurposeTrans(new_v, inHitter);
+            var pick = GetPurposeTrans(trans, inHitter);
             // If nothing is hit, no new goal is set and the soldier keeps its previous one.
             if (pick != null)
             {

@@ -27,8 +27,7 @@ namespace Ixralin.Game.Army.AI.Base
 
         public void StrongAction()
         {
-            var soldier = GetSoldierObject();
-            soldier.SetPurposeTrans(m_Target.GetTrans());
+            GetSoldierObject().SetPurposeTrans(m_Target.GetTrans());
         }
 
         private bool CheckEnemyLemove()

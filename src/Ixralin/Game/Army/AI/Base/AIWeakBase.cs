@@ -29,8 +29,7 @@ namespace Ixralin.Game.Army.AI.Base
         public AIWeakBase(SoldierBase inArmy, GroundHitter inHitter, SoldierManager inSoldierManager)
             : base(inArmy)
         {
-            var thisObject = GetSoldierObject();
-            var player = AIActionTask.GetNearPlayer(inSoldierManager, thisObject);
+            var player = AIActionTask.GetNearPlayer(inSoldierManager, GetSoldierObject());
             if (player != null)
             {
                 WeakAction(player, inHitter);
@@ -71,21 +70,21 @@ namespace Ixralin.Game.Army.AI.Base
         Vector3? FindBestSaftyPoint(SoldierBase inEnemy, GroundHitter inHitter)
         {
             var thisObject = GetSoldierObject();
-            Vector3 leftUp = thisObject.GetStartTrans();
-            Vector3 enenyPos = inEnemy.GetTrans();
-            float radius = thisObject.GetBattleRadius();
+            Vector3 l_Center = thisObject.GetStartTrans();
+            Vector3 l_VecEnemy = inEnemy.GetTrans();
+            float l_Radius = thisObject.GetBattleRadius();
 
-            Vector3 normalUp = CalcVector(leftUp, enenyPos, 1f, radius);
-            Vector3 reverseUp = CalcVector(leftUp, enenyPos, -1f, radius);
+            Vector3 l_PosA = CalcVector(l_Center, l_VecEnemy, 1f, l_Radius);
+            Vector3 l_PosB = CalcVector(l_Center, l_VecEnemy, -1f, l_Radius);
 
 
-            // normalUp is closer to the enemy, so the reversed point is the safer one.
-            if (Vector3.DistanceSquared(normalUp, enenyPos)
-                < Vector3.DistanceSquared(reverseUp, enenyPos))
+            // l_PosA is closer to the enemy, so the reversed point is the safer one.
+            if (Vector3.DistanceSquared(l_PosA, l_VecEnemy)
+                < Vector3.DistanceSquared(l_PosB, l_VecEnemy))
             {
-                return GetPurposeTrans(reverseUp, inHitter)?.GetHitTrans();
+                return GetPurposeTrans(l_PosB, inHitter)?.GetHitTrans();
             }
-            return GetPurposeTrans(normalUp, inHitter)?.GetHitTrans();
+            return GetPurposeTrans(l_PosA, inHitter)?.GetHitTrans();
         }
 
         #endregion
