@@ -114,9 +114,9 @@ namespace Ixralin.Game.Army.Task
         /// </summary>
         /// <param name="inTime"></param>
         /// <param name="inSoldier"></param>
-        /// <param name="inTrees"></param>
+        /// <param name="inSoldiers"></param>
         /// <returns></returns>
-        public static SoldierBase FindNearSoldiers(TimeSpan inTime, SoldierBase inSoldier, List<SoldierBase> inTrees)
+        public static SoldierBase FindNearSoldiers(TimeSpan inTime, SoldierBase inSoldier, List<SoldierBase> inSoldiers)
         {
 
 
@@ -125,16 +125,16 @@ namespace Ixralin.Game.Army.Task
 
             SoldierBase result = null;
             float nearest = 100000;
-            foreach (SoldierBase tree in inTrees)
+            foreach (SoldierBase soldier in inSoldiers)
             {
                 // Only soldiers of the ANIMAL character are candidates.
-                if (tree.GetCharacter() == SoldierCharacter.ANIMAL)
+                if (soldier.GetCharacter() == SoldierCharacter.ANIMAL)
                 {
-                    float dis = Vector3.Distance(tree.GetTrans(), inSoldier.GetTrans());
+                    float dis = Vector3.Distance(soldier.GetTrans(), inSoldier.GetTrans());
                     if (dis < nearest)
                     {
                         nearest = dis;
-                        result = tree;
+                        result = soldier;
                     }
                 }
             }
@@ -149,24 +149,24 @@ namespace Ixralin.Game.Army.Task
         /// <param name="inLap"></param>
         public override void Action(TimeSpan inTime, GameDevice inLap)
         {
-            FinderOnGround<TreeObject> treefinder = new FinderOnGround<TreeObject>(m_Hitter, m_Tree,m_Hitter.GetGrounds());
+            FinderOnGround<TreeObject> treeIO = new FinderOnGround<TreeObject>(m_Hitter, m_Tree,m_Hitter.GetGrounds());
             // Both finders group objects by ground, so AI only sees trees and soldiers on its own
             // ground.
-            FinderOnGround<SoldierBase> soldierfinder = new FinderOnGround<SoldierBase>(m_Hitter, m_SoldierManager, m_Hitter.GetGrounds());
+            FinderOnGround<SoldierBase> soldierIO = new FinderOnGround<SoldierBase>(m_Hitter, m_SoldierManager, m_Hitter.GetGrounds());
 
             // すべての木を取得。
-            Dictionary<Map.Ground.GroundBase, List<TreeObject>> trees = treefinder.Find(inTime);
+            Dictionary<Map.Ground.GroundBase, List<TreeObject>> groundOnOtherTrees = treeIO.Find(inTime);
 
             // すべての兵隊を取得。
-            Dictionary<Map.Ground.GroundBase, List<SoldierBase>> soldier = soldierfinder.Find(inTime);
+            Dictionary<Map.Ground.GroundBase, List<SoldierBase>> groundOnOtherSoldiers = soldierIO.Find(inTime);
 
-            foreach (Map.Ground.GroundBase ground in soldier.Keys)
+            foreach (Map.Ground.GroundBase ground in groundOnOtherSoldiers.Keys)
             {
-                foreach (SoldierBase soldiers in soldier[ground])
+                foreach (SoldierBase item in groundOnOtherSoldiers[ground])
                 {
-                    // trees[ground] throws if a ground with soldiers has no entry in the tree
-                    // dictionary.
-                    soldiers.AIAction(inTime, trees[ground], soldier[ground], m_SoldierManager, m_Hitter);
+                    // groundOnOtherTrees[ground] throws if a ground with soldiers has no entry in
+                    // the tree dictionary.
+                    item.AIAction(inTime, groundOnOtherTrees[ground], groundOnOtherSoldiers[ground], m_SoldierManager, m_Hitter);
                 }
             }
         }
@@ -176,17 +176,17 @@ namespace Ixralin.Game.Army.Task
         /// <summary>
         /// 開始位置を出ているか
         /// </summary>
-        /// <param name="m_SoldierObject"></param>
+        /// <param name="inSoldier"></param>
         /// <returns></returns>
-        public static bool IsStartNodeOutside(SoldierBase m_SoldierObject)
+        public static bool IsStartNodeOutside(SoldierBase inSoldier)
         {
             // ポップ距離と開始距離。
-            float popsqrt = (m_SoldierObject).GetThisAI().GetPopNum() * (m_SoldierObject).GetThisAI().GetPopNum();
-            float dissqrt = Vector3.DistanceSquared(m_SoldierObject.GetStartTrans(), m_SoldierObject.GetTrans());
+            float minLength = inSoldier.GetThisAI().GetPopNum() * inSoldier.GetThisAI().GetPopNum();
+            float thisLength = Vector3.DistanceSquared(inSoldier.GetStartTrans(), inSoldier.GetTrans());
 
             // True once the soldier is farther from its start than the AI pop distance; e.g. pop 5
             // and distance 6 compare 25 < 36.
-            return popsqrt < dissqrt;
+            return minLength < thisLength;
         }
     }
 }
