@@ -52,14 +52,14 @@ namespace Ixralin.Title.Task
 		/// </summary>
 		private static Vector2 CalcBackTextureSize( Ralbetro.Xna.Graphics.GraphicsManager inXnaManager )
 		{
-			float x = ( float ) 256;
-			float y = ( float ) 256;
+			float x = 256;
+			float y = 256;
 			return new Vector2( x, y );
 		}
 		private static Vector2 CalcStringTextureSize( Ralbetro.Xna.Graphics.GraphicsManager inXnaManager )
 		{
-			float x = ( float ) 256;
-			float y = ( float ) 256;
+			float x = 256;
+			float y = 256;
 			return new Vector2( x, y );
 		}
 		/// <summary>
@@ -70,20 +70,17 @@ namespace Ixralin.Title.Task
 		{
 			foreach ( DrawSprite sprite in m_TitleBackSprites )
 			{
-				Ralbetro.Xna.Graphics.Model2Ds.Draw2DBase draw = sprite;
-				inLap.Batch().Add( draw );
+				inLap.Batch().Add( sprite );
 			}
 			foreach ( DrawSprite sprite in m_TitleStringSprites )
 			{
-				Ralbetro.Xna.Graphics.Model2Ds.Draw2DBase draw = sprite;
-				inLap.Batch().Add( draw );
+				inLap.Batch().Add( sprite );
 			}
 			inLap.Batch().Add( m_MangaPictureSprite );
 			inLap.Batch().Add( m_MangaStringSprite );
 			List<Ralbetro.Xna.Graphics.Model2Ds.Draw2DBase> draws = m_FormManager.Draw( inLap.Mouse(), inLap.Graphics() );
-			foreach ( var dra in draws )
+			foreach ( var draw in draws )
 			{
-				Ralbetro.Xna.Graphics.Model2Ds.Draw2DBase draw = dra;
 				inLap.Batch().Add( draw );
 			}
 		}
