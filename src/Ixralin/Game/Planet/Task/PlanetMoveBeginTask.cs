@@ -37,10 +37,10 @@ namespace Ixralin.Game.Planet.Task
         /// </summary>
         private Matrix CreateMatrix(PlanetObjectBase inPlanet,PlanetObjectBase sun)
         {
-            Matrix center = Matrix.CreateTranslation(sun.GetStartTrans());
-            Matrix yaw = Matrix.CreateRotationY(inPlanet.GetYawRotation());
-            Matrix center2 = Matrix.CreateTranslation(-sun.GetStartTrans());
-            return center2 * yaw * center;
+            Matrix anSunTrans = Matrix.CreateTranslation(sun.GetStartTrans());
+            Matrix anRotation = Matrix.CreateRotationY(inPlanet.GetYawRotation());
+            Matrix anInv = Matrix.CreateTranslation(-sun.GetStartTrans());
+            return anInv * anRotation * anSunTrans;
         }
 
         private void ActionPlanet(PlanetObjectBase inPlanet, PlanetObjectBase sun, TimeSpan inTime)
@@ -79,8 +79,7 @@ namespace Ixralin.Game.Planet.Task
             {
                 m_BaseView = view;
             }
-            MyView v = new MyView(m_BaseView,mat);
-            inLap.Graphics().SetCameraView(v);
+            inLap.Graphics().SetCameraView(new MyView(m_BaseView,mat));
         }
 
         /// <summary>
