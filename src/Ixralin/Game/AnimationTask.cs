@@ -51,8 +51,8 @@ namespace Ixralin.Game
             m_ThisTime -= inTime;
             // Alpha 255 at start falls toward 0. Once m_ThisTime goes negative the cast value is
             // no longer meaningful, but the task is disposed before drawing in that case.
-            var start = (byte)(255 * CalcPercent());
-            m_AnimationSprite.SetColor(new Color(255, 255, 255, start));
+            var alpha = (byte)(255 * CalcPercent());
+            m_AnimationSprite.SetColor(new Color(255, 255, 255, alpha));
 
             // Only a strictly negative remainder ends it, so a frame landing exactly on zero is
             // still drawn.

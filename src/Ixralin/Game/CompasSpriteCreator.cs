@@ -197,13 +197,13 @@ namespace Ixralin.Game
                 ShadowBatch data = (ShadowBatch)inData;
 
                 // カメラを保存する
-                ICameraView view = (graphicMr.GetCameraView());
-                ICameraProj proj = (graphicMr.GetCameraProj());
+                ICameraView view = graphicMr.GetCameraView();
+                ICameraProj proj = graphicMr.GetCameraProj();
 
 
 
                 // コンパスの座標。
-                Vector3 dir = m_Compas.GetTrans();
+                Vector3 l_TargetTrans = m_Compas.GetTrans();
 
 
 
@@ -212,7 +212,7 @@ namespace Ixralin.Game
                 Vector3 updir = view.GetUp();
 
                 m_ViewBasic.SetEye(eye);
-                m_ViewBasic.SetAt(dir);
+                m_ViewBasic.SetAt(l_TargetTrans);
 
 
                 // The compass view's up vector is the main camera's look direction, so the compass

@@ -65,12 +65,12 @@ namespace Ixralin.Game
 			var screen = new FloatRectangle(new Vector2(0f, 0f), graphicMr.GetSize());
 
 			graphicMr.BeginSprite();
-			foreach (var obj in Create2D())
+			foreach (var draw2D in Create2D())
 			{
 				// Sprites whose hit rectangle lies fully outside the screen are skipped.
-				if (obj.GetHitRect().IsHit(screen))
+				if (draw2D.GetHitRect().IsHit(screen))
 				{
-					obj.Draw(graphicMr);
+					draw2D.Draw(graphicMr);
 				}
 			}
 			graphicMr.EndSprite();
