@@ -51,10 +51,10 @@ namespace Ixralin.Game.Forms {
 
 		private void OnUpdateItems(ItemObjectBase inItem) {
 			m_ItemList.Clear();
-			foreach (var i in m_ItemManager.GetsValue()) {
+			foreach (var item in m_ItemManager.GetsValue()) {
 				// Passive and unequipped items are never shown, so they cannot be used from here.
-				if (i.GetIsEquip() && !i.IsPassive()) {
-					AddItem(i);
+				if (item.GetIsEquip() && !item.IsPassive()) {
+					AddItem(item);
 				}
 			}
 		}

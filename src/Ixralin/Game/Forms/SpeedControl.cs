@@ -22,15 +22,14 @@ namespace Ixralin.Game.Forms
         public class MyIconButton : Button
         {
             /// <summary>
-            /// Speed multiplier handed to TimeManager when this button is selected; the constructor
-            /// argument named cost carries it.
+            /// Speed multiplier handed to TimeManager when this button is selected.
             /// </summary>
             private float m_TimeScale;
 
-            public MyIconButton(GraphicsManager inGraphics, DrawSprite inDefault, DrawSprite inDow, float inCost)
+            public MyIconButton(GraphicsManager inGraphics, DrawSprite inDefault, DrawSprite inDow, float inTimeScale)
                 : base(inGraphics, inDefault, inDow)
             {
-                m_TimeScale = inCost;
+                m_TimeScale = inTimeScale;
             }
 
             public void UseItem(GoldManager inGenki)

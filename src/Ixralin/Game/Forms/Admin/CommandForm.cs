@@ -68,8 +68,8 @@ namespace Ixralin.Game.Forms.Admin
 			string inString = stringEvent.GetString();
 			string result = m_CommandManager.Action( inString );
 			// Each log entry is a backslash, the input, a newline, then the command output.
-			string s = "\\" + inString + "\n" + result;
-			m_Log.AddString( s );
+			string log_string = "\\" + inString + "\n" + result;
+			m_Log.AddString( log_string );
 		}
 		/// <summary>
 		/// Hides the form rather than disposing it, so the log and command history remain for the

@@ -45,8 +45,8 @@ namespace Ixralin.Game.Forms.Menu
         static public Vector2 CalcSize(LineUp inGroup)
         {
             // Pads the group's rectangle size, e.g. a 200 by 100 group gives 220 by 120.
-            Vector2 answer = inGroup.GetRect().GetSize();
-            return answer + MODIFY_SIZE;
+            Vector2 normal_size = inGroup.GetRect().GetSize();
+            return normal_size + MODIFY_SIZE;
         }
         #endregion
     }
