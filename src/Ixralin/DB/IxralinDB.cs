@@ -94,14 +94,14 @@ namespace Ixralin.DB
         {
             m_GraphicsMr = inGraphics;
 
-            XMLAssetBinary d = new XMLAssetBinary(inGraphics);
+            XMLAssetBinary inXml = new XMLAssetBinary(inGraphics);
             // The config is loaded from the same asset reader before the managers are built.
-            m_Wrap = d.Load<WrapConfigXML>();
+            m_Wrap = inXml.Load<WrapConfigXML>();
 
-            m_SpriteManager = new SpriteXMLManager(d);
-            m_MapManager = new MapXMLManager(d);
-            m_SoldierManager = new SoldierXMLManager(d);
-            m_ItemManager = new ItemXMLManager(d);
+            m_SpriteManager = new SpriteXMLManager(inXml);
+            m_MapManager = new MapXMLManager(inXml);
+            m_SoldierManager = new SoldierXMLManager(inXml);
+            m_ItemManager = new ItemXMLManager(inXml);
 
             // The checks run only after every manager exists, because each check receives the
             // whole database and may look up entries in the other managers.
@@ -120,9 +120,9 @@ namespace Ixralin.DB
         {
             // Returns the first sprite whose name matches; later sprites with the same name are
             // never reached.
-            foreach (SpriteObjectXML s in ((IEnumerable)GetSprites()).Cast<SpriteObjectXML>().Where(p => p.GetName() == inKey))
+            foreach (SpriteObjectXML sprite in GetSprites().Cast<SpriteObjectXML>().Where(p => p.GetName() == inKey))
             {
-                return s.Create(m_GraphicsMr);
+                return sprite.Create(m_GraphicsMr);
             }
             // An unknown name throws KeyNotFoundException instead of returning null.
             throw new KeyNotFoundException("そのようなキーはないよ" + inKey);
