@@ -239,17 +239,17 @@ namespace Ixralin
 				m_ThisTask.Dispose();
 			}
 
-			int number = 0;
+			int startMap = 0;
 			if (m_DBManager.GetConfig().ThisMode == Lib.Asset.Config.WrapConfigXML.ConfigMode.DEBUG)
 			{
 				// Debug mode uses a test map ID; otherwise the configured start map is used.
-				number = m_DBManager.GetConfig().GetDebugMode().StartTestMapID;
+				startMap = m_DBManager.GetConfig().GetDebugMode().StartTestMapID;
 			}
 			else {
-				number = m_DBManager.GetConfig().StartGameMapID;
+				startMap = m_DBManager.GetConfig().StartGameMapID;
 			}
 
-			m_ThisTask = new GameManager(m_Device,m_LoadSlot,number,false,OnTitleEvent);
+			m_ThisTask = new GameManager(m_Device,m_LoadSlot,startMap,false,OnTitleEvent);
 		}
 
 		/* Method:OnTitleEvent

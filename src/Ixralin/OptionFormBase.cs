@@ -97,15 +97,14 @@ namespace Ixralin
         {
             // Cancel leaves every setting as it was and saves nothing.
             if (inResult == DialogResult.CANCEL) return;
-            var this_form = this;
             var form = m_Device.Form();
-            var logic_mode = this_form.GetLogicModes();
+            var logic_mode = GetLogicModes();
             var logic_check = true;
             // Any index other than 0 counts as keyboard mode (true).
             if (logic_mode == 0) logic_check = false;
             form.SetLogicMode(logic_check);
             m_Device.Global().LogicFlag = logic_check;
-            if (this_form.GetWindowModes() == 0)
+            if (GetWindowModes() == 0)
             {
                 m_Device.Graphics().ToFullScreenMode();
             }
@@ -116,8 +115,8 @@ namespace Ixralin
             // The flag is read back from the graphics device after the switch, so it records the
             // mode actually reached rather than the one requested.
             m_Device.Global().FullScreenFlag = m_Device.Graphics().IsFullScreen();
-            m_Device.Global().LineShaderFlag = this_form.GetEdgeFlag();
-            m_Device.Global().ShadowShaderFlag = this_form.GetShadowFlag();
+            m_Device.Global().LineShaderFlag = GetEdgeFlag();
+            m_Device.Global().ShadowShaderFlag = GetShadowFlag();
             // Saving comes last, so the file gets every flag set above.
             var save = new SaveGlobalManager<GlobalFile>();
             save.Save(m_Device.Global());

@@ -55,13 +55,13 @@ namespace Ixralin
             catch (Exception e)
             {
                 inLogger.Error(e);
-                string logFile = "";
-                logFile += "予期しないエラーが発生しました。\n";
-                logFile += "原因を特定するため、よろしければ管理者に\"最新\"のログファイルを送付してください\n";
+                string msg = "";
+                msg += "予期しないエラーが発生しました。\n";
+                msg += "原因を特定するため、よろしければ管理者に\"最新\"のログファイルを送付してください\n";
                 // The full path is shown so the user can find the log file to send.
-                logFile += "ログパス名 = " + Path.GetFullPath(inLogger.GetLogFile()) + "\n";
-                logFile += "送付先メールアドレス support@mail.example";
-                MessageBox.Show(logFile, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                msg += "ログパス名 = " + Path.GetFullPath(inLogger.GetLogFile()) + "\n";
+                msg += "送付先メールアドレス support@mail.example";
+                MessageBox.Show(msg, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
