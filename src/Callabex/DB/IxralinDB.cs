@@ -125,17 +125,17 @@ namespace Callabex.DB
         {
             m_GraphicsMr = inGraphics;
             
-            XMLAssetBinary inXml = new XMLAssetBinary(inGraphics);
+            XMLAssetBinary xml = new XMLAssetBinary(inGraphics);
                 // The config must be loaded before the managers because Check on it runs first
                 // below.
-                m_Wrap = inXml.Load<WrapConfigXML>();
+                m_Wrap = xml.Load<WrapConfigXML>();
             
-                m_SpriteManager = new SpriteXMLManager(inXml);
-            m_MapManager = new MapXMLManager(inXml);
-            m_SoldierManager = new SoldierXMLManager(inXml);
-            m_ItemManager = new ItemXMLManager(inXml);
-            m_SceneManager = new SceneXMLManager(inXml);
-            m_BuildManager = new BuildXMLManager(inXml);
+                m_SpriteManager = new SpriteXMLManager(xml);
+            m_MapManager = new MapXMLManager(xml);
+            m_SoldierManager = new SoldierXMLManager(xml);
+            m_ItemManager = new ItemXMLManager(xml);
+            m_SceneManager = new SceneXMLManager(xml);
+            m_BuildManager = new BuildXMLManager(xml);
 
             // Checks run only after every manager exists, because each Check receives this
             // database and may look up data owned by other managers.

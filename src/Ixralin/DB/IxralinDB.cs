@@ -94,14 +94,14 @@ namespace Ixralin.DB
         {
             m_GraphicsMr = inGraphics;
 
-            XMLAssetBinary inXml = new XMLAssetBinary(inGraphics);
+            XMLAssetBinary xml = new XMLAssetBinary(inGraphics);
             // The config is loaded from the same asset reader before the managers are built.
-            m_Wrap = inXml.Load<WrapConfigXML>();
+            m_Wrap = xml.Load<WrapConfigXML>();
 
-            m_SpriteManager = new SpriteXMLManager(inXml);
-            m_MapManager = new MapXMLManager(inXml);
-            m_SoldierManager = new SoldierXMLManager(inXml);
-            m_ItemManager = new ItemXMLManager(inXml);
+            m_SpriteManager = new SpriteXMLManager(xml);
+            m_MapManager = new MapXMLManager(xml);
+            m_SoldierManager = new SoldierXMLManager(xml);
+            m_ItemManager = new ItemXMLManager(xml);
 
             // The checks run only after every manager exists, because each check receives the
             // whole database and may look up entries in the other managers.
