@@ -67,7 +67,7 @@ namespace Ixralin.Game.Map
 		/// Builds the whole map: managers first, then data from the map record, then per-frame
 		/// tasks and the desktop form for the current logic mode.
 		/// </summary>
-		public MapObject(Ixralin.Game.GameDevice inDevice, Int32 inMapID, Ixralin.Game.ActionListener inListener, GameTaskManager inTask) : base(inDevice, 32)
+		public MapObject(Ixralin.Game.GameDevice inDevice, Int32 inMapID, Ixralin.Game.ActionListener inListener, GameTaskManager inTask) : base(inDevice, (int)GamePriority.MAP_OBJECT)
 		{
 			this.m_MapID = inMapID;
 			this.m_Listener = inListener;

@@ -59,7 +59,7 @@ namespace Ixralin.Game.Map.Planet
             string inModel,
             Vector3 inDirection,
             PlanetObjectBase inEarth)
-            : base(inEarth.Init(),  41, CalcTrans(inCreator, inDirection),   inCreator)
+            : base(inEarth.Init(),  (int)GamePriority.DIRECTION_DRAW, CalcTrans(inCreator, inDirection),   inCreator)
         {
             
             m_Hitter = inCreator;

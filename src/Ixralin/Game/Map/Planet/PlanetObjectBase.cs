@@ -32,7 +32,7 @@ namespace Ixralin.Game.Map.Planet
 
         public PlanetObjectBase(GameDevice inInit, IGravity inCreator,
             PlanetInMapXML inPlanet)
-            : base(inInit, 37)
+            : base(inInit, (int)GamePriority.BACKGROUND_DRAW)
         {
             m_Creator = inCreator;
             m_EzMatrix=new EzMatrix();

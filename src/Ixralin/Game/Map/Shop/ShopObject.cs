@@ -22,7 +22,7 @@ namespace Ixralin.Game.Map.Shop
 		private List<ShopItem> m_Items;
 
         public ShopObject(GameDevice inInit, GroundHitter inCreator,ShopInMapXML inShop)
-            : base(inInit, 33, inShop.GetTrans(), inCreator)
+            : base(inInit, (int)GamePriority.SHOP_OBJECT, inShop.GetTrans(), inCreator)
         {
             m_SphereMatrix = new IKRadianMatrix();
 			m_SphereMatrix.SetScale(SCALE);

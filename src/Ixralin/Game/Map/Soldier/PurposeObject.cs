@@ -35,7 +35,7 @@ namespace Ixralin.Game.Map.Soldier
         /// </summary>
         //-------------------------------------------------------------------
         public PurposeObject(GameDevice inDevice, SoldierManager inSoldier, GroundHitter inHitter):
-            base(inSoldier.Init(), 42)
+            base(inSoldier.Init(), (int)GamePriority.PURPOSE_DRAW)
         {
             m_ArmyManager = inSoldier;
             m_Hitter = inHitter;

@@ -10,7 +10,7 @@ namespace Ixralin.Game.Map.Task
 	{
 		private PlanetManager m_Planet;
 		private SoldierManager m_Soldier;
-		public CalcLightDirTask( PlanetManager inPlanet, SoldierManager inSoldier ) : base( inPlanet.Init(), 19 )
+		public CalcLightDirTask( PlanetManager inPlanet, SoldierManager inSoldier ) : base( inPlanet.Init(), (int)GamePriority.CALC_LIGHT_DIR )
 		{
 			m_Planet = inPlanet;
 			m_Soldier = inSoldier;

@@ -23,7 +23,7 @@ namespace Ixralin.Game.Map.Task
                                       GroundHitter inHitter,
                                       SoldierManager inSoldier,
                                       PlanetManager inPlanet)
-            :base(inInit, 17)
+            :base(inInit, (int)GamePriority.CONTENGENCY_MARTIAN)
         {
             m_SoldierManager = inSoldier;
             m_Planet = inPlanet;

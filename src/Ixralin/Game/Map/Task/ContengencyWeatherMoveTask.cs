@@ -28,7 +28,7 @@ namespace Ixralin.Game.Map.Task
                                           PlanetManager inPlanetManager, 
                                           GroundHitter inHitter,
                                           WetherBase inWeather)
-            : base(inInit, 16)
+            : base(inInit, (int)GamePriority.CONTENGENCY_WATHER_MOVE)
         {
             m_WeatherBase = inWeather;
             m_Planet = inPlanetManager;

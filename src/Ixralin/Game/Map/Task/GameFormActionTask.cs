@@ -18,7 +18,7 @@ namespace Ixralin.Game.Map.Task
 		/// <summary>
 		/// Priority 6 sets where form input is handled relative to other game tasks.
 		/// </summary>
-		public GameFormActionTask( GameDevice inInit ) : base( inInit, 6 )
+		public GameFormActionTask( GameDevice inInit ) : base( inInit, (int)GamePriority.GAME_FORM_ACTION )
 		{
 			m_FormManager = inInit.Form();
 		}

@@ -11,7 +11,7 @@ namespace Ixralin.Game.Map.Task
         FormManager m_FormManager;
 
         public GameFormDrawTask(GameDevice inInit)
-            : base(inInit, 35)
+            : base(inInit, (int)GamePriority.GAME_FORM_DRAW)
         {
             m_FormManager = inInit.Form();
         }

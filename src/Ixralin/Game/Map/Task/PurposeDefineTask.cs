@@ -19,7 +19,7 @@ namespace Ixralin.Game.Map.Task {
 
 
 		public PurposeDefineTask(GroundHitter inHitter, SoldierManager inSoldier)
-			: base(inSoldier.Init(), 7) {
+			: base(inSoldier.Init(), (int)GamePriority.PUERPOSE_DEFINE) {
 				m_Hitter = inHitter;
 				m_PickingRay = new PickingRayCreator();
 				m_SoldirManager = inSoldier;

@@ -19,7 +19,7 @@ namespace Ixralin.Game.Map.Task
             SoldierManager inSoldir,ShopManager inShop) :
             base(
                 inSoldir.Init() , 
-                27)
+                (int)GamePriority.SHOP_SOLDIER_HIT)
         {
             m_ShopManager = inShop;
             m_SoldierManager = inSoldir;

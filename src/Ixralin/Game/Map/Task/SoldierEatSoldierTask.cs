@@ -30,7 +30,7 @@ namespace Ixralin.Game.Map.Task
                 GroundHitter inHiter,
                 GroundManager inGroundMr,
                 SoldierManager inSoldier)
-            : base(inInit, 23)
+            : base(inInit, (int)GamePriority.SOLDIER_LIFE_DOWN)
         {
             m_SoldierManager = inSoldier;
             m_GroundManager = inGroundMr;

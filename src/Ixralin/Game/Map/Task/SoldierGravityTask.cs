@@ -19,7 +19,7 @@ namespace Ixralin.Game.Map.Task
         private GroundHitter m_Hitter;
         
         public SoldierGravityTask(SoldierManager inSoldier, GroundHitter inHitter):
-            base(inSoldier.Init(), 13)
+            base(inSoldier.Init(), (int)GamePriority.ARMY_GRAVITY)
         {            
             m_SoldierManager = inSoldier;
             m_Hitter = inHitter;

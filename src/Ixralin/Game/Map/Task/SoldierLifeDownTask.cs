@@ -14,7 +14,7 @@ namespace Ixralin.Game.Map.Task
 		private Ixralin.Game.Map.Soldier.SoldierManager m_Soldier;
 
         public SoldierLifeDownTask(Ixralin.Game.Map.Soldier.SoldierManager inSoldier)
-            : base(inSoldier.Init(), 23)
+            : base(inSoldier.Init(), (int)GamePriority.SOLDIER_LIFE_DOWN)
         {
             m_Soldier = inSoldier;
 			SetTimeInterval(INTERVAL);

@@ -31,7 +31,7 @@ namespace Ixralin.Game.Map.Task
         private SoldierManager m_Soldier;
 
         public SoldierMoveTask(SoldierManager inSoldier, GroundHitter inGameMr)
-            : base(inSoldier.Init(), 10)
+            : base(inSoldier.Init(), (int)GamePriority.SOLDIER_MOVE)
         {
             m_Hitter = inGameMr;
 

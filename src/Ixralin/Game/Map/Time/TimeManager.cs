@@ -14,7 +14,7 @@ namespace Ixralin.Game.Map.Time
         float m_TimeScale;
 
         public TimeManager(GameDevice inInit)
-            : base(inInit, 1)
+            : base(inInit, (int)GamePriority.TIME_MANAGER)
         {
             m_ThisTime = TimeSpan.Zero;
             m_IsAdd = true;

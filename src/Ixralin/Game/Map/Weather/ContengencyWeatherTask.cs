@@ -22,7 +22,7 @@ namespace Ixralin.Game.Map.Weather
 		private delegate WetherBase OnCreateDel();
 
         public ContengencyWeatherTask(GameDevice inInit, PlanetManager inPlanet, WetherManager inWether, GroundHitter inHitter)
-            : base(inInit, 25)
+            : base(inInit, (int)GamePriority.CONTENGENCY_PLAN)
         {
             this.m_Checker = new TimeIntervalChecker(new TimeSpan(0, 0, 5));
             this.m_Random = new MyRandom();

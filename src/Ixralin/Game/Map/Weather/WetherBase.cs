@@ -36,7 +36,7 @@ namespace Ixralin.Game.Map.Weather
 
         #region メソッド
         public WetherBase(GameDevice inInit, GroundHitter inHitter)
-            : base(inInit, 38, new Vector3(100, 100, 100), inHitter)
+            : base(inInit, (int)GamePriority.WEATHER_DRAW, new Vector3(100, 100, 100), inHitter)
         {
             m_Hitter = inHitter;
             m_CloudModel = new DrawStaticModel(inInit.Graphics(), CLOUD);
