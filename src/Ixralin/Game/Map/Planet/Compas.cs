@@ -46,24 +46,24 @@ namespace Ixralin.Game.Map.Planet
         }
         private Vector3? CalcDir()
         {
-            Vector3 v1 = m_Planet.GetNorth().GetTrans();
-            Vector3 v2 = m_Soldier.GetPlayer().GetTrans();
+            Vector3 northTrans = m_Planet.GetNorth().GetTrans();
+            Vector3 playerTrans = m_Soldier.GetPlayer().GetTrans();
 
             // When the player stands exactly on the north marker the direction is zero length and
             // cannot be normalised, so the previous heading is kept.
-            if (v2 == v1)
+            if (playerTrans == northTrans)
             {
                 // 北のところにいたので、回転しないようにしている
                 return null;
             }
-            return Vector3.Normalize(v1 - v2);
+            return Vector3.Normalize(northTrans - playerTrans);
         }
 
         private Vector3 CalcTrans()
         {
-            Vector3 v3 = m_Soldier.GetPlayer().GetTrans();
+            Vector3 playerTrans = m_Soldier.GetPlayer().GetTrans();
             // The compass is placed 7 units away from the player's position.
-            return m_Hitter.CalcAddPos(v3, 7f);
+            return m_Hitter.CalcAddPos(playerTrans, 7f);
         }
 
         public DrawStaticModel Model()
@@ -74,11 +74,11 @@ namespace Ixralin.Game.Map.Planet
 
         public override void Action(TimeSpan inTime, GameDevice inObject)
         {
-            Vector3? s = this.CalcDir();
+            Vector3? dir = this.CalcDir();
 
-            if (s.HasValue)
+            if (dir.HasValue)
             {
-                m_Matrix.SetPurposeDir(s.Value);
+                m_Matrix.SetPurposeDir(dir.Value);
             }
 
             m_Matrix.SetTrans(this.CalcTrans());

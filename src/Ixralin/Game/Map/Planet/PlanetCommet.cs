@@ -34,8 +34,7 @@ namespace Ixralin.Game.Map.Planet
         /// </summary>
         public override List<IRevObject> GetRevObjects()
         {
-            List<IRevObject> n = new List<IRevObject>();
-            return n;
+            return new List<IRevObject>();
         }
 
         public override void Action(TimeSpan inTime, GameDevice inLap)

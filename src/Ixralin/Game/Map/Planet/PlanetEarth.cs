@@ -63,21 +63,21 @@ namespace Ixralin.Game.Map.Planet
             // the RING_NUM points the creator returns.
             for (int i = 0; i < RING_NUM; i++)
             {
-                EarthStone s = new EarthStone(inInit, m_Creator);
+                EarthStone stone = new EarthStone(inInit, m_Creator);
 
-                m_Stones.Add(s);
-                this.AddChildTask(s);
+                m_Stones.Add(stone);
+                this.AddChildTask(stone);
             }
 
             m_Sphere = new SphereCordinate();
 
             // めり込んでいる誤魔化しても何も変わらない
             // めり込んでいるから諦めるか
-            Vector3 s1 = GetCenter();
+            Vector3 center = GetCenter();
 
             // The earth centre has to be set before the direction objects are built, since they
             // use the same hitter.
-            m_Creator.SetEarthCenter(s1);
+            m_Creator.SetEarthCenter(center);
 
             m_North = new DirectionObject(inHitter, NORTH_MODEL, NORTH_DIR, this);
             m_South = new DirectionObject(inHitter, SOUTH_MODEL, SOUTH_DIR, this);
@@ -108,8 +108,8 @@ namespace Ixralin.Game.Map.Planet
             {
                 m_IsOcean = true;
                 // オーシャンモデル作ります
-                string n1 = GetModelName();
-                SetNewModel(n1 + "Ocean");
+                string modelName = GetModelName();
+                SetNewModel(modelName + "Ocean");
             }
         }
 
@@ -120,8 +120,8 @@ namespace Ixralin.Game.Map.Planet
 
         public override List<IRevObject> GetRevObjects()
         {
-            List<IRevObject> n = new List<IRevObject>();
-            return n;
+            List<IRevObject> revs = new List<IRevObject>();
+            return revs;
         }
 
         public override void Action(TimeSpan inTime, GameDevice inLap)
@@ -130,28 +130,28 @@ namespace Ixralin.Game.Map.Planet
             base.Action(inTime, inLap);
 
             // 球にめり込んでいる誤魔化しても何も変わらない
-            float n = GetRadius() + ADD_RADIUS;
+            float radius = GetRadius() + ADD_RADIUS;
 
             // プラスαな感じ
             // めり込んでいるから、配置が不正確なため、ポジションの付け直しを行うよ
-            List<Vector3> s = this.m_RingCreator.Create(this.m_North.GetTrans(), this.m_South.GetTrans(), n);
+            List<Vector3> points = this.m_RingCreator.Create(this.m_North.GetTrans(), this.m_South.GetTrans(), radius);
 
             // ポジションの付け直し
             for (int i = 0; i < m_Stones.Count; i++)
             {
-                m_Stones[i].SetTrans(s[i]);
+                m_Stones[i].SetTrans(points[i]);
             }
 
             //めり込んでいる誤魔化しても何も変わらない
-            Vector3 s1 = GetCenter();
+            Vector3 center = GetCenter();
 
             // The Greenwich marker is no child task, so it is moved here by as much as the centre
             // moved.
-            m_GreenWich.SetTrans(m_GreenWich.GetTrans() + s1 - m_Creator.GetEarthCenter());
+            m_GreenWich.SetTrans(m_GreenWich.GetTrans() + center - m_Creator.GetEarthCenter());
 
             // The centre is pushed to the hitter every frame so ground hits and soldier heights
             // follow the planet.
-            m_Creator.SetEarthCenter(s1);
+            m_Creator.SetEarthCenter(center);
         }
 
         public float Longitude(Vector3 inLongtitude)
@@ -168,23 +168,23 @@ namespace Ixralin.Game.Map.Planet
 
         public string LongtitudeString(Vector3 inLongtitude)
         {
-            float n1 = this.Longitude(inLongtitude);
+            float longtitude = this.Longitude(inLongtitude);
 
-            System.Text.StringBuilder n2 = new System.Text.StringBuilder();
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
             // Zero or positive counts as east. The value is shown as an absolute number with one
             // decimal, for example -12.34 becomes "W=12.3".
-            if (n1 >= 0)
+            if (longtitude >= 0)
             {
-                n2.Append("E=");
+                builder.Append("E=");
             }
             else
             {
-                n2.Append("W=");
+                builder.Append("W=");
             }
-            n2.Append(Math.Abs(n1).ToString("#0.0"));
+            builder.Append(Math.Abs(longtitude).ToString("#0.0"));
 
-            return n2.ToString();
+            return builder.ToString();
         }
 
 
@@ -201,22 +201,22 @@ namespace Ixralin.Game.Map.Planet
 
         public string LatitudeString(Vector3 inLatitude)
         {
-            System.Text.StringBuilder n1 = new System.Text.StringBuilder();
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
-            float n = this.Latitude(inLatitude);
+            float latitude = this.Latitude(inLatitude);
 
             // Zero or positive counts as north, for example 5.06 becomes "N=5.1".
-            if (n >= 0)
+            if (latitude >= 0)
             {
-                n1.Append("N=");
+                builder.Append("N=");
             }
             else
             {
-                n1.Append("S=");
+                builder.Append("S=");
             }
-            n1.Append(Math.Abs(n).ToString("#0.0"));
+            builder.Append(Math.Abs(latitude).ToString("#0.0"));
 
-            return n1.ToString();
+            return builder.ToString();
         }
     }
 }

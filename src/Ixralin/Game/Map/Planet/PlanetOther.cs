@@ -23,8 +23,7 @@ namespace Ixralin.Game.Map.Planet
         /// </summary>
         public override System.Collections.Generic.List<IRevObject> GetRevObjects()
         {
-            System.Collections.Generic.List<IRevObject> os = new System.Collections.Generic.List<IRevObject>();
-            return os;
+            return new System.Collections.Generic.List<IRevObject>();
         }
     }
 }

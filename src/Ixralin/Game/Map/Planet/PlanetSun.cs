@@ -29,8 +29,8 @@ namespace Ixralin.Game.Map.Planet
         public override void Action( System.TimeSpan inTime, GameDevice inLap)
         {
 			// Fixed light direction (1, -1, 1), normalized to unit length before use.
-			Vector3 eachDirection = new Vector3(1, -1, 1);
-			m_Flare.SetLightDirection(Vector3.Normalize(eachDirection));
+			Vector3 l_Direction = new Vector3(1, -1, 1);
+			m_Flare.SetLightDirection(Vector3.Normalize(l_Direction));
 			inLap.Batch().Add(m_Flare);
         }
 

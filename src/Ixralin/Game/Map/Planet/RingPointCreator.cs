@@ -33,15 +33,15 @@ namespace Ixralin.Game.Map.Planet
             var center = (inNorth + inSouth) / 2;
 
             // With 4 points this step is 90 degrees, giving points at 0, 90, 180 and 270 degrees.
-            var deltaRadius = 360.0f / m_RingNum;
+            var degree = 360.0f / m_RingNum;
 
-            var p = CretePoint(inNorth,inSouth,inRadius);
+            var pos = CretePoint(inNorth,inSouth,inRadius);
 
             for (int i = 0; i < m_RingNum; i++)
             {
-                var rad = MathHelper.ToRadians(deltaRadius * i);
+                var rad = MathHelper.ToRadians(degree * i);
                 var mat = Matrix.CreateFromAxisAngle(normal,rad);
-                list.Add(Vector3.Transform(p - center, mat) + center);
+                list.Add(Vector3.Transform(pos - center, mat) + center);
             }
             return list;
 

@@ -57,16 +57,16 @@ namespace Ixralin.Game.Map.Planet
         {
             // ぐるぐる回す処理
 
-            m_Rot.X += m_RotVec.X * ((float)inTime.TotalMilliseconds);
+            m_Rot.X += m_RotVec.X * (float)inTime.TotalMilliseconds;
             // Angles build up without being wrapped; the trigonometry in the rotation takes care
             // of values beyond ±π.
-            m_Rot.Y += m_RotVec.Y * ((float)inTime.TotalMilliseconds);
-            m_Rot.Z += m_RotVec.Z * ((float)inTime.TotalMilliseconds);
+            m_Rot.Y += m_RotVec.Y * (float)inTime.TotalMilliseconds;
+            m_Rot.Z += m_RotVec.Z * (float)inTime.TotalMilliseconds;
 
-            Matrix r1 = Matrix.CreateFromYawPitchRoll(m_Rot.Y, m_Rot.X, m_Rot.Z);
+            Matrix rot = Matrix.CreateFromYawPitchRoll(m_Rot.Y, m_Rot.X, m_Rot.Z);
             // The spin is applied before the sphere-placement matrix, so the stone turns around
             // its own centre.
-            return r1 * m_Sphere.Create(inCenter);
+            return rot * m_Sphere.Create(inCenter);
         }
     }
 }
