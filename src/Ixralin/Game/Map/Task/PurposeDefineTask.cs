@@ -29,15 +29,15 @@ namespace Ixralin.Game.Map.Task {
 		}
 		override public void Action(TimeSpan inTime, GameDevice inLap) {
 			if(inLap.Mouse().IsLeftDown()){
-				var army = m_SoldirManager.GetPlayer();
-				var pick = m_Hitter.LineRayHit(m_PickingRay.Create(inLap.Graphics(), inLap.Mouse()), army.IsFly(), true);
+				var player = m_SoldirManager.GetPlayer();
+				var hitObject = m_Hitter.LineRayHit(m_PickingRay.Create(inLap.Graphics(), inLap.Mouse()), player.IsFly(), true);
 				
-				if (pick != null) {
-					var t = pick.GetHitTrans();
+				if (hitObject != null) {
+					var pos = hitObject.GetHitTrans();
 
 					// The hit point is passed through CalcAddEpsilon before use, rather than using
 					// the exact surface point.
-					army.SetPurposeTrans(m_Hitter.CalcAddEpsilon(t));
+					player.SetPurposeTrans(m_Hitter.CalcAddEpsilon(pos));
 				}
 			}
 		}

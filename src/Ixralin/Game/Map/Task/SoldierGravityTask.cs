@@ -60,8 +60,8 @@ namespace Ixralin.Game.Map.Task
             {
                 throw new NullReferenceException();
             }
-            var dis = Vector3.Distance(result.GetHitTrans(), pos);
-            if (dis < MAX_HEIGHT)
+            var distance = Vector3.Distance(result.GetHitTrans(), pos);
+            if (distance < MAX_HEIGHT)
             {
                 return pos;
             }
@@ -130,9 +130,9 @@ namespace Ixralin.Game.Map.Task
                 }
             }
             
-            foreach(var s in destroys)
+            foreach(var soldier in destroys)
             {
-                s.Dispose();
+                soldier.Dispose();
             }
         }
     }    

@@ -63,23 +63,23 @@ namespace Ixralin.Game.Map.Task
                 // 飛んでいたら移動の対象
                 return true;
             }
-            MyPickingResult n = m_Hitter.GroundHit(false, true, inSoldier.GetTrans());
+            MyPickingResult hitObject = m_Hitter.GroundHit(false, true, inSoldier.GetTrans());
 
-            if (n == null)
+            if (hitObject == null)
             {
                 return false;
             }
             // A soldier counts as grounded only when it is less than 5 units from the ground hit.
             // A null hit means it is not grounded.
-            return Vector3.Distance(n.GetHitTrans(), inSoldier.GetTrans()) < ON_GROUND_HEIGHT;
+            return Vector3.Distance(hitObject.GetHitTrans(), inSoldier.GetTrans()) < ON_GROUND_HEIGHT;
         }
 
         private void ActionOne(SoldierBase inSoldier, TimeSpan inTime, GameDevice inLap)
         {
             // Step length scales with frame time. Example: 16 ms × 0.05 gives a step of 0.8.
-            float n = ((float)inTime.TotalMilliseconds) * MOVE_SCALE;
+            float speed = (float)inTime.TotalMilliseconds * MOVE_SCALE;
 
-            Vector3? s1 = inSoldier.GetPurposeTrans();
+            Vector3? purpose = inSoldier.GetPurposeTrans();
 
             if (IsAction(inSoldier) == false)
             {
@@ -89,23 +89,23 @@ namespace Ixralin.Game.Map.Task
 
             // The target is lifted to the soldier's current radius, so movement does not change
             // its height above the centre.
-            float s = Vector3.Distance(m_Hitter.GetEarthCenter(), inSoldier.GetTrans());
-            Vector3 s4 = NewHeightTrans(s1.Value, s);
+            float height = Vector3.Distance(m_Hitter.GetEarthCenter(), inSoldier.GetTrans());
+            Vector3 newPurpose = NewHeightTrans(purpose.Value, height);
 
-            Vector3? s2 = m_PurposeMove.Action(inSoldier.GetTrans(), s4, n);
+            Vector3? nextPos = m_PurposeMove.Action(inSoldier.GetTrans(), newPurpose, speed);
             // No next point means the target is reached; the soldier snaps to it and the target is
             // cleared.
-            if (s2.HasValue == false)
+            if (nextPos.HasValue == false)
             {
                 // 移動終了
-                inSoldier.SetTrans(s4);
+                inSoldier.SetTrans(newPurpose);
                 inSoldier.SetPurposeTrans(null);
             }
             else
             {
-                MyPickingResult n1 = m_Hitter.GroundHit(inSoldier.IsFly(), true, s2.Value);
+                MyPickingResult nextHit = m_Hitter.GroundHit(inSoldier.IsFly(), true, nextPos.Value);
                 // No ground under the next step: the soldier does not take it.
-                if (n1 == null)
+                if (nextHit == null)
                 {
                     return;
                 }
@@ -113,25 +113,25 @@ namespace Ixralin.Game.Map.Task
 
                 // 移動処理したるわ。
                 // 移動先を地面に建てる
-                Vector3 s3 = this.NewHeightTrans(n1.GetHitTrans(), s);
+                Vector3 newNextPos = this.NewHeightTrans(nextHit.GetHitTrans(), height);
 
-                float s5 = 10;
+                float JUMP_MAGIC_NUMBER = 10;
                 // A single step longer than 10 units is taken as a jump in position and throws an
                 // exception instead of moving.
-                if (Vector3.Distance(inSoldier.GetTrans(), s3) > s5)
+                if (Vector3.Distance(inSoldier.GetTrans(), newNextPos) > JUMP_MAGIC_NUMBER)
                 {
                     throw new Exception("ワープしている可能性がありますよ");
                 }
 
-                inSoldier.SetTrans(s3);
+                inSoldier.SetTrans(newNextPos);
             }
         }
 
         public override void Action(TimeSpan inTime, GameDevice inLap)
         {
-            foreach (SoldierBase s in m_Soldier.Gets())
+            foreach (SoldierBase item in m_Soldier.Gets())
             {
-                ActionOne(s, inTime, inLap);
+                ActionOne(item, inTime, inLap);
             }
         }
     }

@@ -91,12 +91,12 @@ namespace Ixralin.Game.Map.Task
             }
 
             // 木同士で衝突判定
-            foreach (TreeObject local in m_TreeManager.Gets())
+            foreach (TreeObject other in m_TreeManager.Gets())
             {
                 // Skip the tree itself, whose sphere would always intersect its own.
-                if (inTree != local)
+                if (inTree != other)
                 {
-                    if (inTree.GetTransformedSphere().Intersects(local.GetTransformedSphere()))
+                    if (inTree.GetTransformedSphere().Intersects(other.GetTransformedSphere()))
                     {
                         // Touching any other tree also counts as landed.
                         return true;
@@ -124,9 +124,9 @@ namespace Ixralin.Game.Map.Task
                 }
             }
 
-            foreach (TreeObject local in deleteTree)
+            foreach (TreeObject tree in deleteTree)
             {
-                local.Dispose();
+                tree.Dispose();
             }
         }
     }
