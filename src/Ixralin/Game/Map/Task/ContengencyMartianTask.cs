@@ -33,17 +33,15 @@ namespace Ixralin.Game.Map.Task
 
         Vector3 CalcPos()
         {
-            var yrp = YawRollPitch.Random();
+            var creator = YawRollPitch.Random();
             // Radius plus 30 puts the spawn above the surface; the direction is random on every
             // call.
-            float radius = m_Planet.GetEarth().GetRadius() + 30f;
-            Matrix mat = yrp.CreateMatrix();
+            float height = m_Planet.GetEarth().GetRadius() + 30f;
+            Matrix matrix = creator.CreateMatrix();
             // The rotated offset is relative to the origin, so the planet centre is added to place
             // it in world space.
-            var setPos = Vector3.Transform(new Vector3(0, radius, 0), mat)
+            return Vector3.Transform(new Vector3(0, height, 0), matrix)
                             + m_Hitter.GetEarthCenter();
-
-            return setPos;
         }
 
         public override void Action(TimeSpan inTime, GameDevice inObject)

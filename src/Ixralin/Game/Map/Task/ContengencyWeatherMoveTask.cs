@@ -49,10 +49,8 @@ namespace Ixralin.Game.Map.Task
             const float HEIGHT = 30f;
             float radius = m_Planet.GetEarth().GetRadius() + HEIGHT;
             Matrix mat = inYaw.CreateMatrix();
-            var setPos = Vector3.Transform(new Vector3(0, radius, 0), mat)
+            return Vector3.Transform(new Vector3(0, radius, 0), mat)
                             + m_Hitter.GetEarthCenter();
-
-            return setPos;
         }
 
         YawRollPitch GetEndYaw(YawRollPitch inStart)

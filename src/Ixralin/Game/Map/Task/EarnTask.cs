@@ -53,16 +53,16 @@ namespace Ixralin.Game.Map.Task
         public override void Action(TimeSpan inTime, GameDevice inObject)
         {
             // 元気の作成
-            int tmp = m_Tree.Count();
+            int treeCounts = m_Tree.Count();
 
             // 木を元気に
-            m_Gold.AddGenki(tmp);
+            m_Gold.AddGenki(treeCounts);
 
             // 本Task
             int newTree = m_Tree.Count() - m_OldTreeNum;
             // Growth is the current count minus the previous one and can be negative, e.g. 25
             // after 30 gives -5.
-            m_Event.AddEvent(new EventEarn(inObject, newTree, tmp));
+            m_Event.AddEvent(new EventEarn(inObject, newTree, treeCounts));
             // The baseline is updated after the event, so the next tick compares against this
             // count.
             m_OldTreeNum = m_Tree.Count();

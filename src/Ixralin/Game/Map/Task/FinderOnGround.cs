@@ -30,12 +30,12 @@ namespace Ixralin.Game.Map.Task
         bool IsTreeAdd(GroundBase inGround, T inTree, TimeSpan inTime)
         {
             //接地中は地面中心へ地中へ。地中の場合は上へ
-            float amaount = (float)(inTime.TotalMilliseconds) * SCALE;
+            float amaount = (float)inTime.TotalMilliseconds * SCALE;
             Vector3 startPos = inTree.GetTrans();
             Vector3 endPos = m_Hitter.CalcAddPos(inTree.GetTrans(), amaount);
 
-            var pos1Result = m_Hitter.GroundHit(true, true, startPos, endPos);
-            if (pos1Result == null)
+            var result = m_Hitter.GroundHit(true, true, startPos, endPos);
+            if (result == null)
             {
                 // An object whose probe hits nothing is not counted.
                 return false;
@@ -43,8 +43,8 @@ namespace Ixralin.Game.Map.Task
 
             // This compares a squared distance with TREE_HEIGHT, so at 1.0 the limit is one unit
             // of distance; the hit must be on this ground.
-            return Vector3.DistanceSquared(pos1Result.GetHitTrans(), startPos) < TREE_HEIGHT &&
-                pos1Result.GetObject() == inGround;
+            return Vector3.DistanceSquared(result.GetHitTrans(), startPos) < TREE_HEIGHT &&
+                result.GetObject() == inGround;
         }
 
         List<T> CreateTrees(GroundBase ground, TimeSpan inTime)
@@ -64,7 +64,7 @@ namespace Ixralin.Game.Map.Task
 
         public Dictionary<GroundBase, List<T>> Find(TimeSpan inTime)
         {
-            var creater = new Dictionary<GroundBase, List<T>>();
+            var result = new Dictionary<GroundBase, List<T>>();
 
             foreach(GroundBase elem in m_GroundManager.Gets())
             {
@@ -72,15 +72,15 @@ namespace Ixralin.Game.Map.Task
                 { 
                     // Every ground gets an entry, empty when trees are not allowed, so callers can
                     // index any ground without a key check.
-                    creater.Add(elem, CreateTrees(elem, inTime));
+                    result.Add(elem, CreateTrees(elem, inTime));
                 }
                 else
                 {
-                    creater.Add(elem, new List<T>());
+                    result.Add(elem, new List<T>());
                 }
 
             }
-            return creater;
+            return result;
         }
 
     }

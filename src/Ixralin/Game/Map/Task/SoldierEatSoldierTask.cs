@@ -47,9 +47,9 @@ namespace Ixralin.Game.Map.Task
             {
                 if (thisPlant.GetCharacter() == SoldierCharacter.ANIMAL)
                 {
-                    BoundingSphere s1 = thisPlant.GetTransformedSphere();
-                    BoundingSphere s2 = inMartian.GetTransformedSphere();
-                    if (s1.Intersects(s2))
+                    BoundingSphere sphere0 = thisPlant.GetTransformedSphere();
+                    BoundingSphere sphere1 = inMartian.GetTransformedSphere();
+                    if (sphere0.Intersects(sphere1))
                     {
                         return thisPlant;
                     }
@@ -88,13 +88,12 @@ namespace Ixralin.Game.Map.Task
         {
             // The finder covers every soldier. The ANIMAL filter comes later, in FindPlantObject.
             var finder = new FinderOnGround<SoldierBase>(m_Hitter, m_SoldierManager, m_GroundManager);
-            var find = finder.Find(inTime);
+            var groundCandiates = finder.Find(inTime);
 
             // 処理
-            var player = m_SoldierManager.ToArray();
-            foreach (var thisSoldier in player)
+            foreach (var thisSoldier in m_SoldierManager.ToArray())
             {
-                ActionOne(thisSoldier, find);
+                ActionOne(thisSoldier, groundCandiates);
             }
         }
         #endregion

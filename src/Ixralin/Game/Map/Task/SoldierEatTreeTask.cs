@@ -98,11 +98,11 @@ namespace Ixralin.Game.Map.Task
         {
             // Tree lists are rebuilt on each tick from the current trees and grounds.
             var finder = new FinderOnGround<TreeObject>(m_Hitter, m_TreeManager, m_GroundManager);
-            var find = finder.Find(inTime);
+            var trees = finder.Find(inTime);
 
             foreach (var thisSoldier in m_SoldierManager.Gets())
             {
-                ActionOne(thisSoldier, find);
+                ActionOne(thisSoldier, trees);
             }
         }
         #endregion
