@@ -54,15 +54,14 @@ namespace Ixralin.Game.Map.Ground
 		{
 			var sphere = GetTransformedSphere();
 			var normal = m_Creator.GetGravityDir(sphere.Center);
-			var ro_d = normal;
 			// The ray starts one unit beyond the sphere on the side away from the centre and
 			// points inward, so its first hit is the outermost surface point, the peak.
-			var start = sphere.Center - ro_d * (sphere.Radius + 1);
-			var ray = new Microsoft.Xna.Framework.Ray(start, ro_d);
+			var start = sphere.Center - normal * (sphere.Radius + 1);
+			var ray = new Microsoft.Xna.Framework.Ray(start, normal);
 			// The start is always outside the sphere and aims at its centre, so Intersects always
 			// has a value.
-			var dis = sphere.Intersects(ray).Value;
-			return start + dis * ro_d;
+			var distance = sphere.Intersects(ray).Value;
+			return start + distance * normal;
 		}
 
 		/* Method:AddSmokePerticle 煙パーティクル投下 */

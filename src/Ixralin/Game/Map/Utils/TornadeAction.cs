@@ -30,10 +30,10 @@ namespace Ixralin.Game.Map.Utils {
 		/// while the height offset stays 10.
 		/// </summary>
 		private Vector3 GetEndTrans() {
-			var a = new MyRandom();
-			var result = a.DoubleArray(0, MathHelper.ToRadians(360));
-			Matrix m = Matrix.CreateRotationY((float)result);
-			return Vector3.Transform(END_POS, m);
+			var random = new MyRandom();
+			var angle = random.DoubleArray(0, MathHelper.ToRadians(360));
+			Matrix rotation = Matrix.CreateRotationY(angle);
+			return Vector3.Transform(END_POS, rotation);
 		}
 
 		/// <summary>
@@ -44,9 +44,9 @@ namespace Ixralin.Game.Map.Utils {
 			if (m_Over.Action(inTime)) {
 				return null;
 			}
-			float param = TimeSpanHelper.CalcAmaount(inTime, INTERVAL);
-			var v = m_EndPos - m_StartPos;
-			return inThisTrans + v * param;
+			float amount = TimeSpanHelper.CalcAmaount(inTime, INTERVAL);
+			var move = m_EndPos - m_StartPos;
+			return inThisTrans + move * amount;
 		}
 	}
 }

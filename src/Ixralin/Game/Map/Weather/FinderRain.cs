@@ -32,9 +32,9 @@ namespace Ixralin.Game.Map.Weather
         /// </summary>
         public bool IsCompare(DrawBillboardBase inBill)
         {
-            BoundingSphere inSphere = inBill.GetTransformedSphere();
-            BoundingSphere localSphere = m_PlanetManager.GetEarth().GetTransformedSphere();
-            return inSphere.Intersects(localSphere);
+            BoundingSphere fallSphere = inBill.GetTransformedSphere();
+            BoundingSphere earthSphere = m_PlanetManager.GetEarth().GetTransformedSphere();
+            return fallSphere.Intersects(earthSphere);
         }
 
         #endregion

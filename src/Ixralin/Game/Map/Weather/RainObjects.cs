@@ -152,23 +152,21 @@ namespace Ixralin.Game.Map.Weather
             var lands = m_Rains.FindAll(finder.IsCompare); 
             foreach (var land in lands)
             {
-                var obj = land;
-                var sphere = obj.GetTransformedSphere();
+                var sphere = land.GetTransformedSphere();
                 // The water event uses the drop's sphere, so whatever it overlaps gets wet.
                 m_Weather.AddEvent(new WeatherEventObject(sphere, this, WetherEnum.WATER));
-                m_Rains.Remove(obj);
+                m_Rains.Remove(land);
             }
 
             foreach (var rain in m_Rains.GetItems())
             {
-                var obj = rain;
                 // Drops fall along the local gravity direction at 0.1 units per millisecond; a 16
                 // ms frame moves a drop 1.6 units.
-                var gravity = m_Hitter.GetGravityDir(obj.GetPosition());
-                var g = gravity * (float)inTime.TotalMilliseconds * FALL_SCALE;
-                var trans = obj.GetPosition() + g;
-                obj.SetPosition(trans);
-                inLap.Batch().Add(obj);
+                var gravity = m_Hitter.GetGravityDir(rain.GetPosition());
+                var gravMove = gravity * (float)inTime.TotalMilliseconds * FALL_SCALE;
+                var trans = rain.GetPosition() + gravMove;
+                rain.SetPosition(trans);
+                inLap.Batch().Add(rain);
             }
 
         }

@@ -68,10 +68,10 @@ namespace Ixralin.Game.Map.Weather
 
             // Quad vertices for a basic sprite, drawn as a billboard so it always faces the
             // camera.
-            VertexPositionColorTexture[] c = DrawBillboardBase.CreateVertecies(FloatRectangle.BasicSprite);
+            VertexPositionColorTexture[] vertices = DrawBillboardBase.CreateVertecies(FloatRectangle.BasicSprite);
 
             m_Thunder = new DrawVertexBuffer3D(inInit.Graphics(),
-                 THUNDER, c);
+                 THUNDER, vertices);
 
             m_Checker = new TimeIntervalChecker(OVER_TIME);
 
@@ -87,16 +87,16 @@ namespace Ixralin.Game.Map.Weather
         /// </summary>
         static VertexPositionColorTexture[] Transform(VertexPositionColorTexture[] inVertex, Matrix inMatrix)
         {
-            List<VertexPositionColorTexture> c = new List<VertexPositionColorTexture>();
+            List<VertexPositionColorTexture> result = new List<VertexPositionColorTexture>();
 
-            foreach (VertexPositionColorTexture n in inVertex)
+            foreach (VertexPositionColorTexture vertex in inVertex)
             {
-                Vector3 c1 = n.Position;
-                Vector3 c2 = Vector3.Transform(n.Position, inMatrix);
+                Vector3 position = vertex.Position;
+                Vector3 transformed = Vector3.Transform(vertex.Position, inMatrix);
 
-                c.Add(new VertexPositionColorTexture(c2, n.Color, n.TextureCoordinate));
+                result.Add(new VertexPositionColorTexture(transformed, vertex.Color, vertex.TextureCoordinate));
             }
-            return c.ToArray();
+            return result.ToArray();
         }
 
         // 高さと、地面の中間点
@@ -104,21 +104,21 @@ namespace Ixralin.Game.Map.Weather
         {
             // The midpoint of this object and its ground hit is used as the pillar centre, so a
             // pillar scaled to the full height reaches from the object down to the ground.
-            MyPickingResult n = m_Hitter.GroundHit(true, true, GetTrans());
-            return ((n.GetHitTrans() + GetTrans()) / 2);
+            MyPickingResult hit = m_Hitter.GroundHit(true, true, GetTrans());
+            return (hit.GetHitTrans() + GetTrans()) / 2;
         }
         Vector3 CalcSize()
         {
-            BoundingSphere s = m_Thunder.GetOriginBoundingSphere();
+            BoundingSphere sphere = m_Thunder.GetOriginBoundingSphere();
             // Y scale stretches the sprite's bounding diameter to the ground distance. Example:
             // height 24 and radius 0.5 give a scale of 24.
-            float scale = this.CalcHeight() / (2 * s.Radius);
+            float scale = this.CalcHeight() / (2 * sphere.Radius);
             return new Vector3(THUNDER_SCALE_X, scale, THUNDER_SCALE_Z);
         }
         float CalcHeight()
         {
-            MyPickingResult n = m_Hitter.GroundHit(true, true, GetTrans());
-            return Vector3.Distance(n.GetHitTrans(), GetTrans());
+            MyPickingResult hit = m_Hitter.GroundHit(true, true, GetTrans());
+            return Vector3.Distance(hit.GetHitTrans(), GetTrans());
         }
 
 

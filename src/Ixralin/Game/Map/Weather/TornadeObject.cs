@@ -77,7 +77,7 @@ namespace Ixralin.Game.Map.Weather
         float CalcTimeSpan(TimeSpan inTime)
         {
             // Adds 0.005 rad per ms to the stored rotation, so a 16 ms frame adds 0.08 rad.
-            return m_SphereMatrix.yRotation + (float)(inTime.TotalMilliseconds) * ROT_ADD;
+            return m_SphereMatrix.yRotation + (float)inTime.TotalMilliseconds * ROT_ADD;
         }
 
         public override WetherEnum GetWetherEnum()

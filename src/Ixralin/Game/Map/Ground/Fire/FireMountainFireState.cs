@@ -31,9 +31,9 @@ namespace Ixralin.Game.Map.Ground.Fire
 		/// </summary>
 		public override void Action(TimeSpan inTime)
         {
-            var sp = m_Mountatin.GetTransformedSphere();
-            sp.Radius = sp.Radius * FIRE_SCALE;
-            m_Weather.AddEvent(new WeatherEvents.WeatherEventObject(sp, m_Mountatin, Weather.WetherEnum.FIRE));
+            var sphere = m_Mountatin.GetTransformedSphere();
+            sphere.Radius = sphere.Radius * FIRE_SCALE;
+            m_Weather.AddEvent(new WeatherEvents.WeatherEventObject(sphere, m_Mountatin, Weather.WetherEnum.FIRE));
 			// After five minutes of fire the mountain switches to smoke only; particles are still
 			// added in this frame.
 			if (m_Checker.Action(inTime))
