@@ -76,10 +76,10 @@ namespace Ixralin.Game.Map
 		
 			// One weather event manager is shared by ground, weather and the weather action task
 			// so they see the same events.
-			WeatherEventManager contengency = new WeatherEventManager();
+			WeatherEventManager wethers = new WeatherEventManager();
 			this.m_Gravity = new GravityCreator();
 			this.m_Planet = new Ixralin.Game.Map.Planet.PlanetManager(inDevice, this.m_Gravity);
-			this.m_Groud = new Ixralin.Game.Map.Ground.GroundManager(inDevice, contengency, this.m_Gravity);
+			this.m_Groud = new Ixralin.Game.Map.Ground.GroundManager(inDevice, wethers, this.m_Gravity);
 			// The hitter needs gravity, ground and planets, so it is created after them and before
 			// every manager that takes it.
 			this.m_Hitter = new GroundHitter(this.m_Gravity, this.m_Groud, this.m_Planet);
@@ -88,7 +88,7 @@ namespace Ixralin.Game.Map
 			this.m_GenkiManager = new Ixralin.Game.Map.Genki.GoldManager(inDevice);
 			this.m_Soldier = new Ixralin.Game.Map.Soldier.SoldierManager(inDevice, this.m_Hitter);
 			this.m_ShopManager = new Ixralin.Game.Map.Shop.ShopManager(inDevice, this.m_Hitter);
-			this.m_Weather = new Ixralin.Game.Map.Weather.WetherManager(this.m_Planet, this.m_Hitter, contengency);
+			this.m_Weather = new Ixralin.Game.Map.Weather.WetherManager(this.m_Planet, this.m_Hitter, wethers);
 			this.m_Camera = new Ixralin.Game.Map.Camera.CameraManager(inDevice, this.m_Soldier, this.m_Planet, this.m_Gravity);
 			this.m_Item = new Ixralin.Game.Map.Item.ItemManager(inDevice, this.m_Soldier, this.m_Hitter, this.m_Weather, m_Tree, m_Camera);
 			this.m_Event = new Ixralin.Game.Map.Events.EventManager(inDevice);
@@ -106,37 +106,37 @@ namespace Ixralin.Game.Map
 			base.AddChildTask(this.m_Event);
 			base.AddChildTask(this.m_Camera);
 			MapObjectXML map= inDevice.DB().FindMap(this.m_MapID);
-			foreach (PlanetInMapXML xml in map.Planets)
+			foreach (PlanetInMapXML planet in map.Planets)
 			{
-				this.m_Planet.Add(xml, this.m_Hitter);
+				this.m_Planet.Add(planet, this.m_Hitter);
 			}
-			foreach (BackGroundInMapXML xml2 in map.Backs)
+			foreach (BackGroundInMapXML back in map.Backs)
 			{
-				this.m_Groud.Add(xml2);
+				this.m_Groud.Add(back);
 			}
 			// Items listed in the map record are currently not placed.
-			foreach (ItemInMapXML xml3 in map.Items)
+			foreach (ItemInMapXML item in map.Items)
 			{
 			}
-			foreach (SoldierInMapXML xml4 in map.Soldiers)
+			foreach (SoldierInMapXML soldier in map.Soldiers)
 			{
 				// Every soldier in the map record is created with the player character.
-				this.m_Soldier.AddSoldier(Ixralin.Game.Map.Soldier.SoldierCharacter.PLAYER, xml4.GetTrans(), xml4.SoldierID);
+				this.m_Soldier.AddSoldier(Ixralin.Game.Map.Soldier.SoldierCharacter.PLAYER, soldier.GetTrans(), soldier.SoldierID);
 			}
-			foreach (ShopInMapXML xml5 in map.Shops)
+			foreach (ShopInMapXML shop in map.Shops)
 			{
-				this.m_ShopManager.Add(xml5);
+				this.m_ShopManager.Add(shop);
 			}
 			string skyTex = "Sprite/Space";
-			SkyBoxCreator creator = new SkyBoxCreator();
-			creator.UseBack(skyTex);
-			creator.UseBottom(skyTex);
-			creator.UseFront(skyTex);
-			creator.UseLeft(skyTex);
-			creator.UseRight(skyTex);
-			creator.UseTop(skyTex);
-			creator.SetScaleTex(5f);
-			this.m_SkyBox = new DrawSkyBox(inDevice.Graphics(), creator.Create(inDevice.Graphics()));
+			SkyBoxCreator skyBox = new SkyBoxCreator();
+			skyBox.UseBack(skyTex);
+			skyBox.UseBottom(skyTex);
+			skyBox.UseFront(skyTex);
+			skyBox.UseLeft(skyTex);
+			skyBox.UseRight(skyTex);
+			skyBox.UseTop(skyTex);
+			skyBox.SetScaleTex(5f);
+			this.m_SkyBox = new DrawSkyBox(inDevice.Graphics(), skyBox.Create(inDevice.Graphics()));
 			this.m_SkyBox.SetScale(new Vector3(30f, 30f, 30f));
 			this.m_Compas = new Compas(inDevice, this.m_Hitter, this.m_Soldier, this.m_Planet);
 			// Tasks are added after all managers they reference exist; they run as children of
@@ -158,7 +158,7 @@ namespace Ixralin.Game.Map
 			base.AddChildTask(new EarnTask(inDevice, this.m_TimeManager, this.m_GenkiManager, m_Tree, m_Event));
 			base.AddChildTask(new FireChekerTask(inDevice, this.m_Hitter, this.m_Event, this.m_Tree, this.m_Soldier));
 			base.AddChildTask(new TreeGravityTask(this.m_Tree, this.m_Hitter));
-			base.AddChildTask(new WeatherActionTask(inDevice, contengency, this.m_Soldier, this.m_Planet, this.m_Groud, this.m_Tree, this.m_Weather));
+			base.AddChildTask(new WeatherActionTask(inDevice, wethers, this.m_Soldier, this.m_Planet, this.m_Groud, this.m_Tree, this.m_Weather));
 			// The form's logic mode must match the flag before the desktop form is chosen below.
 			inDevice.Form().SetLogicMode(inDevice.Global().LogicFlag);
 			ModuleBuilder moduleBuilder = new ModuleBuilder(inDevice, this.m_Event, this.m_Item, this.m_Hitter, this.m_Compas, this.m_Soldier);
@@ -178,16 +178,16 @@ namespace Ixralin.Game.Map
 			{
 				base.AddChildTask(new PurposeDefineTask(this.m_Hitter, this.m_Soldier));
 				
-				MenuForm form2 = new MenuForm(inDevice.Graphics(), inDevice.Form());
-				form2.AddLineUp("タイトルへ", new GotoTitleForm(inDevice));
-				form2.AddLineUp("はじめから", new ReloadForm(inDevice, this.m_Listener));
-				form2.AddLineUp("ゲーム終了", new Ixralin.Game.Forms.Menu.ExitForm(inDevice, this.m_Listener));
-				AdminForm form3 = new AdminForm(inDevice.Graphics(), inDevice.Form());
-				form3.AddLineup("コマンド", new CommandForm(inDevice, inDevice.Form(), this.m_Task));
-				form3.AddLineup("オプション", new AdminOptionForm(inDevice.Graphics()));
-				form3.AddLineup("Shop", new ShopForm(inDevice, this.m_Item, new System.Collections.Generic.List<ShopItem>()));
-				Ixralin.Game.Forms.DirectDesktopForm form4 = new Ixralin.Game.Forms.DirectDesktopForm(inDevice, this.m_GenkiManager, this.m_Item, this.m_TimeManager, inDevice.DB(), form3, form2, inDevice.Form());
-				inDevice.Form().ShowDesktopForm(form4);
+				MenuForm menuForm = new MenuForm(inDevice.Graphics(), inDevice.Form());
+				menuForm.AddLineUp("タイトルへ", new GotoTitleForm(inDevice));
+				menuForm.AddLineUp("はじめから", new ReloadForm(inDevice, this.m_Listener));
+				menuForm.AddLineUp("ゲーム終了", new Ixralin.Game.Forms.Menu.ExitForm(inDevice, this.m_Listener));
+				AdminForm adminForm = new AdminForm(inDevice.Graphics(), inDevice.Form());
+				adminForm.AddLineup("コマンド", new CommandForm(inDevice, inDevice.Form(), this.m_Task));
+				adminForm.AddLineup("オプション", new AdminOptionForm(inDevice.Graphics()));
+				adminForm.AddLineup("Shop", new ShopForm(inDevice, this.m_Item, new System.Collections.Generic.List<ShopItem>()));
+				Ixralin.Game.Forms.DirectDesktopForm desktopForm = new Ixralin.Game.Forms.DirectDesktopForm(inDevice, this.m_GenkiManager, this.m_Item, this.m_TimeManager, inDevice.DB(), adminForm, menuForm, inDevice.Form());
+				inDevice.Form().ShowDesktopForm(desktopForm);
 			}
 
 			// Starting inventory: item IDs 1, 2, 7 and 9.
@@ -203,18 +203,18 @@ namespace Ixralin.Game.Map
 
 		public override void Action(TimeSpan inTime, Ixralin.Game.GameDevice inLap)
 		{
-			Single num = 1f;
+			Single mulTime = 1f;
 			// While a window is shown the time scale is multiplied by 0, pausing scaled tasks;
 			// otherwise the time manager's scale applies unchanged.
 			if (inLap.Form().IsShowWindowed())
 			{
-				num = 0f;
+				mulTime = 0f;
 			}
 			else
 			{
-				num = 1f;
+				mulTime = 1f;
 			}
-			this.m_Task.SetTimeScale(this.m_TimeManager.GetTimeScale() * num);
+			this.m_Task.SetTimeScale(this.m_TimeManager.GetTimeScale() * mulTime);
 			inLap.Batch().Add(this.m_SkyBox);
 		}
     }

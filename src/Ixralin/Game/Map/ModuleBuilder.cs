@@ -58,54 +58,54 @@ namespace Ixralin.Game.Map
             miniMap.SetSize(MINI_SIZE);
             miniMap.SetPos(MINI_POS);
 
-            var g = new List<ModuleBase>();
+            var result = new List<ModuleBase>();
             // The compass map is drawn into a 128x128 target and the event strip into 800x32; both
             // are drawn early here and shown later by the 2D map modules.
             var compasCreator = new RenderMapCreator(m_Device.Graphics(), 128, 128);
             var eventCreator = new RenderMapCreator(m_Device.Graphics(), 800, 32);
-            g.Add(new BeginProfilerModule(profiler,"3D"));
-            g.Add(new CompasSpriteCreator(m_Device,m_Hitter,m_Item,m_Soldier,m_Compas,compasCreator));
+            result.Add(new BeginProfilerModule(profiler,"3D"));
+            result.Add(new CompasSpriteCreator(m_Device,m_Hitter,m_Item,m_Soldier,m_Compas,compasCreator));
             // Event sprites are drawn with clamped sampling, then wrapping is restored before the
             // 3D scene.
-            g.Add(new ChangeSamplerStateModule(SamplerState.LinearClamp, 0));
-            g.Add(new EventSpriteCreator( m_Event, eventCreator));
-            g.Add(new ChangeSamplerStateModule(SamplerState.LinearWrap, 0));
+            result.Add(new ChangeSamplerStateModule(SamplerState.LinearClamp, 0));
+            result.Add(new EventSpriteCreator( m_Event, eventCreator));
+            result.Add(new ChangeSamplerStateModule(SamplerState.LinearWrap, 0));
             // The shadow path generates the cascaded shadow maps before switching back to the back
             // buffer with a null render target and drawing the sky box.
             if (m_Device.Global().ShadowShaderFlag)
             {
-                g.Add(new ChangeBlendStateModule(BlendState.Opaque));
-                g.Add(new GenerateCSMModule(m_Device.Graphics().Device()));
-                g.Add(new RenderTargetModule(null));
-                g.Add(new Lib.Shadow.Modules.SkyBoxModule());
-                g.Add(new RenderCSMModule(m_Device.Graphics().Device()));
+                result.Add(new ChangeBlendStateModule(BlendState.Opaque));
+                result.Add(new GenerateCSMModule(m_Device.Graphics().Device()));
+                result.Add(new RenderTargetModule(null));
+                result.Add(new Lib.Shadow.Modules.SkyBoxModule());
+                result.Add(new RenderCSMModule(m_Device.Graphics().Device()));
             }
             else
             {
-                g.Add(new ChangeBlendStateModule(BlendState.Opaque));
-                g.Add(new RenderTargetModule(null));
-                g.Add(new Lib.Shadow.Modules.SkyBoxModule());
-                g.Add(new NormalRenderModule());
+                result.Add(new ChangeBlendStateModule(BlendState.Opaque));
+                result.Add(new RenderTargetModule(null));
+                result.Add(new Lib.Shadow.Modules.SkyBoxModule());
+                result.Add(new NormalRenderModule());
             }
             // The outline pass runs after the main scene and before particles and other 3D
             // batches.
             if (m_Device.Global().LineShaderFlag)
             {
-                g.Add(new LineModule());
+                result.Add(new LineModule());
             }
-            g.Add(new Module3D(m_Device.Batch().GetPerticles()));
-            g.Add(new Module3D(m_Device.Batch().GetDraw3Ds()));
-            g.Add(new Module3D(m_Device.Batch().GetLens()));
-            g.Add(new EndProfilerModule(profiler));
-            g.Add(new BeginProfilerModule(profiler, "2D"));
-            g.Add(new MapRenderModule(miniMap, compasCreator));
-            g.Add(new MapRenderModule(m_Event.GetSprite(), eventCreator));
-            g.Add(new DrawModule2D(m_Device.Profiler()));
+            result.Add(new Module3D(m_Device.Batch().GetPerticles()));
+            result.Add(new Module3D(m_Device.Batch().GetDraw3Ds()));
+            result.Add(new Module3D(m_Device.Batch().GetLens()));
+            result.Add(new EndProfilerModule(profiler));
+            result.Add(new BeginProfilerModule(profiler, "2D"));
+            result.Add(new MapRenderModule(miniMap, compasCreator));
+            result.Add(new MapRenderModule(m_Event.GetSprite(), eventCreator));
+            result.Add(new DrawModule2D(m_Device.Profiler()));
             // The cursor sprite is added after the other 2D drawing so it stays on top.
-            g.Add(new CursorSpriteModule(m_Device.Graphics(),m_Device.Mouse()));
-            g.Add(new Module2D());
-            g.Add(new EndProfilerModule(profiler));
-            return g;
+            result.Add(new CursorSpriteModule(m_Device.Graphics(),m_Device.Mouse()));
+            result.Add(new Module2D());
+            result.Add(new EndProfilerModule(profiler));
+            return result;
         }
     }
 }
