@@ -91,11 +91,11 @@ namespace Ixralin.Game.Map
 
             if (isGroundAdd)
             {
-                foreach (GroundBase g in m_GroundManager.Gets())
+                foreach (GroundBase ground in m_GroundManager.Gets())
                 {
-                    if (g.GetIsHit())
+                    if (ground.GetIsHit())
                     {
-                        ret.Add(g);
+                        ret.Add(ground);
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace Ixralin.Game.Map
         public List<MaterialBase> Materials()
         {
             List<MaterialBase> ret = new List<MaterialBase>();
-            foreach (GroundBase g in m_GroundManager.Gets())
+            foreach (GroundBase ground in m_GroundManager.Gets())
             {
             }
             ret.AddRange(m_GroundManager.Gets());
@@ -124,16 +124,16 @@ namespace Ixralin.Game.Map
         /// </summary>
         public MyPickingResult LineRayHit(Ray inRay, bool isPlanetAdd, bool isGroundAdd)
         {
-            foreach (var p in CreateTriangles(isPlanetAdd, isGroundAdd))
+            foreach (var material in CreateTriangles(isPlanetAdd, isGroundAdd))
             {
-                var tri = p.GetPickingTriangles();
+                var tri = material.GetPickingTriangles();
                 var result = tri.IntersectsRay(inRay);
                 if (result == null)
                 {
                     continue;
                 }
                 
-                return new MyPickingResult(result, p);
+                return new MyPickingResult(result, material);
             }
             return null;
         }
@@ -148,16 +148,16 @@ namespace Ixralin.Game.Map
             }
             // As with the ray test, the first material hit in list order wins, not the closest
             // point.
-            foreach (var p in CreateTriangles(isPlanetAdd, isGroundAdd))
+            foreach (var material in CreateTriangles(isPlanetAdd, isGroundAdd))
             {
-                var tri = p.GetPickingTriangles();
+                var tri = material.GetPickingTriangles();
                 var result = tri.IntersetsSegment(inStartTrans,inEndTrans);
                 if (result == null)
                 {
                     continue;
                 }
                 
-                return new MyPickingResult(result, p);
+                return new MyPickingResult(result, material);
             }
             return null;
         }

@@ -85,11 +85,11 @@ namespace Ixralin.Game.Map.Camera
 
         public Vector3 CalcResetEye()
         {
-            SoldierBase sol = m_SoldierManager.GetPlayer();
+            SoldierBase player = m_SoldierManager.GetPlayer();
 
             // The eye goes 60 units back from the player, away from the pole, and 30 units along
             // the centre-to-pole axis.
-            Vector3 addEye = Vector3.Normalize(CalcResetAt() - sol.GetTrans());
+            Vector3 addEye = Vector3.Normalize(CalcResetAt() - player.GetTrans());
             Vector3 addAt = Vector3.Normalize(CalcResetAt() - m_Planet.GetEarth().GetCenter());
 
             return m_SoldierManager.GetPlayer().GetTrans() - addEye * 60 + addAt * 30;
@@ -100,8 +100,7 @@ namespace Ixralin.Game.Map.Camera
         {
             Vector3 forcus = CalcResetEye();
             // The eye moves from its current position toward the target rather than jumping there.
-            Vector3 result = m_CameraMove.Action(m_View.GetEye(), inTime, forcus);
-            return result;
+            return m_CameraMove.Action(m_View.GetEye(), inTime, forcus);
         }
 
         // プレイヤーを追従するカメラのアイを計算する
@@ -126,8 +125,7 @@ namespace Ixralin.Game.Map.Camera
         private Vector3 CalcAt(TimeSpan inTime)
         {
             Vector3 forcus = CalcResetAt();
-            Vector3 result = m_CameraMove.Action(m_View.GetAt(), inTime, forcus);
-            return result;
+            return m_CameraMove.Action(m_View.GetAt(), inTime, forcus);
         }
 
         public Vector3 Kyoku()

@@ -29,9 +29,9 @@ namespace Ixralin.Game.Map.Ground
             m_StartModel   = inBack.FilePath;
             m_Creator = inCreator;
 
-            Triangles area = new Triangles(GetModel().GetVertexes().ToArray());
+            Triangles result = new Triangles(GetModel().GetVertexes().ToArray());
             // m_Area is the summed area of the model's triangles.
-            m_Area = area.Calc();
+            m_Area = result.Calc();
         }
 
         public override bool IsTreeAdd()

@@ -51,17 +51,17 @@ namespace Ixralin.Game.Map.Soldier
         //-------------------------------------------------------------------
         public override void Action(TimeSpan inTime, GameDevice inLap)
         {
-            SoldierBase passion = m_ArmyManager.GetPlayer();
-            Vector3? trans = passion.GetPurposeTrans();
-            if (trans != null)
+            SoldierBase player = m_ArmyManager.GetPlayer();
+            Vector3? purposeTrans = player.GetPurposeTrans();
+            if (purposeTrans != null)
             {
                 m_SphereMatrix.SetScale(SCALE);
-                m_SphereMatrix.SetTrans(trans.Value);
+                m_SphereMatrix.SetTrans(purposeTrans.Value);
 
                 // The world matrix is built relative to the earth centre so the marker sits on the
                 // sphere surface.
-                Matrix aworld = m_SphereMatrix.Create(m_Hitter.GetEarthCenter());
-                m_Model.SetWorldMatrix(aworld);
+                Matrix matrix = m_SphereMatrix.Create(m_Hitter.GetEarthCenter());
+                m_Model.SetWorldMatrix(matrix);
 
                 inLap.Batch().Add(m_Model);
             }

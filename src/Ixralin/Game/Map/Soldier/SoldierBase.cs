@@ -49,14 +49,14 @@ namespace Ixralin.Game.Map.Soldier
             m_Random = new Random();
             m_BattleTimeSpan = RandomNewTime();
             m_SoldierID = inSoldierID;
-            SoldierObjectXML inData = inInit.DB().FindSoldier(m_SoldierID);
-            m_ThisHP = inData.MaxHP;
-            m_Attack = inData.Offence;
-            m_Diffence = inData.Diffence;
-            m_IsFly = inData.IsFly;
+            SoldierObjectXML data = inInit.DB().FindSoldier(m_SoldierID);
+            m_ThisHP = data.MaxHP;
+            m_Attack = data.Offence;
+            m_Diffence = data.Diffence;
+            m_IsFly = data.IsFly;
             // Max HP is the starting HP, so every soldier is created at full health.
             m_MaxHP = m_ThisHP;
-            m_ModelPath = inData.ModelPath;
+            m_ModelPath = data.ModelPath;
             m_AnimationModel = new DrawShadowAnimation(inInit.Graphics(), m_ModelPath, ANIMATION_NAME);
 
             m_StartTrans = inTrans;

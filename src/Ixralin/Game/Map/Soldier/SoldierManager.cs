@@ -64,20 +64,20 @@ namespace Ixralin.Game.Map.Soldier
 
         public SoldierBase AddSoldier(SoldierCharacter inType, Vector3 inAbsolutePos, int inID)
         {
-            var ret = Create(inType, inAbsolutePos, inID);
-            AddChildTask(ret);
-            m_Soldiers.Add(ret);
+            var soldier = Create(inType, inAbsolutePos, inID);
+            AddChildTask(soldier);
+            m_Soldiers.Add(soldier);
             // If several soldiers share PlaySoldierID, the last one added becomes the player; if
             // none match, GetPlayer returns null.
             if (DB().GetConfig().PlaySoldierID == inID)
             {
-                m_Player = ret;
+                m_Player = soldier;
             }
 
             // Disposed soldiers leave m_Soldiers through this callback, so Gets and ToArray list
             // only live ones.
-            ret.AddDisposeEvent(OnSoldierDispose);
-            return ret;
+            soldier.AddDisposeEvent(OnSoldierDispose);
+            return soldier;
         }
 
         private void OnSoldierDispose(MaterialBase inSoldier)
