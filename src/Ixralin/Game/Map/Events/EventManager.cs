@@ -79,14 +79,14 @@ namespace Ixralin.Game.Map.Events
 			// frame.
 			ShowerAction( inTime );
 			
-			EventObjectBase obj = m_Objects.Peek();
-			if ( !(obj.GetIsLoaded()) )
+			EventObjectBase thisEvent = m_Objects.Peek();
+			if ( !thisEvent.GetIsLoaded() )
 			{
-				obj.LoadObject( inObject.Graphics() );
-				obj.SetIsLoaded( true );
+				thisEvent.LoadObject( inObject.Graphics() );
+				thisEvent.SetIsLoaded( true );
 			}
-			if ( obj.IsRest( inTime ) )
-			{	obj.Action( inTime, m_Texture, inObject );
+			if ( thisEvent.IsRest( inTime ) )
+			{	thisEvent.Action( inTime, m_Texture, inObject );
 			}
 			else
 			{	m_Objects.Dequeue();

@@ -59,9 +59,9 @@ namespace Ixralin.Game.Map.Forms
 		private List<ItemObjectBase> GetItems()
 		{
 			List<ItemObjectBase> result = new List<ItemObjectBase>();
-			foreach ( ItemObjectBase items in m_ItemManager.GetsValue() )
-			{	if ( items.GetIsEquip() && !items.IsPassive() )
-				{	result.Add( items );
+			foreach ( ItemObjectBase item in m_ItemManager.GetsValue() )
+			{	if ( item.GetIsEquip() && !item.IsPassive() )
+				{	result.Add( item );
 				}
 			}
 			return result;
@@ -81,15 +81,15 @@ namespace Ixralin.Game.Map.Forms
 			{	return items[ 0 ];
 			}
 			Finder finder = new Finder( m_ThisSelect );
-			int num = items.FindIndex( finder.IsCompare ) + add;
+			int index = items.FindIndex( finder.IsCompare ) + add;
 			// Checked before the negative case so an index past the end wraps to the first item.
-			if( !( items.Count > num ) )
-			{	num = 0;
+			if( !( items.Count > index ) )
+			{	index = 0;
 			}
-			if (  num < 0 )
-			{	num = items.Count - 1;
+			if (  index < 0 )
+			{	index = items.Count - 1;
 			}
-			return items[ num ];
+			return items[ index ];
 		}
 		public void SetSelect( ItemObjectBase inItem )
 		{

@@ -26,11 +26,11 @@ namespace Ixralin.Game.Map.Shop
 		/* Method:Add 商店を追加する*/
 		public void Add(ShopInMapXML inXML)
 		{
-			var obj = new ShopObject(this.Init(), m_Creator, inXML);
+			var shop = new ShopObject(this.Init(), m_Creator, inXML);
 			// Each shop is registered as a child task before it is added to the list that Gets
 			// returns.
-			AddChildTask(obj);
-			m_Shops.Add(obj);
+			AddChildTask(shop);
+			m_Shops.Add(shop);
 		}
 
 		/* Methdo:Gets shopリストを取得する */

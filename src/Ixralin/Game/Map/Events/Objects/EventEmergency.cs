@@ -54,13 +54,13 @@ namespace Ixralin.Game.Map.Events.Objects
         {
             // Vector from the player to the fire position. It is zero when the player stands on
             // it.
-            Vector3 plus = m_Trans - m_SoldierManager.GetPlayer().GetTrans();
+            Vector3 dir = m_Trans - m_SoldierManager.GetPlayer().GetTrans();
             // Normalizing a zero vector gives NaN components, so null is returned instead.
-            if (plus == Vector3.Zero)
+            if (dir == Vector3.Zero)
             {
                 return null;
             }
-            return Vector3.Normalize(plus);
+            return Vector3.Normalize(dir);
         }
 
         private string MyString()

@@ -37,10 +37,10 @@ namespace Ixralin.Game.Map.Events.States
         {
             // Time accumulates across calls and is never reset here.
             m_ThisTime += inTime;
-            float lib = TimeSpanHelper.CalcAmaount(m_ThisTime, INTERVAL);
+            float amount = TimeSpanHelper.CalcAmaount(m_ThisTime, INTERVAL);
             // Maps the amount onto a vertical offset: 0 gives 0, 0.5 gives -0.5, 1 gives -1.
-            float start = MathHelper.Lerp(0, -1, lib);
-            inSprite.SetTextureRect(new FloatRectangle(new Vector2(0, start), SIZE));
+            float y = MathHelper.Lerp(0, -1, amount);
+            inSprite.SetTextureRect(new FloatRectangle(new Vector2(0, y), SIZE));
 
             if (m_Checker.Action(inTime))
             {

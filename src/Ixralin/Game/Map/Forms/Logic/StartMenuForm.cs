@@ -62,8 +62,8 @@ namespace Ixralin.Game.Map.Forms.Logic
             {
                 // If the cost is more than the current genki, nothing is spent and the item is not
                 // used; a cost equal to the balance is allowed and leaves 0.
-                int i = inGenki.GetGenki();
-                if ((i - m_Cost) < 0)
+                int genki = inGenki.GetGenki();
+                if ((genki - m_Cost) < 0)
                 {
                     return;
                 }
@@ -146,17 +146,17 @@ namespace Ixralin.Game.Map.Forms.Logic
             Controls.Add(m_ItemList);
 
             m_ItemList.Clear();
-            MyIconButton but;
+            MyIconButton button;
             // Only equipped, non-passive items get buttons; the currently selected item also gets
             // focus.
             foreach (ItemObjectBase item in m_ItemManager.GetsValue())
             {
                 if (item.GetIsEquip() && !item.IsPassive())
                 {
-                    but = AddItem(item);
+                    button = AddItem(item);
                     if (item == inSelecter.GetSelect())
                     {
-                        SetFocus(but);
+                        SetFocus(button);
                     }
                 }
             }
@@ -180,14 +180,14 @@ namespace Ixralin.Game.Map.Forms.Logic
         private MyIconButton AddItem(ItemObjectBase inItem)
         {
             DrawSprite sprite = m_Device.DB().CreateSprite(inItem.GetSpriteID());
-            MyIconButton but = new MyIconButton(m_Device.Graphics(), m_Logic, sprite, inItem, inItem.GetCost());
-            m_ItemList.Add(but);
+            MyIconButton button = new MyIconButton(m_Device.Graphics(), m_Logic, sprite, inItem, inItem.GetCost());
+            m_ItemList.Add(button);
 
             // The whole list is sorted after every add, so item type decides the order on screen,
             // not the order the manager returns items.
             m_ItemList.Sort(IsCompare);
             
-            return but;
+            return button;
         }
 
         private void OnDispose(Form inControl, DialogResult inResult)

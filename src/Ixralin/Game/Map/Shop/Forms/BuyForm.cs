@@ -67,8 +67,8 @@ namespace Ixralin.Game.Map.Shop.Forms {
 				DrawSprite icon;
 				iXML = m_DB.FindItem(i.GetItemID());
 				icon = m_DB.CreateSprite(iXML.m_SpriteID);
-				var e = new MyItem(m_Device.Graphics(), m_ItemMr, icon, iXML.m_Name, i.GetCost(), i.GetItemID());
-				m_IconView.Add(e);
+				var row = new MyItem(m_Device.Graphics(), m_ItemMr, icon, iXML.m_Name, i.GetCost(), i.GetItemID());
+				m_IconView.Add(row);
 			}
 		}
 		/// <summary>
@@ -158,10 +158,10 @@ namespace Ixralin.Game.Map.Shop.Forms {
 			/// without checking or spending gold here.
 			/// </summary>
 			private void OnLeftClick(ControlBase inControl, ControlEvent inEvent) {
-				var f = (BuyForm)FindForm();
+				var form = (BuyForm)FindForm();
 				m_ItemManager.AddHaveItem(m_ItemID);
 				// Must come after AddHaveItem so the rebuilt list excludes the item just added.
-				f.UpdateIcons();
+				form.UpdateIcons();
 			}
 		}
 

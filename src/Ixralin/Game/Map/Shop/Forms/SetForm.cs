@@ -34,12 +34,12 @@ namespace Ixralin.Game.Map.Shop.Forms
             m_IconView.SetPos(ICON_LIST_POS);
             this.Controls.Add(m_IconView);
 
-            foreach (var soldier in inItemMr.GetsValue())
+            foreach (var item in inItemMr.GetsValue())
             {
-                var sprite = inDevice.DB().CreateSprite(soldier.GetSpriteID());
-                var ob = new MyIcon(inDevice, sprite, soldier);
-                ob.GetLeftClickEvents().Add(OnLeftClick);
-                m_IconView.Add(ob);
+                var sprite = inDevice.DB().CreateSprite(item.GetSpriteID());
+                var icon = new MyIcon(inDevice, sprite, item);
+                icon.GetLeftClickEvents().Add(OnLeftClick);
+                m_IconView.Add(icon);
             }
 
             m_OKButton = new Button(inDevice.Graphics());

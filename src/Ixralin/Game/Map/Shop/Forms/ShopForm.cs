@@ -58,8 +58,8 @@ namespace Ixralin.Game.Map.Shop.Forms
         /// </summary>
         protected void OnSetClick(ControlBase inControl, ControlEvent inEvent)
         {
-            SetForm item = new SetForm(m_Init, m_ItemMr);
-            item.ShowDialog();
+            SetForm setForm = new SetForm(m_Init, m_ItemMr);
+            setForm.ShowDialog();
         }
 
         /// <summary>
