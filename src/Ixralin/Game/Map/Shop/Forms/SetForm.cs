@@ -86,7 +86,7 @@ namespace Ixralin.Game.Map.Shop.Forms
             }
             
             // At most ten items may be equipped; an eleventh click is ignored.
-            if(10 <= CalcEquipCount())
+            if(ItemManager.MAX_HAVE_ITEM <= CalcEquipCount())
             {
                 return ;
             }
