@@ -142,8 +142,8 @@ namespace Ixralin.Game.Map.Task
             Vector3 cameraUp = inObject.Graphics().GetCameraView().GetUp();
             // The sideways axis is the cross product of the view direction and the camera's up
             // vector.
-            Vector3 x = Vector3.Cross(cameraToTarget, cameraUp);
-            Vector3 calcGravity = IKOrg.CalcDelGravity(m_Soldier.GetPlayer().GetTrans(), x, m_Soldier.GetPlayer().GetNormal());
+            Vector3 cross = Vector3.Cross(cameraToTarget, cameraUp);
+            Vector3 calcGravity = IKOrg.CalcDelGravity(m_Soldier.GetPlayer().GetTrans(), cross, m_Soldier.GetPlayer().GetNormal());
             return calcGravity * PosX(inObject);
         }
 
@@ -171,9 +171,9 @@ namespace Ixralin.Game.Map.Task
             Vector3 oldPos = m_Hitter.GroundHit(true, true, m_Camera.CalcResetAt()).GetHitTrans();
             Vector3 newPos = m_Hitter.GroundHit(true, true, inNewPos).GetHitTrans();
 
-            float dis = Vector3.Distance(newPos, oldPos);
+            float distance = Vector3.Distance(newPos, oldPos);
             // Movement is allowed only when the two ground hits are at least 5 units apart.
-            return dis >= 5f;
+            return distance >= 5f;
         }
 
         //-------------------------------------------------------------------

@@ -54,20 +54,20 @@ namespace Ixralin.Game.Map.Events.Objects
         /// </summary>
         private static string CreateString(int inAdd, int inSum)
         {
-            StringBuilder b = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
 
-            b.Append(inSum.ToString("###0"));
-            b.Append("(");
+            builder.Append(inSum.ToString("###0"));
+            builder.Append("(");
             if (0 <= inAdd)
             {
-                b.Append(inAdd.ToString("+###0"));
+                builder.Append(inAdd.ToString("+###0"));
             }
             else
             {
-                b.Append(inAdd.ToString("###0"));
+                builder.Append(inAdd.ToString("###0"));
             }
-            b.Append(")");
-            return b.ToString();
+            builder.Append(")");
+            return builder.ToString();
         }
 
         /// <summary>

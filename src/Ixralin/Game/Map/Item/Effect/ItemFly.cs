@@ -26,9 +26,9 @@ namespace Ixralin.Game.Map.Item.Effect
         /// </summary>
         private bool CanOnGround()
         {
-            SoldierBase p = m_Army.GetPlayer();
-            p.SetIsFly(false);
-            MyPickingResult result = m_Hitter.GroundHit(p.IsFly(), true, p.GetTrans());
+            SoldierBase soldier = m_Army.GetPlayer();
+            soldier.SetIsFly(false);
+            MyPickingResult result = m_Hitter.GroundHit(soldier.IsFly(), true, soldier.GetTrans());
             if (result == null)
             {
                 return false;
