@@ -22,7 +22,7 @@ namespace Callabex
         GlobalFile Global();
         MyLogger Logger();
 
-        Ralbetro.Xna.JoyStick.XInputManager XInput();
+        XInputManager XInput();
         KeyboardManager Keyboard();
         MouseManager Mouse();
         SoundManager Sound();

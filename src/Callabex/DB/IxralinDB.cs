@@ -28,7 +28,7 @@ namespace Callabex.DB
         SceneXMLManager m_SceneManager;
         WrapConfigXML m_Wrap;
         BuildXMLManager m_BuildManager;
-        protected Ralbetro.Xna.Graphics.GraphicsManager m_GraphicsMr;
+        protected GraphicsManager m_GraphicsMr;
 
         public T Load<T>(string inFilePath)
         {
@@ -47,12 +47,12 @@ namespace Callabex.DB
 
 
 
-        public override List<Ralbetro.Xna.Asset.SpriteObjectXML> GetSprites()
+        public override List<SpriteObjectXML> GetSprites()
         {
             return m_SpriteManager.ToOrgData();
         }
 
-        public override List<Callabex.Lib.Asset.Map.MapObjectXML> GetMaps()
+        public override List<MapObjectXML> GetMaps()
         {
             return m_MapManager.ToOrgData();
         }
@@ -65,12 +65,12 @@ namespace Callabex.DB
             return (WrapConfigXML)m_Wrap.Clone();
         }
 
-        public override List<Callabex.Lib.Asset.Soldier.SoldierObjectXML> GetSoldiers()
+        public override List<SoldierObjectXML> GetSoldiers()
         {
             return m_SoldierManager.ToOrgData();
         }
 
-        public override List<GameLib.Asset.Item.ItemObjectXML> GetItems()
+        public override List<ItemObjectXML> GetItems()
         {
             return m_ItemManager.ToOrgData();
         }
@@ -83,7 +83,7 @@ namespace Callabex.DB
             throw new NotSupportedException();
         }
 
-        public override Ralbetro.Xna.Asset.SpriteObjectXML FindSprite(int inID)
+        public override SpriteObjectXML FindSprite(int inID)
         {
             return m_SpriteManager.Find(inID);
         }
@@ -93,27 +93,27 @@ namespace Callabex.DB
             return m_SceneManager.Find(inID);
         }
 
-        public override Callabex.Lib.Asset.Map.MapObjectXML FindMap(int inID)
+        public override MapObjectXML FindMap(int inID)
         {
             return m_MapManager.Find(inID);
         }
 
-        public override Callabex.Lib.Asset.Build.BuildObjectXML FindBuild(int inID)
+        public override BuildObjectXML FindBuild(int inID)
         {
             return m_BuildManager.Find(inID);
         }
 
-        public override List<Callabex.Lib.Asset.Build.BuildObjectXML> GetBuilds()
+        public override List<BuildObjectXML> GetBuilds()
         {
             return m_BuildManager.Gets();
         }
 
-        public override GameLib.Asset.Item.ItemObjectXML FindItem(int inID)
+        public override ItemObjectXML FindItem(int inID)
         {
             return m_ItemManager.Find(inID);
         }
 
-        public override Callabex.Lib.Asset.Soldier.SoldierObjectXML FindSoldier(int inID)
+        public override SoldierObjectXML FindSoldier(int inID)
         {
             return m_SoldierManager.Find(inID);
         }
@@ -121,7 +121,7 @@ namespace Callabex.DB
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public IxralinDB(Ralbetro.Xna.Graphics.GraphicsManager inGraphics)
+        public IxralinDB(GraphicsManager inGraphics)
         {
             m_GraphicsMr = inGraphics;
             

@@ -37,7 +37,7 @@ namespace Callabex.Game
         private CameraProj3D m_Proj;
         private GroundHitter m_Hitter;
         private Compas m_Compas;
-        private Ralbetro.Xna.Graphics.CameraView.CameraViewBasic m_ViewBasic;
+        private CameraViewBasic m_ViewBasic;
         private ItemManager m_ItemManager;
         private SoldierManager m_SoldierManager;
         private DrawString m_DrawString;
@@ -119,7 +119,7 @@ namespace Callabex.Game
             Vector3 l_Pos = m_Compas.GetTrans();
             return m_Hitter.CalcAddPos(l_Pos, OFFSET);
         }
-        protected override void Create(Ralbetro.Xna.Graphics.GraphicsManager graphicMr, GraphicsBatchBase inData)
+        protected override void Create(GraphicsManager graphicMr, GraphicsBatchBase inData)
         {
             // Nothing is drawn unless the compass item is held; this returns before the camera is
             // swapped, so no restore is needed.

@@ -17,7 +17,7 @@ namespace Callabex.Title {
     private const string SKIN = "Skin/";
 
     private Forms.TitleForm m_TitleForm;
-    private Ralbetro.Xna.Framework.XnaForms.FormManager m_FormManager;
+    private FormManager m_FormManager;
     private Ralbetro.Xna.Graphics.Batch.GraphicsBatchBase m_ShadowManager;
     private TitleTaskManager m_TaskManager;
     private TitleDevice m_Device;
@@ -87,7 +87,7 @@ namespace Callabex.Title {
     /// <summary>
     /// フォームマネージャー
     /// </summary>
-    public Ralbetro.Xna.Framework.XnaForms.FormManager GetFormManager() {
+    public FormManager GetFormManager() {
       return m_FormManager;
     }
 

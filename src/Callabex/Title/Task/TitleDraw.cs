@@ -64,13 +64,13 @@ namespace Callabex.Title.Task
         /// <summary>
         /// Returns a fixed 256 by 256 size; the graphics argument is not used.
         /// </summary>
-        static Vector2 CalcBackTextureSize(Ralbetro.Xna.Graphics.GraphicsManager inXnaManager)
+        static Vector2 CalcBackTextureSize(GraphicsManager inXnaManager)
         {
             float x = 256;
             float y = 256;
             return new Vector2(x, y);
         }
-        static Vector2 CalcStringTextureSize(Ralbetro.Xna.Graphics.GraphicsManager inXnaManager)
+        static Vector2 CalcStringTextureSize(GraphicsManager inXnaManager)
         {
             float x = 256;
             float y = 256;

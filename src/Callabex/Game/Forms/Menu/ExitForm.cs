@@ -52,7 +52,7 @@ namespace Callabex.Game.Forms.Menu
         /// </summary>
         private Label m_ConfirmLabel;
 
-        private Callabex.Game.GameDevice m_Device;
+        private GameDevice m_Device;
         /// <summary>
         /// コンストラクタ
         /// </summary>
