@@ -30,8 +30,8 @@ namespace Ixralin
 
         private RadioButtons m_LogicModes;
         private RadioButtons m_WindowModes;
-        private Ralbetro.Xna.Framework.XnaForms.Controls.CheckBox m_EdgeBox;
-        private Ralbetro.Xna.Framework.XnaForms.Controls.CheckBox m_ShadowBox;
+        private CheckBox m_EdgeBox;
+        private CheckBox m_ShadowBox;
         private IOptionDevice m_Device;
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace Ixralin.Game
             ItemManager inItem,
             SoldierManager inSoldier,
             Compas inCompas,
-            Ralbetro.Xna.Graphics.MapCreator.RenderMapCreator inMiniMap) : base(inMiniMap)
+            RenderMapCreator inMiniMap) : base(inMiniMap)
         {
             m_Compas = inCompas;
             m_Proj = new CameraProj3D();
@@ -82,7 +82,7 @@ namespace Ixralin.Game
             m_ItemManager = inItem;
             m_SoldierManager = inSoldier;
 
-            m_DrawString = new Ralbetro.Xna.Graphics.Model2Ds.DrawString(inDevice.Graphics(), "Font/Small");
+            m_DrawString = new DrawString(inDevice.Graphics(), "Font/Small");
 
             SetClearColor(new Color(0, 0, 0, 0));
         }

@@ -55,7 +55,7 @@ namespace Ixralin.Game
             return m_Profiler;
         }
 
-        public Ixralin.DB.IxralinDB DB()
+        public IxralinDB DB()
         {
             return m_DB;
         }

@@ -18,9 +18,9 @@ namespace Ixralin.Title
 	{
 		private GraphicsBatchBase m_Batch;
 		private TitleTaskManager m_TaskManager;
-		private Ixralin.DB.IxralinDB m_DB;
+		private IxralinDB m_DB;
 		private IxralinDevice m_Device;
-		private Ralbetro.Xna.Framework.XnaForms.FormManager m_FormManager;
+		private FormManager m_FormManager;
 		/// <summary>
 		/// The arguments are stored as given, with no null checks.
 		/// </summary>

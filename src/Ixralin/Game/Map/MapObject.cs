@@ -43,31 +43,31 @@ namespace Ixralin.Game.Map
 {
     public class MapObject:GameTaskObject
     {
-		private Ixralin.Game.Map.Planet.PlanetManager m_Planet;
-		private Ixralin.Game.Map.Item.ItemManager m_Item;
+		private PlanetManager m_Planet;
+		private ItemManager m_Item;
 		private DrawSkyBox m_SkyBox;
 		private GroundHitter m_Hitter;
-		private Ixralin.Game.Map.Camera.CameraManager m_Camera;
+		private CameraManager m_Camera;
 		private TimeManager m_TimeManager;
-		private Ixralin.Game.Map.Ground.GroundManager m_Groud;
-		private Ixralin.Game.Map.Genki.GoldManager m_GenkiManager;
-		private Ixralin.Game.Map.Shop.ShopManager m_ShopManager;
+		private GroundManager m_Groud;
+		private GoldManager m_GenkiManager;
+		private ShopManager m_ShopManager;
 		private Int32 m_MapID;
 		private GravityCreator m_Gravity;
-		private Ixralin.Game.Map.Soldier.SoldierManager m_Soldier;
-		private Ixralin.Game.Map.Weather.WetherManager m_Weather;
+		private SoldierManager m_Soldier;
+		private WetherManager m_Weather;
 		private Ixralin.Game.ActionListener m_Listener;
-		private Ixralin.Game.Map.Tree.TreeManager m_Tree;
+		private TreeManager m_Tree;
 		private GameTaskManager m_Task;
-		private Ixralin.Game.Map.Planet.Compas m_Compas;
-		private Ixralin.Game.Map.Events.EventManager m_Event;
+		private Compas m_Compas;
+		private EventManager m_Event;
 		private const string SKIN = "Skin/";
 
 		/// <summary>
 		/// Builds the whole map: managers first, then data from the map record, then per-frame
 		/// tasks and the desktop form for the current logic mode.
 		/// </summary>
-		public MapObject(Ixralin.Game.GameDevice inDevice, Int32 inMapID, Ixralin.Game.ActionListener inListener, GameTaskManager inTask) : base(inDevice, (int)GamePriority.MAP_OBJECT)
+		public MapObject(GameDevice inDevice, Int32 inMapID, Ixralin.Game.ActionListener inListener, GameTaskManager inTask) : base(inDevice, (int)GamePriority.MAP_OBJECT)
 		{
 			this.m_MapID = inMapID;
 			this.m_Listener = inListener;
@@ -78,20 +78,20 @@ namespace Ixralin.Game.Map
 			// so they see the same events.
 			WeatherEventManager wethers = new WeatherEventManager();
 			this.m_Gravity = new GravityCreator();
-			this.m_Planet = new Ixralin.Game.Map.Planet.PlanetManager(inDevice, this.m_Gravity);
-			this.m_Groud = new Ixralin.Game.Map.Ground.GroundManager(inDevice, wethers, this.m_Gravity);
+			this.m_Planet = new PlanetManager(inDevice, this.m_Gravity);
+			this.m_Groud = new GroundManager(inDevice, wethers, this.m_Gravity);
 			// The hitter needs gravity, ground and planets, so it is created after them and before
 			// every manager that takes it.
 			this.m_Hitter = new GroundHitter(this.m_Gravity, this.m_Groud, this.m_Planet);
-			this.m_Tree = new Ixralin.Game.Map.Tree.TreeManager(inDevice, this.m_Hitter);
+			this.m_Tree = new TreeManager(inDevice, this.m_Hitter);
 			this.m_TimeManager = new TimeManager(inDevice);
-			this.m_GenkiManager = new Ixralin.Game.Map.Genki.GoldManager(inDevice);
-			this.m_Soldier = new Ixralin.Game.Map.Soldier.SoldierManager(inDevice, this.m_Hitter);
-			this.m_ShopManager = new Ixralin.Game.Map.Shop.ShopManager(inDevice, this.m_Hitter);
-			this.m_Weather = new Ixralin.Game.Map.Weather.WetherManager(this.m_Planet, this.m_Hitter, wethers);
-			this.m_Camera = new Ixralin.Game.Map.Camera.CameraManager(inDevice, this.m_Soldier, this.m_Planet, this.m_Gravity);
-			this.m_Item = new Ixralin.Game.Map.Item.ItemManager(inDevice, this.m_Soldier, this.m_Hitter, this.m_Weather, m_Tree, m_Camera);
-			this.m_Event = new Ixralin.Game.Map.Events.EventManager(inDevice);
+			this.m_GenkiManager = new GoldManager(inDevice);
+			this.m_Soldier = new SoldierManager(inDevice, this.m_Hitter);
+			this.m_ShopManager = new ShopManager(inDevice, this.m_Hitter);
+			this.m_Weather = new WetherManager(this.m_Planet, this.m_Hitter, wethers);
+			this.m_Camera = new CameraManager(inDevice, this.m_Soldier, this.m_Planet, this.m_Gravity);
+			this.m_Item = new ItemManager(inDevice, this.m_Soldier, this.m_Hitter, this.m_Weather, m_Tree, m_Camera);
+			this.m_Event = new EventManager(inDevice);
 			
 			// Managers are registered as child tasks before the map record fills them.
 			base.AddChildTask(this.m_Soldier);
@@ -171,7 +171,7 @@ namespace Ixralin.Game.Map
 			{
 				base.AddChildTask(new PlayerMoveTask(this.m_Soldier, this.m_Hitter, this.m_Planet, this.m_Camera, inDevice));
 				
-				LogicDesktopForm form = new Ixralin.Game.Map.Forms.Logic.LogicDesktopForm(inDevice, moduleBuilder, this.m_Item);
+				LogicDesktopForm form = new LogicDesktopForm(inDevice, moduleBuilder, this.m_Item);
 				inDevice.Form().ShowDesktopForm(form);
 			}
 			else
@@ -181,12 +181,12 @@ namespace Ixralin.Game.Map
 				MenuForm menuForm = new MenuForm(inDevice.Graphics(), inDevice.Form());
 				menuForm.AddLineUp("タイトルへ", new GotoTitleForm(inDevice));
 				menuForm.AddLineUp("はじめから", new ReloadForm(inDevice, this.m_Listener));
-				menuForm.AddLineUp("ゲーム終了", new Ixralin.Game.Forms.Menu.ExitForm(inDevice, this.m_Listener));
+				menuForm.AddLineUp("ゲーム終了", new ExitForm(inDevice, this.m_Listener));
 				AdminForm adminForm = new AdminForm(inDevice.Graphics(), inDevice.Form());
 				adminForm.AddLineup("コマンド", new CommandForm(inDevice, inDevice.Form(), this.m_Task));
 				adminForm.AddLineup("オプション", new AdminOptionForm(inDevice.Graphics()));
 				adminForm.AddLineup("Shop", new ShopForm(inDevice, this.m_Item, new System.Collections.Generic.List<ShopItem>()));
-				Ixralin.Game.Forms.DirectDesktopForm desktopForm = new Ixralin.Game.Forms.DirectDesktopForm(inDevice, this.m_GenkiManager, this.m_Item, this.m_TimeManager, inDevice.DB(), adminForm, menuForm, inDevice.Form());
+				DirectDesktopForm desktopForm = new DirectDesktopForm(inDevice, this.m_GenkiManager, this.m_Item, this.m_TimeManager, inDevice.DB(), adminForm, menuForm, inDevice.Form());
 				inDevice.Form().ShowDesktopForm(desktopForm);
 			}
 
@@ -201,7 +201,7 @@ namespace Ixralin.Game.Map
 			inDevice.Graphics().SetCameraView(this.m_Camera.GetCameraView());
 		}
 
-		public override void Action(TimeSpan inTime, Ixralin.Game.GameDevice inLap)
+		public override void Action(TimeSpan inTime, GameDevice inLap)
 		{
 			Single mulTime = 1f;
 			// While a window is shown the time scale is multiplied by 0, pausing scaled tasks;

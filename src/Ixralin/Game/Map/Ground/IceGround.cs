@@ -17,7 +17,7 @@ namespace Ixralin.Game.Map.Ground {
 	public class IceGround : GroundBase {
 		public IceGround(GameDevice inInit, GravityCreator inCreator, BackGroundInMapXML inBack) : base(inInit, inCreator, inBack) {
 		}
-		public override void Action(System.TimeSpan inTime, Ixralin.Game.GameDevice inLap) {
+		public override void Action(System.TimeSpan inTime, GameDevice inLap) {
 			base.Action(inTime, inLap);
 		}
 		public override void OnFire() {

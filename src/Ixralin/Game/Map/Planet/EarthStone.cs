@@ -24,7 +24,7 @@ namespace Ixralin.Game.Map.Planet {
 			m_Sphere.SetTrans(inTrans);
 
 		}
-		public override void Action(System.TimeSpan inTime, Ixralin.Game.GameDevice inObject) {
+		public override void Action(System.TimeSpan inTime, GameDevice inObject) {
 			base.Action(inTime, inObject);
 			// Scale is set again every frame before building the matrix, so the stone is always
 			// drawn at 5 times size.

@@ -11,9 +11,9 @@ namespace Ixralin.Game.Map.Task
     public class SoldierLifeDownTask:GameTaskObject
     {
 		private static TimeSpan INTERVAL = new TimeSpan(0, 0, 1);
-		private Ixralin.Game.Map.Soldier.SoldierManager m_Soldier;
+		private SoldierManager m_Soldier;
 
-        public SoldierLifeDownTask(Ixralin.Game.Map.Soldier.SoldierManager inSoldier)
+        public SoldierLifeDownTask(SoldierManager inSoldier)
             : base(inSoldier.Init(), (int)GamePriority.SOLDIER_LIFE_DOWN)
         {
             m_Soldier = inSoldier;

@@ -84,7 +84,7 @@ namespace Ixralin.Game.Map.Task
             {
                 // Only a planet hit ends the fall; any other hit object leaves the tree unmoved
                 // and goes on to the tree-to-tree test.
-                if (result.GetObject() is Ixralin.Game.Map.Planet.PlanetObjectBase)
+                if (result.GetObject() is PlanetObjectBase)
                 {
                     return true;
                 }

@@ -13,7 +13,7 @@ namespace Ixralin.Game.Army.AI.Base
     /// </summary>
     public abstract class AIBase
     {
-        private Ixralin.Game.Map.Soldier.SoldierBase m_SoldierObject;
+        private SoldierBase m_SoldierObject;
         private MyRandom m_Random;
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Ixralin.Game.Army.AI.Ignore
     /// </summary>
     public class AIStrongPurpose: AIPurposeMoveBase
     {
-        public AIStrongPurpose(Ixralin.Game.Map.Soldier.SoldierBase inArmy,
+        public AIStrongPurpose(SoldierBase inArmy,
             Vector3 inTarget):base(inArmy, inTarget)
         {
         }

@@ -35,7 +35,7 @@ namespace Ixralin.Game.Map.Forms.Logic
             this.GetKeyboardEvents().Add(OnKeyboard);
         }
 
-        private void OnKeyboard(ControlBase inControl, Ralbetro.Xna.Framework.XnaForms.Event.ControlEvent inEvent)
+        private void OnKeyboard(ControlBase inControl, ControlEvent inEvent)
         {
             if (inEvent.Keyboard().IsClick(Microsoft.Xna.Framework.Input.Keys.Escape))
             {
@@ -45,7 +45,7 @@ namespace Ixralin.Game.Map.Forms.Logic
             }
         }
 
-        private void OnJoystick(ControlBase inControl, Ralbetro.Xna.Framework.XnaForms.Event.ControlEvent inEvent)
+        private void OnJoystick(ControlBase inControl, ControlEvent inEvent)
         {
             // Pad 0 only.
             if (inEvent.Joy().IsClick(0, Ralbetro.Xna.JoyStick.XButton.Back))

@@ -229,7 +229,7 @@ namespace Ixralin.Game.Map.Forms.Logic
         /// <summary>
         /// The hit area is computed from the child controls rather than from a fixed form size.
         /// </summary>
-        public override Ralbetro.Maths.FloatRectangle GetRect()
+        public override FloatRectangle GetRect()
         {
             return Controls.CalcHitRect();
         }

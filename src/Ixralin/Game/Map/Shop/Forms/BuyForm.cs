@@ -104,7 +104,7 @@ namespace Ixralin.Game.Map.Shop.Forms {
 			private int m_Cost;
 			private Label m_CostLabel;
 			private Label m_NameLabel;
-			private Ralbetro.Xna.Framework.XnaForms.Controls.PictureBox m_IconButton;
+			private PictureBox m_IconButton;
 			private Button m_BuyButton;
 			private ItemManager m_ItemManager;
 
@@ -121,7 +121,7 @@ namespace Ixralin.Game.Map.Shop.Forms {
 				m_Cost = inCost;
 				m_ItemManager = inItemMr;
 
-				m_IconButton = new Ralbetro.Xna.Framework.XnaForms.Controls.PictureBox(inIcon);
+				m_IconButton = new PictureBox(inIcon);
 				m_IconButton.SetPos(ICON_POS);
 				m_IconButton.SetSize(IconButton.ICON_SIZE);
 				Controls.Add(m_IconButton);
