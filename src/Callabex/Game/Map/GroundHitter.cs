@@ -131,27 +131,27 @@ namespace Callabex.Game.Map
         {
             // The gravity calls below all pass straight through to the creator through its
             // IGravity interface.
-            return ( ( IGravity )m_Creator ).GetEarthCenter();
+            return m_Creator.GetEarthCenter();
         }
 
         public override Vector3 CalcAddEpsilon( Vector3 inTrans )
         {
-            return ( ( IGravity )m_Creator ).CalcAddEpsilon( inTrans );
+            return m_Creator.CalcAddEpsilon( inTrans );
         }
 
         public override Vector3 CalcAddPos( Vector3 inTrans, float val )
         {
-            return ( ( IGravity )m_Creator ).CalcAddPos( inTrans, val );
+            return m_Creator.CalcAddPos( inTrans, val );
         }
 
         public override Vector3 GetGravityDir( Vector3 inDir )
         {
-            return ( ( IGravity )m_Creator ).GetGravityDir( inDir );
+            return m_Creator.GetGravityDir( inDir );
         }
 
         public override Vector3 GetGravity( Vector3 inTrans )
         {
-            return ( ( IGravity )m_Creator ).GetGravity( inTrans );
+            return m_Creator.GetGravity( inTrans );
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace Callabex.Game.Map
         public Vector3 GetGravity( Vector3 inTrans, TimeSpan inTime )
         {
             // The scale is per millisecond, so a 16 ms frame multiplies the gravity vector by 16.
-            return ( ( IGravity )m_Creator ).GetGravity( inTrans ) * 
+            return m_Creator.GetGravity( inTrans ) * 
                 ( float )inTime.TotalMilliseconds;
         }
 
