@@ -29,8 +29,8 @@ namespace Callabex.Game.Map
             {
                 // The direction is normalised from the current position, so a target equal to the
                 // position yields a zero-length vector and NaN components.
-                Vector3 def = Vector3.Normalize(m_Purpose.Value - GetTrans());
-                m_SoldierMatrix.SetPurposeDir(def);
+                Vector3 nextDir = Vector3.Normalize(m_Purpose.Value - GetTrans());
+                m_SoldierMatrix.SetPurposeDir(nextDir);
             }
         }
         public void SetScale(Vector3 inScale)
@@ -49,13 +49,13 @@ namespace Callabex.Game.Map
             m_SoldierMatrix.SetTrans(inTrans);
             // After moving, the triangle underfoot is cached for the normal, and the ground object
             // is told this item is over it.
-            MyPickingResult grnad = m_Creator.GroundHit(true, true, inTrans);
+            MyPickingResult result = m_Creator.GroundHit(true, true, inTrans);
             // With no hit the old triangle is kept, so the normal may refer to the last ground
             // touched.
-            if (grnad != null)
+            if (result != null)
             {
-                m_OnTriangle = grnad.GetPlane();
-                grnad.GetObject().OnOver(this); 
+                m_OnTriangle = result.GetPlane();
+                result.GetObject().OnOver(this); 
             }
             UpdateWorld();
         }

@@ -57,7 +57,7 @@ namespace Callabex.Game.Map.Base
 		{
 			// The earth sphere acts as the blocker; if the line of sight meets it before the
 			// object, the object is behind the horizon.
-			BoundingSphere anBlowHole = GetHitter().GetEarthSphere();
+			BoundingSphere anEarthSphere = GetHitter().GetEarthSphere();
 
 			Vector3 anEye = Graphics().GetCameraView().GetEye();
 			Vector3 anTrans = GetTrans();
@@ -70,7 +70,7 @@ namespace Callabex.Game.Map.Base
 
 			Ray anRay = new Ray(anEye, Vector3.Normalize(anTrans - anEye)  );
 
-			float? anIntersects = anBlowHole.Intersects(anRay);
+			float? anIntersects = anEarthSphere.Intersects(anRay);
 			// No hit with the sphere means nothing blocks the view.
 			if (!anIntersects.HasValue)
 			{
