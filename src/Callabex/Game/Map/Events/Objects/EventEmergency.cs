@@ -75,14 +75,14 @@ namespace Callabex.Game.Map.Events.Objects
         
         private string MyString()
         {
-            Vector3 num = m_Trans;
-            StringBuilder name = new StringBuilder();
-            name.Append("Fired:");
-            name.Append(m_Hitter.LongtitudeString(num));
+            Vector3 center = m_Trans;
+            StringBuilder builder = new StringBuilder();
+            builder.Append("Fired:");
+            builder.Append(m_Hitter.LongtitudeString(center));
             // The text reads "Fired:" followed by the longitude and latitude strings with no
             // separator between them.
-            name.Append(m_Hitter.LantitudeString(num));
-            return name.ToString();
+            builder.Append(m_Hitter.LantitudeString(center));
+            return builder.ToString();
         }
 
 
