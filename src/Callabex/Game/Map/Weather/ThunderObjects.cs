@@ -38,42 +38,41 @@ namespace Callabex.Game.Map.Weather {
 			: base(inInit, inHitter) {
 			m_Hitter = inHitter;
 			m_Weather = inWeather;
-			VertexPositionColorTexture[] v = DrawBillboardBase.CreateVertecies(Ralbetro.Maths.FloatRectangle.BasicSprite);
-			m_Thunder = new DrawVertexBuffer3D(inInit.Graphics(), THUNDER, v);
+			VertexPositionColorTexture[] vertices = DrawBillboardBase.CreateVertecies(Ralbetro.Maths.FloatRectangle.BasicSprite);
+			m_Thunder = new DrawVertexBuffer3D(inInit.Graphics(), THUNDER, vertices);
 			m_Checker = new Ralbetro.IO.Time.TimeIntervalChecker(OVER_TIME);
 			m_IsDraw = true;
 			m_Matrix = new BillboardSphereMatrix();
 		}
 
 		private static VertexPositionColorTexture[] Transform(VertexPositionColorTexture[] inVertex, Matrix inMatrix) {
-			List<VertexPositionColorTexture> v = new List<VertexPositionColorTexture>();
+			List<VertexPositionColorTexture> vertices = new List<VertexPositionColorTexture>();
 			foreach (VertexPositionColorTexture ver in inVertex) {
-				Vector3 p = ver.Position;
-				Vector3 p2 = Vector3.Transform(ver.Position, inMatrix);
-				v.Add(new VertexPositionColorTexture(p2, ver.Color, ver.TextureCoordinate));
+				Vector3 position = Vector3.Transform(ver.Position, inMatrix);
+				vertices.Add(new VertexPositionColorTexture(position, ver.Color, ver.TextureCoordinate));
 			}
-			return v.ToArray();
+			return vertices.ToArray();
 		}
 
 		private Vector3 CalcPosition() {
-			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
+			MyPickingResult groundPos = m_Hitter.GroundHit(true, true, GetTrans());
 			// The billboard is centred halfway between the cloud and the ground hit, so it spans
 			// the whole drop.
-			return (p.GetHitTrans() + GetTrans()) / 2;
+			return (groundPos.GetHitTrans() + GetTrans()) / 2;
 		}
 
 		private Vector3 CalcSize() {
-			BoundingSphere b = m_Thunder.GetOriginBoundingSphere();
+			BoundingSphere sphere = m_Thunder.GetOriginBoundingSphere();
 			float height = CalcHeight();
 			// Same stretch rule as the tornado. Example: height 30 and radius 0.5 give a Y scale
 			// of 30; X and Z are fixed at 8.
-			float alpha = height / (2.0f * b.Radius);
-			return new Vector3(THUNDER_SCALE_X, alpha, THUNDER_SCALE_Z);
+			float scale = height / (2.0f * sphere.Radius);
+			return new Vector3(THUNDER_SCALE_X, scale, THUNDER_SCALE_Z);
 		}
 
 		private float CalcHeight() {
-			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
-			return Vector3.Distance(p.GetHitTrans(), GetTrans());
+			MyPickingResult groundPos = m_Hitter.GroundHit(true, true, GetTrans());
+			return Vector3.Distance(groundPos.GetHitTrans(), GetTrans());
 		}
 
 		/// <summary>
@@ -101,7 +100,7 @@ namespace Callabex.Game.Map.Weather {
 			base.Action(inTime, inLap);
 			m_Matrix.SetTrans(CalcPosition());
 			m_Matrix.SetScale(CalcSize());
-			m_Thunder.SetWorldMatrix(m_Matrix.Create(((IGravity)m_Hitter).GetEarthCenter(), inLap.Graphics().GetCameraView()));
+			m_Thunder.SetWorldMatrix(m_Matrix.Create(m_Hitter.GetEarthCenter(), inLap.Graphics().GetCameraView()));
 			// Every 5 seconds visibility flips, so the bolt shows for 5 s and hides for 5 s.
 			if(m_Checker.Action(inTime)){
 				if (m_IsDraw) {

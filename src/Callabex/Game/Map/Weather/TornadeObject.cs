@@ -74,13 +74,13 @@ namespace Callabex.Game.Map.Weather {
 		/// that carries it; null when none overlaps.
 		/// </summary>
 		private SoldierObject FindHitSoldier(SoldierObject inSoldierHaveTornade, SoldierManager inManager) {
-			BoundingSphere b = GetTransformedSphere();
-			foreach (SoldierObject s in inManager.Gets(true)) {
-				if (inSoldierHaveTornade == s) {
+			BoundingSphere sphere = GetTransformedSphere();
+			foreach (SoldierObject soldier in inManager.Gets(true)) {
+				if (inSoldierHaveTornade == soldier) {
 					continue;
 				}
-				if (s.GetTransformedSphere().Intersects(b)) {
-					return s;
+				if (soldier.GetTransformedSphere().Intersects(sphere)) {
+					return soldier;
 				}
 			}
 			return null;
@@ -91,10 +91,10 @@ namespace Callabex.Game.Map.Weather {
 		/// here.
 		/// </summary>
 		private BuildObjectBase FindHitBuild(SoldierObject inSoldierHaveTornade, BuildManager inManager) {
-			BoundingSphere b = GetTransformedSphere();
-			foreach (BuildObjectBase s in inManager.Gets()) {
-				if (s.GetTransformedSphere().Intersects(b)) {
-					return s;
+			BoundingSphere sphere = GetTransformedSphere();
+			foreach (BuildObjectBase build in inManager.Gets()) {
+				if (build.GetTransformedSphere().Intersects(sphere)) {
+					return build;
 				}
 			}
 			return null;
@@ -102,26 +102,26 @@ namespace Callabex.Game.Map.Weather {
 
 		private ItemObjectBase SoldierAction(TimeSpan inTime, SoldierObject inSoldier, SoldierManager inSoldierManager) {
 
-			SoldierObject s = FindHitSoldier(inSoldier, inSoldierManager);
-			if (s != null) {
-				IModel3D d = s.GetModel();
-				inSoldier.AddAbsorbing(d, s.GetTrans(), 0);
+			SoldierObject soldier = FindHitSoldier(inSoldier, inSoldierManager);
+			if (soldier != null) {
+				IModel3D model = soldier.GetModel();
+				inSoldier.AddAbsorbing(model, soldier.GetTrans(), 0);
 				// The soldier is disposed before its ID is read for the item, so GetSoldierID must
 				// still work on a disposed object.
-				s.Dispose();
-				return inSoldier.Item().AddHumanItem (s.GetSoldierID());
+				soldier.Dispose();
+				return inSoldier.Item().AddHumanItem (soldier.GetSoldierID());
 			}
 			return null;
 		}
 
 		private ItemObjectBase BuildAction(TimeSpan inTime, SoldierObject inSoldier, BuildManager inBuildManager) {
-			BuildObjectBase b = FindHitBuild(inSoldier, inBuildManager);
-			if (b != null) {
-				IModel3D d = b.GetModel();
-				inSoldier.AddAbsorbing(d, b.GetTrans(), b.GetYRotation());
-				b.Dispose();
+			BuildObjectBase build = FindHitBuild(inSoldier, inBuildManager);
+			if (build != null) {
+				IModel3D model = build.GetModel();
+				inSoldier.AddAbsorbing(model, build.GetTrans(), build.GetYRotation());
+				build.Dispose();
 				// As with soldiers, the build ID is read after Dispose.
-				return inSoldier.Item().AddBuildtem(b.GetBuildID());
+				return inSoldier.Item().AddBuildtem(build.GetBuildID());
 			}
 			return null;
 
@@ -142,28 +142,28 @@ namespace Callabex.Game.Map.Weather {
 			}
 			// Priority is soldier, then building, then ground material; at most one item is
 			// collected per tick.
-			ItemObjectBase i = SoldierAction(inTime, inSoldier, inSoldierManager);
-			if (i != null) {
-				return i;
+			ItemObjectBase item = SoldierAction(inTime, inSoldier, inSoldierManager);
+			if (item != null) {
+				return item;
 			}
-			i = BuildAction(inTime, inSoldier, inBuildManager);
-			if (i != null) {
-				return i;
+			item = BuildAction(inTime, inSoldier, inBuildManager);
+			if (item != null) {
+				return item;
 			}
 
 			// m_IsOcean comes from the previous Action call, so the pickup follows the surface
 			// seen on the last frame.
-			MyPickingResult m = m_Hitter.GroundHit(true, true, GetTrans());
+			MyPickingResult groundPos = m_Hitter.GroundHit(true, true, GetTrans());
 			if (m_IsOcean) {
-				IDraw3D d = new DrawConsraineBillboard(m_RainVertex);
-				inSoldier.AddAbsorbing(d, m.GetHitTrans(), 0);
+				IDraw3D model = new DrawConsraineBillboard(m_RainVertex);
+				inSoldier.AddAbsorbing(model, groundPos.GetHitTrans(), 0);
 				// Over sea the tornado collects rain (object ID 1); over land it collects a stone
 				// (object ID 10).
 				return inSoldier.Item().AddObject (RAIN_OBJECT);
 			} else {
 				//雨以外だったら
-				IModel3D d = new DrawShadowStatic(Graphics(), "StaticModel/Object/Stone2");
-				inSoldier.AddAbsorbing(d, m.GetHitTrans(), 0);
+				IModel3D model = new DrawShadowStatic(Graphics(), "StaticModel/Object/Stone2");
+				inSoldier.AddAbsorbing(model, groundPos.GetHitTrans(), 0);
 				return inSoldier.Item().AddObject (STONE_OBJECT);
 			}
 		}
@@ -180,10 +180,10 @@ namespace Callabex.Game.Map.Weather {
 		/// height 20 and radius 5 give a Y scale of 20 / 10 = 2, while X and Z stay at 0.5.
 		/// </summary>
 		private Vector3 CalcSize() {
-			BoundingSphere b = m_TornadeGround.GetOriginBoundingSphere();
+			BoundingSphere sphere = m_TornadeGround.GetOriginBoundingSphere();
 			float height = CalcHeight();
-			float alpha = height / (2.0f * b.Radius);
-			return new Vector3(0.5f, alpha, 0.5f);
+			float size = height / (2.0f * sphere.Radius);
+			return new Vector3(0.5f, size, 0.5f);
 		}
 
 		/// <summary>
@@ -195,8 +195,8 @@ namespace Callabex.Game.Map.Weather {
 		}
 
 		private float CalcHeight() {
-			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
-			return Vector3.Distance(p.GetHitTrans(), GetTrans());
+			MyPickingResult groundPos = m_Hitter.GroundHit(true, true, GetTrans());
+			return Vector3.Distance(groundPos.GetHitTrans(), GetTrans());
 		}
 
 		private float CalcTimeSpan(TimeSpan inTime) {
@@ -222,31 +222,31 @@ namespace Callabex.Game.Map.Weather {
 			base.Action(inTime, inLap);
 
 			
-			MyPickingResult p = m_Hitter.GroundHit(true, true, GetTrans());
+			MyPickingResult hitTrans = m_Hitter.GroundHit(true, true, GetTrans());
 			// With no ground hit, nothing is drawn and no weather event is raised this frame.
-			if (p == null) {
+			if (hitTrans == null) {
 				return;
 			}
 
-			m_SphereMatrix.SetTrans(p.GetHitTrans());
+			m_SphereMatrix.SetTrans(hitTrans.GetHitTrans());
 			m_SphereMatrix.SetScale(CalcSize());
 			m_SphereMatrix.SetYRotation(CalcTimeSpan(inTime));
 
-			Matrix m = m_SphereMatrix.Create(GetNormal());
+			Matrix mat = m_SphereMatrix.Create(GetNormal());
 
 			// The surface under the tornado picks both the drawn model and the ocean flag that
 			// PlayerTask reads.
-			if (!p.GetObject().OverGround()) {
+			if (!hitTrans.GetObject().OverGround()) {
 				//海エリアだったら
 				m_IsOcean = true;
 				m_ThisModel = m_TornadeOcean;
-				m_TornadeOcean.SetWorldMatrix(m);
+				m_TornadeOcean.SetWorldMatrix(mat);
 				inLap.Batch().Add(m_TornadeOcean);
 			} else {
 				//陸地だったら
 				m_IsOcean = false;
 				m_ThisModel = m_TornadeGround;
-				m_TornadeGround.SetWorldMatrix(m);
+				m_TornadeGround.SetWorldMatrix(mat);
 				inLap.Batch().Add(m_TornadeGround);
 			}
 
