@@ -30,10 +30,9 @@ namespace Callabex.Game.Map.Weather
         public bool IsCompare(FallObject inFall )
         {
             // Both spheres are taken in world space, so the test follows the current positions.
-            Ralbetro.Xna.Graphics.Model3Ds.IDraw3D draw = inFall.GetDraw3D();
-            BoundingSphere fallSphere = draw.GetTransformedSphere();
+            BoundingSphere fallSphere = inFall.GetDraw3D().GetTransformedSphere();
             BoundingSphere earthSphere = m_PlanetManager.GetEarth().GetTransformedSphere();
-            return (fallSphere.Intersects(earthSphere));
+            return fallSphere.Intersects(earthSphere);
         }
     }
 }

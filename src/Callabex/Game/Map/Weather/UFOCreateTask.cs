@@ -32,7 +32,7 @@ namespace Callabex.Game.Map.Weather
 			// in a random direction.
 			float dist = m_Hitter.GetEarthRadius() + 20f;
 			Matrix mat = inYaw.CreateMatrix();
-			return Vector3.Transform(new Vector3(dist, 0, 0), mat) + ((IGravity)this.m_Hitter).GetEarthCenter();
+			return Vector3.Transform(new Vector3(dist, 0, 0), mat) + this.m_Hitter.GetEarthCenter();
 		}
 		private int UFONum()
 		{

@@ -153,9 +153,8 @@ namespace Callabex.Game.Map.Weather.Falls
 			}
 
 			//雨粒を降らす処理Task
-			foreach (FallObject anRap in m_Rains.GetItems())
+			foreach (FallObject anModel in m_Rains.GetItems())
 			{
-				FallObject anModel = anRap;
 				var anTrans = anModel.GetTrans();
 				var anGravity = m_Hitter.GetGravityDir(anTrans);
 
