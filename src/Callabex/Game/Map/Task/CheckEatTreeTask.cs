@@ -51,62 +51,62 @@ namespace Callabex.Game.Map.Task
 		/// Only flyers closer than MAX_LENGTH are picked, and the comparison is strict. The winner
 		/// is added to the reserve list, so one flyer serves at most one tree per run.
 		/// </summary>
-		public SoldierObject FindNearSoldier( List<SoldierObject> inReserveTrees, TimeSpan inTime, TreeObject inSoldier )
+		public SoldierObject FindNearSoldier( List<SoldierObject> inReserveTrees, TimeSpan inTime, TreeObject inTree )
 		{
-			SoldierObject t = null;
+			SoldierObject result = null;
 
-			float talla = MAX_LENGTH;
+			float nearest = MAX_LENGTH;
 
 
 			// The scan covers only what Gets(false) returns.
-			foreach ( SoldierObject n in m_SoldierManager.Gets( false ) )
+			foreach ( SoldierObject soldier in m_SoldierManager.Gets( false ) )
 			{
 				// 予約済みなら対象にしない
-				if ( !inReserveTrees.Contains( n ) )
+				if ( !inReserveTrees.Contains( soldier ) )
 				{
 					// 飛べなければ対象にしない
-					if ( n.GetIsFly() )
+					if ( soldier.GetIsFly() )
 					{
 						// 距離取得
-						float tend = Vector3.Distance( n.GetTrans(), inSoldier.GetTrans() );
+						float length = Vector3.Distance( soldier.GetTrans(), inTree.GetTrans() );
 
 						// 距離着較
-						if ( tend < talla )
+						if ( length < nearest )
 						{
-							talla = tend;
-							t = n;
+							nearest = length;
+							result = soldier;
 						}
 					}
 				}
 
 			}
 			
-			if ( t != null )
+			if ( result != null )
 			{
-				inReserveTrees.Add( t );
+				inReserveTrees.Add( result );
 			}
 			
-			return t;
+			return result;
 		}
 
 		public override void Action( TimeSpan inTime, GameDevice inLap )
 		{
 			// 予約リスト作成
-			List<SoldierObject> reserveattrees = new List<SoldierObject>();
+			List<SoldierObject> reserveTrees = new List<SoldierObject>();
 
-			foreach ( TreeObject n in m_TreeManager.Gets() )
+			foreach ( TreeObject tree in m_TreeManager.Gets() )
 			{
 				// 正常に実をつけている木のみ対象にする
-				if ( n.GetTreeState() == TreeState.NORMAL )
+				if ( tree.GetTreeState() == TreeState.NORMAL )
 				{
 					// 兵士検索
-					SoldierObject sol = FindNearSoldier( reserveattrees, inTime, n );
+					SoldierObject soldier = FindNearSoldier( reserveTrees, inTime, tree );
 
 					// いた場合
-					if ( sol != null )
+					if ( soldier != null )
 					{
 						// 上に行け!
-						sol.OnGotoPurpose( n.GetTrans(), OnPurpose );
+						soldier.OnGotoPurpose( tree.GetTrans(), OnPurpose );
 					}
 				}
 			}
