@@ -66,13 +66,13 @@ namespace Callabex.Game.Map.Task
             float nearst = float.MaxValue;
             SoldierObject retObject = null;
             // The soldier list is filtered by Gets(true); null is returned when it is empty.
-            foreach (SoldierObject obj in m_Soldier.Gets(true))
+            foreach (SoldierObject soldier in m_Soldier.Gets(true))
             {
-                float dis = Vector3.DistanceSquared(obj.GetTrans(), inTree.GetTrans());
+                float dis = Vector3.DistanceSquared(soldier.GetTrans(), inTree.GetTrans());
                 if (dis < nearst)
                 {
                     nearst = dis;
-                    retObject = obj;
+                    retObject = soldier;
                 }
             }
             return retObject;
@@ -94,12 +94,12 @@ namespace Callabex.Game.Map.Task
             }
             // One random tree fires per tick; Next(n) gives 0..n-1.
             int indexNumber = m_Random.Next(m_Tree.Count());
-            TreeObject TreeObject = m_Tree.Get(indexNumber);
+            TreeObject tree = m_Tree.Get(indexNumber);
             #region Sol
-            SoldierObject soldierObject = FindNetNearSoldier(TreeObject);
+            SoldierObject soldierObject = FindNetNearSoldier(tree);
             if (soldierObject != null)
             {
-                Vector3 treeVector = TreeObject.GetTrans();
+                Vector3 treeVector = tree.GetTrans();
                 Vector3 soldierVector = soldierObject.GetTrans();
                 // Equal positions would give a zero vector that cannot be normalized, so nothing
                 // is fired.
@@ -107,7 +107,7 @@ namespace Callabex.Game.Map.Task
                 {
                     return;
                 }
-                Vector3 dir = (soldierVector - treeVector);
+                Vector3 dir = soldierVector - treeVector;
                 dir.Normalize();
                 m_Bullet.AddObject(treeVector, dir);
                 // The base Action is only called when a bullet was fired.

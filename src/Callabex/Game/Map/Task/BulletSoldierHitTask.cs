@@ -25,11 +25,11 @@ namespace Callabex.Game.Map.Task
         private List<SoldierObject> FindHitSoldier( BoundingSphere inSphere0 )
         {
             List<SoldierObject> hits = new List<SoldierObject>();
-            BoundingSphere sphere1;
+            BoundingSphere soldierSphere;
             foreach( SoldierObject soldier in m_Soldier.Gets() )
             {
-                sphere1 = soldier.GetTransformedSphere();
-                if( inSphere0.Intersects( sphere1 ) == true )
+                soldierSphere = soldier.GetTransformedSphere();
+                if( inSphere0.Intersects( soldierSphere ) == true )
                 {
                     hits.Add( soldier );
                 }
@@ -40,12 +40,10 @@ namespace Callabex.Game.Map.Task
         public override void Action( TimeSpan inTime, GameDevice inObject )
         {
             List<BulletObject> removes = new List<BulletObject>();
-            BulletObject bullet;
             BoundingSphere sphere;
             List<SoldierObject> hits;
-            foreach( BulletObject data in m_Bullet.Gets() )
+            foreach( BulletObject bullet in m_Bullet.Gets() )
             {
-                bullet = data;
                 sphere = bullet.GetTransformedSphere();
                 hits = FindHitSoldier( sphere );
                 // A bullet that hits costs each touched soldier 10 power; three overlapping
@@ -62,9 +60,8 @@ namespace Callabex.Game.Map.Task
 
             // Bullets are disposed only after the scan, so the bullet collection is not changed
             // while it is being enumerated.
-            foreach( BulletObject data in removes )
+            foreach( BulletObject bullet in removes )
             {
-                bullet = data;
                 bullet.Dispose();
             }
             base.Action( inTime, inObject );
