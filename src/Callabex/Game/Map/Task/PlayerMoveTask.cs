@@ -49,22 +49,22 @@ namespace Callabex.Game.Map.Task
         /// </summary>
         private bool IsNutorial(GameDevice inDevice)
         {
-            KeyboardManager k = inDevice.Keyboard();
-            XInput x = inDevice.XInput().GetJoy(0);
+            KeyboardManager key = inDevice.Keyboard();
+            XInput pad = inDevice.XInput().GetJoy(0);
 
-            if (k.IsDown(Keys.Up) ||
-                k.IsDown(Keys.Down) ||
-                k.IsDown(Keys.Left) ||
-                k.IsDown(Keys.Right))
+            if (key.IsDown(Keys.Up) ||
+                key.IsDown(Keys.Down) ||
+                key.IsDown(Keys.Left) ||
+                key.IsDown(Keys.Right))
             {
                 return false;
             }
 
-            if (x.IsDown(XButton.Select) ||
-                x.IsDown(XButton.Start) ||
-                x.IsDown(XButton.Circle) ||
-                x.IsDown(XButton.Batu) ||
-                x.GetPos(XDir.Left) != Vector2.Zero)
+            if (pad.IsDown(XButton.Select) ||
+                pad.IsDown(XButton.Start) ||
+                pad.IsDown(XButton.Circle) ||
+                pad.IsDown(XButton.Batu) ||
+                pad.GetPos(XDir.Left) != Vector2.Zero)
             {
                 return false;
             }
@@ -113,9 +113,9 @@ namespace Callabex.Game.Map.Task
 
             Vector3 playerPos = m_Soldier.GetPlayerPos();
 
-            Vector3 gt = Vector3.Normalize(target - playerPos);
+            Vector3 cameraToTarget = Vector3.Normalize(target - playerPos);
 
-            Vector3 moveVec = IKOrg.CalcDelGravity(m_Soldier.GetPlayerPos(), gt,
+            Vector3 moveVec = IKOrg.CalcDelGravity(m_Soldier.GetPlayerPos(), cameraToTarget,
               m_Soldier.GetPlayer().GetNormal());
 
             return moveVec * PosZ(inObject);
@@ -151,9 +151,9 @@ namespace Callabex.Game.Map.Task
         private float Kei(GameDevice inDevice)
         {
             Vector3 playerPos = m_Soldier.GetPlayerPos();
-            float p =  m_PlanetManager.GetEarth().Latitude(playerPos);
+            float lati =  m_PlanetManager.GetEarth().Latitude(playerPos);
 
-            if (p >0 == m_Nutorial > 0)
+            if (lati >0 == m_Nutorial > 0)
             {
                 return 1;
             }
