@@ -74,28 +74,28 @@ namespace Callabex.Game.Map.Task {
 		/// <param name="inObject">描画デバイス</param>
 		public override void Action(TimeSpan inTime, GameDevice inObject) {
 			// The list of affected materials is rebuilt each pass from soldiers, trees and clouds.
-			AllMaterialManager m = new AllMaterialManager();
-			m.Add(m_SoldierManager);
-			m.Add(m_TreeManager);
-			m.Add(m_CloudManager);
+			AllMaterialManager all = new AllMaterialManager();
+			all.Add(m_SoldierManager);
+			all.Add(m_TreeManager);
+			all.Add(m_CloudManager);
 			
 			Logger().Debug ("Weather Count=" + m_Event.Count());
 			// Drains the whole queue, so each event is applied once, in the frame after it was
 			// raised.
 			while (m_Event.Count() != 0) {
-				WeatherEventObject o = m_Event.Dequeue();
+				WeatherEventObject eventObject = m_Event.Dequeue();
 				
-				foreach (IMaterialBase b in m.Gets()) {
-					BoundingSphere b1 = o.GetSphere();
-					BoundingSphere b2 = b.GetTransformedSphere();
+				foreach (IMaterialBase material in all.Gets()) {
+					BoundingSphere drill = eventObject.GetSphere();
+					BoundingSphere attacked = material.GetTransformedSphere();
 					// The material that raised the event is not affected by its own weather.
-					if (b == o.GetMaterial()) {
+					if (material == eventObject.GetMaterial()) {
 						continue;
 					}
 					
 					// A weather type with no action here (stones) has no effect.
-					if (b1.Intersects(b2) && m_Actions.ContainsKey(o.GetEnum())) {
-						m_Actions[o.GetEnum()].Invoke(b);
+					if (drill.Intersects(attacked) && m_Actions.ContainsKey(eventObject.GetEnum())) {
+						m_Actions[eventObject.GetEnum()].Invoke(material);
 					}
 				}
 			}
