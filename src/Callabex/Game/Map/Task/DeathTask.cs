@@ -32,12 +32,10 @@ namespace Callabex.Game.Map.Task
         /// <param name="inObject">GameDevice</param>
         public override void Action( TimeSpan inTime, GameDevice inObject )
         {
-            SoldierObject soldier;
             // Soldiers from Gets(true) are restored and sent back to their start point instead of
             // being removed.
-            foreach ( var item in m_Soldier.Gets(true) )
+            foreach ( SoldierObject soldier in m_Soldier.Gets(true) )
             {
-                soldier = item;
 
                 //体力が0になったとき
                 if ( soldier.GetPower() <= 0 )
@@ -54,9 +52,8 @@ namespace Callabex.Game.Map.Task
             }
 
             // Soldiers from Gets(false) with no power left are disposed rather than respawned.
-            foreach ( var item in m_Soldier.Gets(false) )
+            foreach ( SoldierObject soldier in m_Soldier.Gets(false) )
             {
-                soldier = item;
                 if ( soldier.GetPower() <= 0 )
                     soldier.Dispose();
             }

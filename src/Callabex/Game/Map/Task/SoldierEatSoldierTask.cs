@@ -33,13 +33,13 @@ namespace Callabex.Game.Map.Task
         /// </summary>
         private SoldierObject FindPlantObject( List<SoldierObject> inAnimals, SoldierObject inMartian )
         {
-            foreach( SoldierObject data in inAnimals )
+            foreach( SoldierObject thisPlant in inAnimals )
             {
-                BoundingSphere sphere0 = data.GetTransformedSphere();
-                BoundingSphere sphere1 = inMartian.GetTransformedSphere();
-                if( sphere0.Intersects( sphere1 ) == true )
+                BoundingSphere plantSphere = thisPlant.GetTransformedSphere();
+                BoundingSphere martianSphere = inMartian.GetTransformedSphere();
+                if( plantSphere.Intersects( martianSphere ) == true )
                 {
-                    return data;
+                    return thisPlant;
                 }
             }
             return null;
@@ -78,14 +78,12 @@ namespace Callabex.Game.Map.Task
             // of this tick.
             FinderOnGround<SoldierObject> finder = new FinderOnGround<SoldierObject>( m_Hitter, m_SoldierManager, m_GroundManager );
             Dictionary<GroundBase, List<SoldierObject>> groundCandiates = finder.Find( inTime );
-            SoldierObject data;
             // Iterates over a snapshot array so soldiers added or removed during the pass do not
             // break enumeration.
             foreach( SoldierObject martian in m_SoldierManager.ToArray() )
             {
-                data = martian;
                 ActionOne(
-                    data,
+                    martian,
                     groundCandiates );
                 
             }
