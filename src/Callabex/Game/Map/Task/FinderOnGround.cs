@@ -43,7 +43,7 @@ namespace Callabex.Game.Map.Task
             // Squared distance: below 1 means the hit point lies within one unit of the object,
             // on this ground.
             float radius = Vector3.DistanceSquared(result.GetHitTrans(), nowTrans);
-            return radius < 1 && result.GetObject() == inGround;
+            return radius < TREE_HEIGHT && result.GetObject() == inGround;
         }
 
 
@@ -53,12 +53,12 @@ namespace Callabex.Game.Map.Task
         /// <returns></returns>
         List<T> CreateTrees(GroundBase ground, TimeSpan inTime)
         {
-            List<T> num = new List<T>();
+            List<T> createTree = new List<T>();
             foreach (var tree in m_PlantManager.Gets())
             {
-                if (IsTreeAdd(ground, tree, inTime)) num.Add(tree);
+                if (IsTreeAdd(ground, tree, inTime)) createTree.Add(tree);
             }
-            return num;
+            return createTree;
         }
 
         #region
