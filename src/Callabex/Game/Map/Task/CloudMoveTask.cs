@@ -32,24 +32,24 @@ namespace Callabex.Game.Map.Task {
 
 		public override void Action(TimeSpan inTime, GameDevice inObject) {
 			foreach(CloudObject cloud in m_Cloud.Gets()) {
-				TimeSpan move = cloud.AddTime(inTime);
+				TimeSpan elapsed = cloud.AddTime(inTime);
 				// This is the fraction of MOVE_TIME that has passed, used as the interpolation
 				// weight. For example, 1.5 seconds gives 0.5, halfway along the path.
-				float move1 = TimeSpanHelper.CalcAmaount(move, MOVE_TIME);
+				float amount = TimeSpanHelper.CalcAmaount(elapsed, MOVE_TIME);
 
 				YawRollPitch start = cloud.GetStart();
 				YawRollPitch end = cloud.GetEnd();
-				YawRollPitch move0 = YawRollPitch.Lerp(start, end, move1);
-				Microsoft.Xna.Framework.Vector3 cloudPos = cloud.CalcPos(move0);
-				MyPickingResult cloudRe = m_Hitter.GroundHit(true, false, cloudPos);
+				YawRollPitch angle = YawRollPitch.Lerp(start, end, amount);
+				Microsoft.Xna.Framework.Vector3 cloudPos = cloud.CalcPos(angle);
+				MyPickingResult hitPos = m_Hitter.GroundHit(true, false, cloudPos);
 				// If the ground is not hit, the cloud keeps its previous position for this frame.
-				if (cloudRe == null) {
+				if (hitPos == null) {
 					continue;
 				}
 				// The cloud is held 20 units above the hit point on the ground.
-				Microsoft.Xna.Framework.Vector3 move2 = m_Hitter.CalcAddPos(cloudRe.GetHitTrans(), 20);
+				Microsoft.Xna.Framework.Vector3 setPos = m_Hitter.CalcAddPos(hitPos.GetHitTrans(), 20);
 
-				cloud.SetTrans(move2);
+				cloud.SetTrans(setPos);
 			}
 		}
 	}

@@ -35,8 +35,8 @@ namespace Callabex.Game.Map.Task
 				if (shop.GetBuildType() == BuildType.Shop)
 				{
 					BoundingSphere shop_sphere = shop.GetTransformedSphere();
-					BoundingSphere pgound_sphere = player.GetTransformedSphere();
-					if (shop_sphere.Intersects(pgound_sphere))
+					BoundingSphere player_sphere = player.GetTransformedSphere();
+					if (shop_sphere.Intersects(player_sphere))
 					{
 						return shop;
 					}
