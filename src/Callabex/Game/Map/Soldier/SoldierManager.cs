@@ -144,12 +144,12 @@ namespace Callabex.Game.Map.Soldier
         {
             // Friends are copied into a separate list first, so moving them cannot change the
             // sequence being walked.
-            List<SoldierObject> nums = new List<SoldierObject>();
+            List<SoldierObject> friends = new List<SoldierObject>();
             foreach (var soldier in inOldManager.Gets(true))
             {
-                nums.Add(soldier);
+                friends.Add(soldier);
             }
-            foreach (var soldier in nums)
+            foreach (var soldier in friends)
             {
                 Move(soldier);
             }
@@ -157,10 +157,10 @@ namespace Callabex.Game.Map.Soldier
 
         public List<SoldierObject> Gets(bool isFrend)
         {
- 	        List<SoldierObject> reets = new List<SoldierObject>();
+ 	        List<SoldierObject> result = new List<SoldierObject>();
             foreach (var soldier in Gets())
-                if (soldier.GetIsFriend() == isFrend) reets.Add(soldier);
-            return reets;
+                if (soldier.GetIsFriend() == isFrend) result.Add(soldier);
+            return result;
         }
 
         /// <summary>

@@ -101,9 +101,9 @@ namespace Callabex.Game.Map.Soldier
 			m_BaseMiniSpriteID = data.BaseMiniSpriteID;
 
 			// アイテム情報を作る
-			foreach ( SoldierHaveItem n in data.HaveItems )
+			foreach ( SoldierHaveItem item in data.HaveItems )
 			{
-				m_ItemManager.AddObject( n.ItemID );
+				m_ItemManager.AddObject( item.ItemID );
 			}
 
 			m_Power = DEFAULT_POWER;
@@ -136,8 +136,8 @@ namespace Callabex.Game.Map.Soldier
 
 		public void AddAbsorbing( IDraw3D inModel, Vector3 inTrans, float inRotation )
 		{
-			AbsorbingObject a = new AbsorbingObject( this, Device(), GetHitter(), inTrans, inModel, inRotation );
-			AddChildTask( a );
+			AbsorbingObject absorbing = new AbsorbingObject( this, Device(), GetHitter(), inTrans, inModel, inRotation );
+			AddChildTask( absorbing );
 		}
 
 		public int CalcCost()
@@ -275,9 +275,7 @@ namespace Callabex.Game.Map.Soldier
 			m_Power = Math.Max( m_Power, 0 );
 			m_Power = Math.Min( m_Power, m_MaxPower );
 
-			float r = GetPowerRatio();
-
-			m_Gauge.SetRatio( r );
+			m_Gauge.SetRatio( GetPowerRatio() );
 		}
 
 		/// <summary>
@@ -419,14 +417,14 @@ namespace Callabex.Game.Map.Soldier
 		public override void Action( TimeSpan inTime, GameDevice inLap )
 		{
 			// 場所
-			var a = inLap.Graphics().Projection( GetTrans(), Matrix.Identity );
-			Vector2 b = new Vector2( a.X, a.Y );
+			var projected = inLap.Graphics().Projection( GetTrans(), Matrix.Identity );
+			Vector2 screenPos = new Vector2( projected.X, projected.Y );
 
 			// ゲージの座標
-			m_Gauge.SetPos( b + GAUGE_ADD_POS );
+			m_Gauge.SetPos( screenPos + GAUGE_ADD_POS );
 
 			// 名前の場所
-			m_NameText.SetPos( b + NAME_ADD_POS );
+			m_NameText.SetPos( screenPos + NAME_ADD_POS );
 
 			if ( CanCurringrDraw() )
 			{
