@@ -34,8 +34,8 @@ namespace Callabex.Game.Map.Build
 		}
 		public void AddObject(BuildInMapXML inXML)
 		{
-			BuildObjectXML enemyxml = this.DB().FindBuild(inXML.BuildID);
-			BuildObjectBase build = this.Create(inXML.GetTrans(), enemyxml);
+			BuildObjectXML buildXML = this.DB().FindBuild(inXML.BuildID);
+			BuildObjectBase build = this.Create(inXML.GetTrans(), buildXML);
 			base.AddObject(build);
 		}
 		/// <summary>
@@ -43,8 +43,8 @@ namespace Callabex.Game.Map.Build
 		/// </summary>
 		public BuildObjectBase AddObject(Vector3 inAbsolutePos, int inID, bool isFriend)
 		{
-			BuildObjectXML enemyxml = this.DB().FindBuild(inID);
-			BuildObjectBase build = this.Create(inAbsolutePos, enemyxml);
+			BuildObjectXML buildXML = this.DB().FindBuild(inID);
+			BuildObjectBase build = this.Create(inAbsolutePos, buildXML);
 			base.AddObject(build);
 			return build;
 		}

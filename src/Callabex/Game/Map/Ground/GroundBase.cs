@@ -173,8 +173,7 @@ namespace Callabex.Game.Map.Ground
 
             BoundingSphere sentoku = GetTransformedSphere();//てっぺんが探したい
             // The top is the sphere point reached against the gravity direction from the centre.
-            Vector3 now = m_Creator.GetGravityDir(sentoku.Center);//重力方向=てっぺん方向
-            Vector3 top = now;
+            Vector3 top = m_Creator.GetGravityDir(sentoku.Center);//重力方向=てっぺん方向
             // The ray starts one unit beyond the sphere on the far side, so it always hits the
             // sphere; with radius 10 the start is 11 units from the centre.
             Vector3 outTrans = sentoku.Center - top * (sentoku.Radius + 1);  //てっぺんからの大きなベクトル B - nm

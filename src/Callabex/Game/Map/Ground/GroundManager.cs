@@ -43,8 +43,7 @@ namespace Callabex.Game.Map.Ground
         /// </summary>
         private int Comparison(GroundBase inA, GroundBase inB)
         {
-            int result = (int)inA.GetGroundType() - (int)inB.GetGroundType();
-            return result;
+            return (int)inA.GetGroundType() - (int)inB.GetGroundType();
         }
         /// <summary>
         /// Backを足す
