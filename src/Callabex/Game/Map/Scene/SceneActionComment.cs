@@ -14,8 +14,8 @@ namespace Callabex.Game.Map.Scene
 		private bool m_Finished;
 		public SceneActionComment(SceneActionChildBaseXML inXML)
 		{
-			SceneActionCommentXML x = (SceneActionCommentXML)inXML;
-			this.m_Comment = x.Comment;
+			SceneActionCommentXML xml = (SceneActionCommentXML)inXML;
+			this.m_Comment = xml.Comment;
 			this.m_Finished = false;
 		}
 		public override bool FirstAction(TimeSpan inTime, SceneDevice inDevice)
