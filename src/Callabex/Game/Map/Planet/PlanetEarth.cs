@@ -135,11 +135,11 @@ namespace Callabex.Game.Map.Planet
             float radius = GetRadius()+ ADD_RADIUS;
 
 
-            List<Vector3> nums = m_RingCreator.Create(m_North.GetTrans(),m_South.GetTrans(), radius);
+            List<Vector3> points = m_RingCreator.Create(m_North.GetTrans(),m_South.GetTrans(), radius);
 
             for(int i=0;i< m_Stones.Count; i++)
             {
-                m_Stones[i].SetTrans(nums[i]);
+                m_Stones[i].SetTrans(points[i]);
             }
 
             Vector3 center = GetCenter();

@@ -189,7 +189,7 @@ namespace Callabex.Game.Map.Planet
         /// <returns>頂点情報</returns>
         public List<Vector3> GetVertecies()
         {
-            return ((DrawStaticModel)m_ShadowModel).GetVertexes();
+            return m_ShadowModel.GetVertexes();
         }
 
         /// <summary>
