@@ -193,9 +193,9 @@ namespace Callabex.Game.Map.Forms.Logic
 
             List<ItemObjectBase> result = new List<ItemObjectBase>();
 
-            foreach (ItemObjectBase ite in items.Gets())
+            foreach (ItemObjectBase item in items.Gets())
             {
-                result.Add(ite);
+                result.Add(item);
             }
 
             return result;
@@ -236,8 +236,8 @@ namespace Callabex.Game.Map.Forms.Logic
         }
         public void OnGameEnd(Control inControl, ControlEvent inEvent)
         {
-            GotoTitleForm apply = new GotoTitleForm(m_Device);
-            m_Device.Form().Show(apply);
+            GotoTitleForm form = new GotoTitleForm(m_Device);
+            m_Device.Form().Show(form);
         }
         public void OnAdmin(Control inControl, ControlEvent inEvent)
         {

@@ -29,8 +29,8 @@ namespace Callabex.Game.Map.Forms.Common.Admin
         protected override List<ItemBase> CreateItems()
         {
             List<ItemBase> items = new List<ItemBase>();
-            foreach ( var item in m_SoldierManager.Gets( true ) )
-                items.Add( new Tuningtem( m_Device, m_Gold, m_SoldierManager, item ) );
+            foreach ( var soldier in m_SoldierManager.Gets( true ) )
+                items.Add( new Tuningtem( m_Device, m_Gold, m_SoldierManager, soldier ) );
             return items;
         }
 

@@ -110,10 +110,10 @@ namespace Callabex.Game.Map.Forms.Common.Shop
                 m_ItemPictures.SetViewMode(ListMode.Horizon);
                 foreach (var item in m_Soldier.Item().Gets())
                 {
-                    var p = m_Device.DB().CreateSprite(item.GetSpriteID());
-                    p.SetSize(ITEM_SIZE);
+                    var sprite = m_Device.DB().CreateSprite(item.GetSpriteID());
+                    sprite.SetSize(ITEM_SIZE);
 
-                    m_ItemPictures.Add(new PictureBox(p));
+                    m_ItemPictures.Add(new PictureBox(sprite));
                 }
 
                 m_NameLabel.SetText(m_Soldier.GetName());
