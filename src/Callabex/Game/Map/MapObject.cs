@@ -145,37 +145,37 @@ namespace Callabex.Game.Map{
 			m_DesktopForm = new XnaForms.Form(inDevice.Graphics());
 			// Hotkey slots 1 to 3 sit in a row at x = 0, 30 and 60 with y = 20. The refill slot is
 			// at y = 60 and the fixed tornado slot is at y = 100.
-			Vector2 vector0 = new Vector2(0, 20);
-			Vector2 vector1 = new Vector2(30, 20);
-			Vector2 vector2 = new Vector2(60, 20);
-			Vector2 vector = new Vector2(0, 60);
-			Vector2 vecto3 = new Vector2(0, 100);
+			Vector2 slot1Pos = new Vector2(0, 20);
+			Vector2 slot2Pos = new Vector2(30, 20);
+			Vector2 slot3Pos = new Vector2(60, 20);
+			Vector2 renewPos = new Vector2(0, 60);
+			Vector2 tornadePos = new Vector2(0, 100);
 
 			m_ItemHaves = new List<M_Map.Forms.DesktopItemHaveControl>();
-			M_Map.Forms.DesktopItemHaveControl w = new M_Map.Forms.DesktopItemHaveControl(Device(), 
+			M_Map.Forms.DesktopItemHaveControl slot1 = new M_Map.Forms.DesktopItemHaveControl(Device(), 
 				itemUseDevice, Keys.D1);
-			w.SetPos(vector0);
+			slot1.SetPos(slot1Pos);
 			// Slots 1 to 3 are hidden on the desktop. Only the refill slot is shown.
-			w.SetIsViewDesktop(false);
-			m_DesktopForm.AddControl(w);
-			m_ItemHaves.Add(w);
+			slot1.SetIsViewDesktop(false);
+			m_DesktopForm.AddControl(slot1);
+			m_ItemHaves.Add(slot1);
 
-			M_Map.Forms.DesktopItemHaveControl s = new M_Map.Forms.DesktopItemHaveControl(Device(), 
+			M_Map.Forms.DesktopItemHaveControl slot2 = new M_Map.Forms.DesktopItemHaveControl(Device(), 
 				itemUseDevice, Keys.D2);
-			s.SetPos(vector1);
-			s.SetIsViewDesktop(false);
-			m_DesktopForm.AddControl(s);
-			m_ItemHaves.Add(s);
+			slot2.SetPos(slot2Pos);
+			slot2.SetIsViewDesktop(false);
+			m_DesktopForm.AddControl(slot2);
+			m_ItemHaves.Add(slot2);
 			
-			M_Map.Forms.DesktopItemHaveControl t = new M_Map.Forms.DesktopItemHaveControl(Device(), 
+			M_Map.Forms.DesktopItemHaveControl slot3 = new M_Map.Forms.DesktopItemHaveControl(Device(), 
 				itemUseDevice, Keys.D3);
-			t.SetPos(vector2);
-			t.SetIsViewDesktop(false);
-			m_DesktopForm.AddControl(t);
-			m_ItemHaves.Add(t);
+			slot3.SetPos(slot3Pos);
+			slot3.SetIsViewDesktop(false);
+			m_DesktopForm.AddControl(slot3);
+			m_ItemHaves.Add(slot3);
 			
 			m_Renew = new M_Map.Forms.DesktopItemHaveControl(Device(), itemUseDevice, Keys.A);
-			m_Renew.SetPos(vector);
+			m_Renew.SetPos(renewPos);
 			m_Renew.SetIsViewDesktop(true);
 			// When the player picks up an item from a tornado, OnUpdate places it in the refill
 			// slot.
@@ -183,14 +183,14 @@ namespace Callabex.Game.Map{
 			m_DesktopForm.AddControl(m_Renew);
 			m_ItemHaves.Add(m_Renew);
 			
-			M_Map.Forms.DesktopItemHaveControl u = new M_Map.Forms.DesktopItemHaveControl(Device(), 
+			M_Map.Forms.DesktopItemHaveControl tornadeSlot = new M_Map.Forms.DesktopItemHaveControl(Device(), 
 				itemUseDevice, Keys.Z);
 			// This slot always holds item 5 from the database. It is not added to m_ItemHaves, so
 			// the start menu never receives it.
-			u.SetItem(new M_Map.Item.Effect.ItemTornade(inDevice, inDevice.DB().FindItem(5)));
-			u.SetPos(vecto3);
+			tornadeSlot.SetItem(new M_Map.Item.Effect.ItemTornade(inDevice, inDevice.DB().FindItem(5)));
+			tornadeSlot.SetPos(tornadePos);
 			
-			m_DesktopForm.AddControl(u);
+			m_DesktopForm.AddControl(tornadeSlot);
 
 			{
 				m_DesktopForm.GetJoyscickEvents().Add(OnLogicMenuJoy);
