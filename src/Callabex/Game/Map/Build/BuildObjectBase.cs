@@ -39,7 +39,7 @@ namespace Callabex.Game.Map.Build
         /// <param name="inCreator">当たり判定器</param>
         /// <param name="inBuild">建物のデータ</param>
         public BuildObjectBase(GameDevice inInit, Vector3 inTrans, GroundHitter inCreator, BuildObjectXML inBuild)
-            : base(inInit, 36, inTrans, inCreator)
+            : base(inInit, (int)GamePriority.SHOP_OBJECT, inTrans, inCreator)
         {
             // The fly flag and the model are set before SetTrans, since placement may depend on
             // GetIsFly.

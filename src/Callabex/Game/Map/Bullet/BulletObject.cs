@@ -20,7 +20,7 @@ namespace Callabex.Game.Map.Bullet
         private const float SCALE = 0.03f;
 
         public BulletObject(GameDevice inInit, GroundHitter inCreator, Vector3 inTrans, Vector3 inDir)
-            : base(inInit, 37, inTrans, inCreator)
+            : base(inInit, (int)GamePriority.BULLET_OBJECT, inTrans, inCreator)
         {
             m_Dir = inDir;
             m_StartTrans = inTrans;

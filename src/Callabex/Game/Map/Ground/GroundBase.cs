@@ -27,7 +27,7 @@ namespace Callabex.Game.Map.Ground
         public abstract GroundType GetGroundType();
         public abstract Boolean IsTreeAdd();
         public GroundBase(GameDevice inInit, GravityCreator inCreator, GroundInMapXML inBack)
-            : base(inInit, 41)
+            : base(inInit, (int)GamePriority.BACKGROUND_DRAW)
         {
             m_Creator = inCreator;
             m_SphereMatrix = new IKRadianMatrix();

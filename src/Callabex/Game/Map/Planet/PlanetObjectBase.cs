@@ -51,7 +51,7 @@ namespace Callabex.Game.Map.Planet
         /// </summary>
         /// <param name="inCreator">重力計算機</param>
         public PlanetObjectBase(GameDevice inInit, IGravity inCreator, PlanetInMapXML inPlanet)
-            :base(inInit,41)
+            :base(inInit,(int)GamePriority.BACKGROUND_DRAW)
         {
             // Scale, position and rotation come from the map data. Update at the end builds the
             // picking triangles, so GetPickingTriangles is usable right after construction.

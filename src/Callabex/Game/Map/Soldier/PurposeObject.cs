@@ -44,7 +44,7 @@ namespace Callabex.Game.Map.Soldier
         /// コンストラクタ
         /// </summary>
         public PurposeObject(GameDevice inDevice, SoldierManager inSoldier , GroundHitter inHitter )
-            :base( inSoldier.Device() , 46 )
+            :base( inSoldier.Device() , (int)GamePriority.PURPOSE_DRAW )
         {
             // Task order 46 goes to the base; the device is taken from the soldier manager, while
             // inDevice is used only for the model's graphics.

@@ -43,7 +43,7 @@ namespace Callabex.Game.Map.Task
         /// <param name="inSoldier"></param>
         /// <param name="inBullet"></param>
         public BulletMakeTask(GameDevice inDevice, TreeManager inTreeManager, SoldierManager inSoldier , BulletManager inBullet)
-            : base(inDevice , 12 )
+            : base(inDevice , (int)GamePriority.BULLET_MAKE )
         {
             // Task order 12; with the one-second interval set below, Action fires at most once a
             // second.

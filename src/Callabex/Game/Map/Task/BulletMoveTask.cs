@@ -14,7 +14,7 @@ namespace Callabex.Game.Map.Task
         
 
         public BulletMoveTask(GameDevice inDevice, BulletManager inBullet)
-            : base(inDevice,13)
+            : base(inDevice,(int)GamePriority.BULLET_MOVE)
         {
            
             m_BulletManager = inBullet;

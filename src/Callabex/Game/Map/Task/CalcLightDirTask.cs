@@ -23,7 +23,7 @@ namespace Callabex.Game.Map.Task
         /// <param name="inPlanet">惑星</param>
         /// <param name="inSoldier">兵士</param>
         public CalcLightDirTask(PlanetManager inPlanet, SoldierManager inSoldier)
-            : base(inPlanet.Device(), 21)
+            : base(inPlanet.Device(), (int)GamePriority.CALC_LIGHT_DIR)
         {
             m_Planet = inPlanet;
             m_Soldier = inSoldier;

@@ -39,7 +39,7 @@ namespace Callabex.Game.Map.Task
         /// <param name="inSoldier">兵士一覧</param>
         /// <param name="inPlanet">惑星一覧</param>
         public ContengencyMartianTask(GameDevice inInit, GroundHitter inHitter, SoldierManager inSoldier, PlanetManager inPlanet)
-            : base(inInit, 19)
+            : base(inInit, (int)GamePriority.CONTENGENCY_MARTIAN)
         {
             m_SoldierManager = inSoldier;
             m_Planet = inPlanet;

@@ -16,7 +16,7 @@ namespace Callabex.Game.Map.Task
 		private FormManager m_FormManager;
 
 		public GameFormActionTask(GameDevice inInit)
-			: base(inInit, 31)
+			: base(inInit, (int)GamePriority.GAME_FORM_ACTION)
 		{
 			m_FormManager = inInit.Form();
 		}

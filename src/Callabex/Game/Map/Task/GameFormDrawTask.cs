@@ -17,7 +17,7 @@ namespace Callabex.Game.Map.Task {
     /// </summary>
     /// <param name="inInit">ゲームデバイス</param>
     public GameFormDrawTask(GameDevice inInit)
-      : base(inInit, 39) {
+      : base(inInit, (int)GamePriority.GAME_FORM_DRAW) {
       m_FormManager = inInit.Form();
     }
 

@@ -30,7 +30,7 @@ namespace Callabex.Game.Map.Task
         private ManagerBase<TObject> m_SoldierManager;
         private GroundHitter m_Hitter;
         public GravityTaskBase(ManagerBase<TObject> inSoldier, GroundHitter inHitter)
-            : base(inSoldier.Device(),15)
+            : base(inSoldier.Device(),(int)GamePriority.ARMY_GRAVITY)
         {
             m_SoldierManager = inSoldier;
             m_Hitter = inHitter;

@@ -18,7 +18,7 @@ namespace Callabex.Game.Map.Task
         private const float DRIVER_ACC = 0.001f;
 
         public PurposeDefineTask(GroundHitter inHitter, SoldierManager inSoldier)
-            : base(inSoldier.Device(), 6)
+            : base(inSoldier.Device(), (int)GamePriority.PUERPOSE_DEFINE)
         {
             m_Hitter = inHitter;
             m_PickingRay = new PickingRayCreator();

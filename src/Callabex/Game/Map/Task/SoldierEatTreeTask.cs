@@ -42,7 +42,7 @@ namespace Callabex.Game.Map.Task
         /// <param name="inTree"></param>
         public SoldierEatTreeTask(GameDevice inInit, GroundHitter inHiter, TreeManager inTree, GroundManager inGroundMr,
             SoldierManager inSoldier)
-            : base(inInit, 25 )
+            : base(inInit, (int)GamePriority.SOLDIER_LIFE_DOWN )
         {
             // Task order 25, run once a second.
             this.m_SoldierManager = inSoldier;

@@ -23,7 +23,7 @@ namespace Callabex.Game.Map.Task
         private PurposeMove m_PurposeMove;
         private SoldierManager m_Soldier;
         public SoldierMoveTask(SoldierManager inSoldier, GroundHitter inGameMr)
-            : base(inSoldier.Device(), 9)
+            : base(inSoldier.Device(), (int)GamePriority.SOLDIER_MOVE)
         {
             m_Hitter = inGameMr;
             m_Soldier = inSoldier;

@@ -31,7 +31,7 @@ namespace Callabex.Game.Map.Tree
         /// at the given position.
         /// </summary>
         public TreeObject(GameDevice inInit, Vector3 inTrans, GroundHitter inCreator)
-            : base(inInit,41, inTrans, inCreator)
+            : base(inInit,(int)GamePriority.BACKGROUND_DRAW, inTrans, inCreator)
         {
             m_Device = inInit;
             m_Creator = inCreator;

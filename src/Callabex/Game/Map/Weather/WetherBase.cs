@@ -46,7 +46,7 @@ namespace Callabex.Game.Map.Weather
 		/// コンストラクタ
 		/// </summary>
 		public WetherBase(GameDevice inInit, GroundHitter inHitter)
-			: base(inInit, 42, new Vector3(100.0f, 100.0f, 100.0f), inHitter)
+			: base(inInit, (int)GamePriority.WEATHER_DRAW, new Vector3(100.0f, 100.0f, 100.0f), inHitter)
 		{
 			// Starts at priority 42 and at position (100,100,100) until a later SetTrans moves it.
 			m_Hitter = inHitter;
