@@ -133,9 +133,9 @@ namespace Callabex.Game.Map.Task
                 }
             }
 
-            foreach (TObject obj in delete)
+            foreach (TObject soldier in delete)
             {
-                obj.Dispose();
+                soldier.Dispose();
             }
         }
     }

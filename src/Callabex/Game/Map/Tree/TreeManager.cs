@@ -15,9 +15,9 @@ namespace Callabex.Game.Map.Tree
         {
             // Each tree gets the same ground hitter this manager was built with, so trees are
             // placed against the same ground as the rest of the map.
-            TreeObject obj = new TreeObject(Device(), inPos, m_Creator);
-            AddObject(obj);
-            return obj;
+            TreeObject plant = new TreeObject(Device(), inPos, m_Creator);
+            AddObject(plant);
+            return plant;
         }
     }
 }
