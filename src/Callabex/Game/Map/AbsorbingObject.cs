@@ -28,7 +28,7 @@ namespace Callabex.Game.Map
     {
         #region -- 変数 --
         private IDraw3D m_Model;
-        private Callabex.Game.Map.Soldier.SoldierObject m_Soldier;
+        private SoldierObject m_Soldier;
         private Vector3 m_StartTrans;
         private TimeSpan m_ThisTime;
         /// <summary>

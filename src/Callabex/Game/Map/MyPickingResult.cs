@@ -16,7 +16,7 @@ namespace Callabex.Game.Map {
 			m_Object = inObject;
 			m_Result = inResult;
 		}
-		public Ralbetro.Xna.Maths.Picking.Triangle GetPlane() {
+		public Triangle GetPlane() {
 			return m_Result.GetPlane();
 		}
 

@@ -14,7 +14,7 @@ namespace Callabex.Game.Map.Build
     /// </summary>
     public class ShopObject : BuildObjectBase
     {
-        public ShopObject(Callabex.Game.GameDevice inInit, Vector3 inTrans,GroundHitter inCreator, BuildObjectXML inShop)
+        public ShopObject(GameDevice inInit, Vector3 inTrans,GroundHitter inCreator, BuildObjectXML inShop)
             : base(inInit,inTrans,  inCreator,inShop)
         {
         }

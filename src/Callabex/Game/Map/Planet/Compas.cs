@@ -19,7 +19,7 @@ namespace Callabex.Game.Map.Planet {
     /// <summary>
     /// コンパス
     /// </summary>
-    public class Compas : Callabex.Game.GameTaskObject {
+    public class Compas : GameTaskObject {
         /// <summary>
         /// Compass model placed above the player and turned toward the earth's north point.
         /// </summary>

@@ -20,7 +20,7 @@ namespace Callabex.Game.Map.Planet {
 		private const float ADD_LENGTH = 40;
 		private GroundHitter m_Hitter;
 		private Vector3 m_Direction;
-		private Callabex.Lib.Shadow.Objects.DrawShadowStatic m_StaticModel;
+		private DrawShadowStatic m_StaticModel;
 		private IKRadianMatrix m_SphereMatrix;
 
 		public DirectionObject(GroundHitter inCreator, String inModel, Vector3 inDirection, PlanetObjectBase inEarth) 

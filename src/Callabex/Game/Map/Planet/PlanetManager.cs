@@ -16,7 +16,7 @@ namespace Callabex.Game.Map.Planet {
 
         PlanetSun m_Sun;
         PlanetEarth m_Earth;
-        public PlanetManager(Callabex.Game.GameDevice inInit, GravityCreator inCreator)
+        public PlanetManager(GameDevice inInit, GravityCreator inCreator)
             : base(inInit, 1) {
                 this.m_Creator = inCreator;
         }

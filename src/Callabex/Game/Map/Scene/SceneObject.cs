@@ -57,7 +57,7 @@ namespace Callabex.Game.Map.Scene
         /// <summary>
         /// Every call throws, so any guard entry in the XML makes construction fail.
         /// </summary>
-        private Arc.Game.Scene.Gaurd.SceneGaurdBase CreateSceneGaurd( SceneGaurdXML inXML )
+        private SceneGaurdBase CreateSceneGaurd( SceneGaurdXML inXML )
         {
             SceneGaurdType type = inXML.GetGaurdType();
 

@@ -16,7 +16,7 @@ namespace Callabex.Game.Map.Task
         //何秒ごとに？
         static readonly TimeSpan TIME = new TimeSpan( 0, 0, 0, 20 );
         
-        private Callabex.Game.Time.TimeManager m_Time;
+        private TimeManager m_Time;
         private Gold.GoldManager m_Gold;
         private Tree.TreeManager m_Tree;
 
@@ -29,7 +29,7 @@ namespace Callabex.Game.Map.Task
         /// <param name="inTime">TimeManager</param>
         /// <param name="inGenki">GenkiManager</param>
         /// <param name="inTree">TreeManager</param>
-        public EarnTask( Callabex.Game.GameDevice inInit, TimeManager inTime, GoldManager inGenki, TreeManager inTree )
+        public EarnTask( GameDevice inInit, TimeManager inTime, GoldManager inGenki, TreeManager inTree )
             : base( inInit, 1 )
         {
             m_Time = inTime;

@@ -19,7 +19,7 @@ namespace Callabex.Game.Map.Task
         /// is sent.
         /// </summary>
         private static readonly TimeSpan TIME = new TimeSpan(0, 0, 1);
-        public FireChekerTask(Callabex.Game.GameDevice inInit, GroundHitter inHitter, TreeManager inTree, SoldierManager inSoldier, Scene.ScenePlayer inPlayer)
+        public FireChekerTask(GameDevice inInit, GroundHitter inHitter, TreeManager inTree, SoldierManager inSoldier, Scene.ScenePlayer inPlayer)
             : base(inInit)
         {
             m_Soldier = inSoldier;

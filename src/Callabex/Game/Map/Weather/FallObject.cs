@@ -12,12 +12,12 @@ namespace Callabex.Game.Map.Weather
     {
         IDraw3D m_Draw3D;
         EzMatrix m_EzMatrix;
-        public FallObject(Ralbetro.Xna.Graphics.Model3Ds.IDraw3D in3D, EzMatrix inEzMatrix)
+        public FallObject(IDraw3D in3D, EzMatrix inEzMatrix)
         {
             m_Draw3D = in3D;
             m_EzMatrix = inEzMatrix;
         }
-        public Ralbetro.Xna.Graphics.Model3Ds.IDraw3D GetDraw3D()
+        public IDraw3D GetDraw3D()
         {
             return m_Draw3D;
         }

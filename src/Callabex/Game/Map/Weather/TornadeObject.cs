@@ -28,15 +28,15 @@ namespace Callabex.Game.Map.Weather {
     private const int RAIN_OBJECT = 1;
     private const int STONE_OBJECT = 10;
 
-		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_TornadeGround;
-		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_TornadeOcean;
+		private DrawStaticModel m_TornadeGround;
+		private DrawStaticModel m_TornadeOcean;
 		private GroundHitter m_Hitter;
 		private IKRadianMatrix m_SphereMatrix;
-		private Ralbetro.Xna.Graphics.Model3Ds.DrawStaticModel m_ThisModel;
+		private DrawStaticModel m_ThisModel;
 		private bool m_IsOcean;
 		private PlanetManager m_Planet;
 		private WeatherEventManager m_Weather;
-		private Ralbetro.IO.Time.TimeIntervalChecker m_Checker;
+		private TimeIntervalChecker m_Checker;
 		private DrawVertexBuffer3D m_RainVertex;
 
 		/// <summary>

@@ -15,7 +15,7 @@ namespace Callabex.Game.Map.Animal.AI.Ignore {
     /// <summary>
     /// 無視Soldierをコントロールする。
     /// </summary>
-    public class AIIgnore : Callabex.Game.Soldier.AI.Base.AIBase {
+    public class AIIgnore : AIBase {
         /// <summary>
         /// AI that does nothing: every event is ignored and it produces no pop count.
         /// </summary>

@@ -23,8 +23,8 @@ namespace Callabex.Game.Map.Forms.Common.Shop
         private const string FONT = "Font/Middle";
 
         GameDevice m_Init;
-        Ralbetro.Xna.Framework.XnaForms.Controls.Button m_ExitButton;
-        Ralbetro.Xna.Framework.XnaForms.Controls.Button m_TuningButton;
+        Button m_ExitButton;
+        Button m_TuningButton;
         SoldierManager m_SoldierManager;
         GoldManager m_GoldManager;
 
@@ -35,7 +35,7 @@ namespace Callabex.Game.Map.Forms.Common.Shop
             m_SoldierManager = inSoldier;
             m_GoldManager = inGold;
 
-            m_TuningButton = new Ralbetro.Xna.Framework.XnaForms.Controls.Button( init.Graphics() );
+            m_TuningButton = new Button( init.Graphics() );
             m_TuningButton.SetPos(BUY_PLAYER_POS);
             m_TuningButton.SetText( "機体整備" );
             // The tuning button is wired to OnBuyPlayerClick; the handler name does not match the
@@ -43,7 +43,7 @@ namespace Callabex.Game.Map.Forms.Common.Shop
             m_TuningButton.GetLeftClickEvents().Add( OnBuyPlayerClick );
             this.AddControl(m_TuningButton);
 
-            m_ExitButton = new Ralbetro.Xna.Framework.XnaForms.Controls.Button( init.Graphics() );
+            m_ExitButton = new Button( init.Graphics() );
             m_ExitButton.SetPos( OK_POS );
             m_ExitButton.SetText( "Exit" );
             m_ExitButton.GetLeftClickEvents().Add( OnOKClick );
