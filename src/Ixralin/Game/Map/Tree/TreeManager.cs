@@ -38,11 +38,11 @@ namespace Ixralin.Game.Map.Tree
 
             // The handler is registered after the tree is added, so the remove always finds it in
             // the list.
-            plant.AddDisposeEvent(OnSoldierDispose);
+            plant.AddDisposeEvent(OnTreeDispose);
             return plant;
         }
 
-        private void OnSoldierDispose(MaterialBase inTree)
+        private void OnTreeDispose(MaterialBase inTree)
         {
             m_Plants.Remove((TreeObject)inTree);
         }
